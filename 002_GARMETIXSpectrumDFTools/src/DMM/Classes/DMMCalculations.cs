@@ -1,0 +1,26 @@
+using System;
+using System.Management;
+using GARMETIX.Spectrum.DFTools.DirectionFinder.Classes;
+using GARMETIX.Spectrum.DFTools.DMM.Hardware;
+
+namespace GARMETIX.Spectrum.DFTools.DMM.Classes
+{
+    public static class DMMCalculations
+    {
+        /// <summary>
+        /// Sorts the caller's array in place, and only the first n entries count, so n must not
+        /// exceed a.Length. For n = 4 it averages a[1] and a[2].
+        /// </summary>
+        public static double FindMedian(double[] a, int n)
+        {
+            //First we sort the array
+            Array.Sort(a);
+
+            //check for odd case
+            if (n % 2 != 0)
+                return (double)a[n / 2];
+
+            return (double)(a[(n - 1) / 2] + a[n / 2]) / 2.0;
+        }    
+    }
+}

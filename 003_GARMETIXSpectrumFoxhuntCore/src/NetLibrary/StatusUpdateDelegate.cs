@@ -1,0 +1,4 @@
+namespace GARMETIX.Spectrum.Foxhunt.Core.NetLibrary
+{
+	public delegate void StatusUpdateEventHandler(StatusUpdateEventArgs e);
+}

@@ -1,0 +1,4 @@
+namespace GARMETIX.Spectrum.Foxhunt.Core.NetLibrary
+{
+	public delegate void WhiteListEventHandler(WhiteListEventArgs e);
+}

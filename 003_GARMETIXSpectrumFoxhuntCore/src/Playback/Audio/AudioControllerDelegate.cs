@@ -1,0 +1,4 @@
+namespace GARMETIX.Spectrum.Foxhunt.Core.Playback.Audio
+{
+	public delegate void AudioControllerEventHandler(AudioControllerEventArgs e);
+}

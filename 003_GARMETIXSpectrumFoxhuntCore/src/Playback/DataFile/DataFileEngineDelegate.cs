@@ -1,0 +1,4 @@
+namespace GARMETIX.Spectrum.Foxhunt.Core.Playback.DataFile
+{
+	public delegate void DataFileEngineEventHandler(DataFileEngineEventArgs e);
+}

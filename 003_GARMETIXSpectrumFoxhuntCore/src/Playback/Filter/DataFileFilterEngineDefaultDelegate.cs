@@ -1,0 +1,4 @@
+namespace GARMETIX.Spectrum.Foxhunt.Core.Playback.Filter
+{
+	public delegate void DataFileFilterEngineDefaultEventHandler(DataFileFilterEngineDefaultEventArgs e);
+}

@@ -1,0 +1,4 @@
+namespace GARMETIX.Spectrum.Foxhunt.Core.Playback.Interface
+{
+	public delegate void PlaybackViewEventHandler(PlaybackViewEventArgs e);
+}

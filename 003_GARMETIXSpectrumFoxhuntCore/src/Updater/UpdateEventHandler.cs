@@ -1,0 +1,4 @@
+namespace GARMETIX.Spectrum.Foxhunt.Core.Updater
+{
+	public delegate void UpdateEventHandler(UpdateEventArgs e);
+}

@@ -1,0 +1,27 @@
+using System.Reflection;
+using System.ComponentModel;
+
+namespace GARMETIX.Spectrum.Foxhunt.RT.Classes
+{
+  public static class PropertyReadOnlyHelper
+  {
+    /// <summary>
+    /// Descriptors are per type, so this flips ReadOnly for every instance; an unknown name or
+    /// missing attribute changes nothing.
+    /// </summary>
+    public static void SetReadOnly(object container, string name, bool value)
+    {
+      try
+      {
+        ReadOnlyAttribute ReadOnlyAttributeType =
+            (ReadOnlyAttribute)TypeDescriptor.GetProperties(container.GetType())[name].
+            Attributes[typeof(ReadOnlyAttribute)];
+
+        ReadOnlyAttributeType.GetType().GetField("isReadOnly",
+            BindingFlags.NonPublic | BindingFlags.Instance).SetValue(
+            ReadOnlyAttributeType, value);
+      }
+      catch { }
+    }
+  }
+}

@@ -376,7 +376,7 @@ namespace GARMETIX.Spectrum.Utilities
                     result = 1000 * Math.Sqrt((Imp/1e-3)*Math.Pow(10.0, (power_dBm / 10.0)));
 
                 if (ToUnit == "Volts")
-                    result = Math.Sqrt((Imp/1e-3)*Math.Pow(10.0, (power_dBm / 10.0)));
+                    result = Math.Sqrt((Imp*1e-3)*Math.Pow(10.0, (power_dBm / 10.0)));
 
                 return result;
             }

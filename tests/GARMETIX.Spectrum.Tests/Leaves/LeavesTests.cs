@@ -1,0 +1,83 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Reflection;
+using System.Threading;
+using GARMETIX.Spectrum.Utilities;
+using Xunit;
+
+namespace GARMETIX.Spectrum.Tests.Leaves
+{
+    public class LeavesTests
+    {
+        // Runs a console helper's Main in this process, so the process it waits for is our own child
+        // and is reaped here (under Mono a killed process nobody reaps stays a zombie).
+        private static void RunMain(string typeName, params string[] args)
+        {
+            Type program = Type.GetType(typeName, true);
+            program.GetMethod("Main", BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public)
+                .Invoke(null, new object[] { args });
+        }
+
+        private static string TempDir()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            return dir;
+        }
+
+        [Fact]
+        public void AppDeleter_DeletesTheFileOnceTheProcessHasEnded()
+        {
+            string file = Path.Combine(TempDir(), "app.exe");
+            File.WriteAllText(file, "x");
+            using (Process app = Process.Start("sleep", "1"))
+            {
+                RunMain("GARMETIX.Spectrum.AppDeleter.Program, GARMETIX.Spectrum.AppDeleter", app.Id.ToString(), file);
+                Assert.True(app.HasExited);
+            }
+            Assert.False(File.Exists(file));
+        }
+
+        [Fact]
+        public void AppRestarter_StartsTheProgramOnceTheProcessHasEnded()
+        {
+            string marker = Path.Combine(TempDir(), "restarted");
+            using (Process app = Process.Start("sleep", "1"))
+            {
+                RunMain("GARMETIX.Spectrum.AppRestarter.Program, GARMETIX.Spectrum.AppRestarter", app.Id.ToString(), "/usr/bin/touch", marker);
+                Assert.True(app.HasExited);
+            }
+            for (int i = 0; i < 50 && !File.Exists(marker); i++)
+                Thread.Sleep(100);
+            Assert.True(File.Exists(marker));
+        }
+
+        [Fact]
+        public void LoggerSetup_WritesWarningsButNotInfoToTheLogFile()
+        {
+            string logFile = Path.Combine(TempDir(), "main.log");
+            GARMETIX.Spectrum.Logging.Logger.Setup(logFile);
+            log4net.ILog log = log4net.LogManager.GetLogger("LeavesTests");
+            log.Info("an info line");
+            log.Warn("a warning line");
+
+            string text;
+            using (var reader = new StreamReader(new FileStream(logFile, FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
+                text = reader.ReadToEnd();
+            Assert.Contains("a warning line", text);
+            Assert.DoesNotContain("an info line", text);
+        }
+
+        [Fact]
+        public void PowerConversions_dBmAnddBuVAt50OhmsAreInverse()
+        {
+            // The analyser drivers convert their readings with the enum overloads: 0 dBm across
+            // 50 ohms is 106.99 dBµV, and back.
+            double dBuV = Conversions.ConvertPower.FromdBmTo(Conversions.PowerUnits.dBuV, 0.0);
+            Assert.Equal(106.99, dBuV, 2);
+            Assert.Equal(0.0, Conversions.ConvertPower.ToDecibelMeters(Conversions.PowerUnits.dBuV, dBuV), 6);
+            Assert.Equal(0.2236, Conversions.ConvertPower.FromdBmTo("Volts", 0.0), 4);
+        }
+    }
+}

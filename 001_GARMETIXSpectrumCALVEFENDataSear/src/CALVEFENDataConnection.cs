@@ -316,7 +316,7 @@ namespace GARMETIX.Spectrum.CALVEFENDataSearch.Base
             public string junk = string.Empty;
 
             /// <summary>
-            /// Filler fields only keep later fields at their columns; removing one shifts expDate
+            /// Filler fields only keep later fields at their columns; removing one shifts ExpDate
             /// and CallSign. An AmSite record is 54 characters wide.
             /// </summary>
             [FieldFixedLength(4)]
@@ -327,7 +327,7 @@ namespace GARMETIX.Spectrum.CALVEFENDataSearch.Base
             /// </summary>
             [FieldFixedLength(5)]
             [FieldTrim(TrimMode.Right)]
-            public string expDate = String.Empty;
+            public string ExpDate = String.Empty;
 
             [FieldFixedLength(3)]
             public string junk3 = string.Empty;
@@ -462,6 +462,7 @@ namespace GARMETIX.Spectrum.CALVEFENDataSearch.Base
             public string LicenseNumber = String.Empty;
 
             [FieldFixedLength(6)]
+            [FieldTrim(TrimMode.Right)]
             public string STC = String.Empty;
 
             [FieldFixedLength(6)]
@@ -599,6 +600,7 @@ namespace GARMETIX.Spectrum.CALVEFENDataSearch.Base
             public string LicenseNumber = String.Empty;
 
             [FieldFixedLength(6)]
+            [FieldTrim(TrimMode.Right)]
             public string STC = String.Empty;
 
             [FieldFixedLength(6)]
@@ -810,9 +812,9 @@ namespace GARMETIX.Spectrum.CALVEFENDataSearch.Base
             }
             set
             {
-                // A trailing backslash is added unless one is present, so "C:\Data" becomes
-                // "C:\Data\". A null value becomes "\".
-                _LocalDBPath = (value != null && value.EndsWith(@"\")) ? value : value + @"\";
+                // A trailing separator is added unless one is present, so "C:\Data" becomes
+                // "C:\Data\" on Windows. A null value becomes the separator alone.
+                _LocalDBPath = (value != null && value.EndsWith(Path.DirectorySeparatorChar.ToString())) ? value : value + Path.DirectorySeparatorChar;
             }
         }
 
@@ -1219,6 +1221,8 @@ namespace GARMETIX.Spectrum.CALVEFENDataSearch.Base
                             row["City"] = "";
                             row["State"] = "";
                             row["STC"] = "";
+                            // AM frequencies are read in kHz; every other table is in MHz.
+                            row["Freq"] = (decimal)row["Freq"] / 1000;
                         }
                     }
                     foreach (DataRow row in result.AsEnumerable())

@@ -1,4 +1,5 @@
 using System;
+using System.Configuration;
 using System.Data.OleDb;
 using System.IO;
 using System.Linq;
@@ -74,10 +75,14 @@ namespace GARMETIX.Spectrum.CALVEFENDataSearch.Base
         public static event ErrorHandler ErrorOccured = delegate { };
         public static bool wasUpdated { get; private set; }
 
-        private static string remoteFileLocation = @"https://downloads.example/sites/files/about/office_org/headquarters_offices/ato/";
+        /// <summary>
+        /// The folder URL (ending in /) that holds the zip; App.config key CALVEFENDataUrl
+        /// overrides it, e.g. to point a run at a local HTTP server.
+        /// </summary>
+        private static string remoteFileLocation = ConfigurationManager.AppSettings["CALVEFENDataUrl"] ?? @"https://downloads.example/sites/files/about/office_org/headquarters_offices/ato/";
 
         private static string zipFileName = @"AAM.zip";
-        private static string localExampleFilename = @"GmfAll.Dat";
+        private static string localExampleFilename = @"GMFAll.dat";
         /// <summary>
         /// The path ends with a separator, so file names are appended directly.
         /// </summary>
@@ -98,12 +103,13 @@ namespace GARMETIX.Spectrum.CALVEFENDataSearch.Base
         {
             // Returns true as soon as the response stream opens, and the stream is disposed at
             // once. Only WebException means false; any other exception reaches the caller.
+            // App.config key CALVEFENInternetCheckUrl overrides the address probed.
             get
             {
                 try
                 {
                     using (WebClient client = new WebClient())
-                    using (client.OpenRead("http://clients3.google.com/generate_204"))
+                    using (client.OpenRead(ConfigurationManager.AppSettings["CALVEFENInternetCheckUrl"] ?? "http://clients3.google.com/generate_204"))
                         return true;
                 }
                 catch (WebException)
@@ -214,7 +220,7 @@ namespace GARMETIX.Spectrum.CALVEFENDataSearch.Base
                 }
                 // Set only after every entry has been extracted.
                 wasUpdated = true;
-            } catch (HttpListenerException zerr)
+            } catch (System.Reflection.TargetInvocationException zerr)
             {
                 wasUpdated = false;
                 //If the transfer failed, then set the error to an HTTP error

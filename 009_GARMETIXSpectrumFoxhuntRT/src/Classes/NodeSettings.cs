@@ -7,7 +7,7 @@ using GARMETIX.Spectrum.DFTools.RadioReceiver.Hardware;
 using GARMETIX.Spectrum.DFTools.SpectrumAnalyzer.Hardware;
 using GARMETIX.Spectrum.Foxhunt.RT.Forms;
 using GARMETIX.Spectrum.UI.ModifiedPropertyGrid;
-using GARMETIX.Spectrum.UI.NumPad;
+using static GARMETIX.Spectrum.UI.NumPad;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

@@ -5,7 +5,7 @@ using GARMETIX.Spectrum.DFTools.DirectionFinder.Hardware;
 using GARMETIX.Spectrum.DFTools.DirectionFinder.Markers;
 using GARMETIX.Spectrum.DFTools.GPS;
 using GARMETIX.Spectrum.GeoLocationLib;
-using GARMETIX.Spectrum.UI.NumPad;
+using static GARMETIX.Spectrum.UI.NumPad;
 using GMap.NET;
 using GMap.NET.MapProviders;
 using GMap.NET.WindowsForms;

@@ -1,5 +1,8 @@
 using System;
+using System.Collections;
+using System.Collections.Generic;
 using System.Data;
+using System.Linq;
 
 namespace GARMETIX.Spectrum.CALVEFENDataSearch.Base
 {
@@ -26,8 +29,10 @@ namespace GARMETIX.Spectrum.CALVEFENDataSearch.Base
 
         /// <summary>
         /// Columns are given as name, type pairs in the order the Add…Row methods take them.
+        /// Enumerates its rows as TRow, as a generated TypedTableBase does, without making users
+        /// of the set reference System.Data.DataSetExtensions.
         /// </summary>
-        public abstract class TypedTable<TRow> : TypedTableBase<TRow> where TRow : DataRow
+        public abstract class TypedTable<TRow> : DataTable, IEnumerable<TRow> where TRow : DataRow
         {
             protected TypedTable(string name, params object[] columns)
             {
@@ -41,6 +46,10 @@ namespace GARMETIX.Spectrum.CALVEFENDataSearch.Base
             public TRow this[int index] { get { return (TRow)Rows[index]; } }
 
             protected override Type GetRowType() { return typeof(TRow); }
+
+            public IEnumerator<TRow> GetEnumerator() { return Rows.Cast<TRow>().GetEnumerator(); }
+
+            IEnumerator IEnumerable.GetEnumerator() { return GetEnumerator(); }
 
             protected TRow AddRow(params object[] values)
             {

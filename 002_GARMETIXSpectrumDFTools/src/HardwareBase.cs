@@ -1,6 +1,6 @@
 namespace GARMETIX.Spectrum.DFTools
 {
-    public struct HardwareTemplate
+    public class HardwareTemplate
     {
         public string Structure;
         public string DataFormat;
@@ -12,7 +12,7 @@ namespace GARMETIX.Spectrum.DFTools
         }
     }
 
-    public struct HardwareDescriptor
+    public class HardwareDescriptor
     {
         public string Structure;
         public string DataFormat;

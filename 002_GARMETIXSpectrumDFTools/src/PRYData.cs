@@ -91,7 +91,8 @@ namespace GARMETIX.Spectrum.DFTools
             }
 
             /// <summary>
-            /// The direct casts throw if a column is DBNull or holds another type.
+            /// The direct casts throw if a column is DBNull or holds another type. The char column
+            /// reads back as a one-letter string.
             /// </summary>
             private void PopulateFromDataRow(DataRow row)
             {
@@ -101,7 +102,7 @@ namespace GARMETIX.Spectrum.DFTools
                 RawHeading = (double)row["RawHeading"];
                 Declination = (double)row["Declination"];
                 Correction = (double)row["Correction"];
-                DataMode = (char)row["DataMode"];
+                DataMode = Convert.ToChar(row["DataMode"]);
             }
         }
 

@@ -186,6 +186,7 @@ namespace GARMETIX.Spectrum.Media.Streamcoders
                     }
                     FilePosition = filePosition;
                     waveOutLegacy.Play();
+                    isPlayingBack = true;
                 }
             }
             else

@@ -48,14 +48,14 @@ namespace GARMETIX.Spectrum.Media.Streamcoders.RTSPPlayer
         {
             var retries = 0;
             StreamCoders.Rtsp.Extensions.DiscoveryReport discovery = null;
+            var url = string.Format("rtsp://{0}:" + port + "/live/aac/1", this.Address);
             do
             {
                 // The url must sort of be eq to SessionDescription.URI, but this also works
                 this.PlayerSession
                     =
                     new RtspPlayerSession(
-                        new StreamCoders.Rtsp.URL(string.Format("rtsp://{0}:" + port + "/live/aac/1",
-                            this.Address)).ToString())
+                        new StreamCoders.Rtsp.URL(url).ToString())
                     { Log = this.Log };
 
                 try
@@ -87,6 +87,9 @@ namespace GARMETIX.Spectrum.Media.Streamcoders.RTSPPlayer
                     {
                         break;
                     }
+
+                    // Retry at the URL the server redirected to.
+                    url = cond3.Value;
                 }
             } while (++retries < 2);
 

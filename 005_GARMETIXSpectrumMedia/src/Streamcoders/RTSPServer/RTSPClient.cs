@@ -278,7 +278,7 @@ namespace GARMETIX.Spectrum.Media.Streamcoders.RTSPServer
 
                 if (transport.Scheme != "unicast")
                 {
-                    this.RespondWith(request, 361);
+                    this.RespondWith(request, 461); // RFC 2326: Unsupported transport
                     return false;
                 }
 
@@ -456,6 +456,7 @@ namespace GARMETIX.Spectrum.Media.Streamcoders.RTSPServer
                 WaveAudioInterface.WaveInDataReceived +=
                     this.WaveAudioInterface_WaveInDataReceived;
                 info.streamPaused = false;
+                this.IsStreaming = true;
 
                 return true;
             }

@@ -180,7 +180,7 @@ namespace GARMETIX.Spectrum.DFTools.Controls.SpectrumAnalyzer
         {
             try
             {
-                if (Width != sgPB.Width || Height != sgPB.Height + MarkerBuffer)
+                if (Width != sgPB.Width || Height != sgPB.Height - MarkerBuffer)
                     UpdateSizes();
                 Bitmap spectrogram = new Bitmap(Width, Height + MarkerBuffer);
                 using (Graphics g = Graphics.FromImage(spectrogram))

@@ -1,7 +1,8 @@
 namespace GARMETIX.Spectrum.DFTools.SpectrumAnalyzer.Classes
 {
     /// <summary>
-    /// Lower value means more severe. instant, added after low, is 3.
+    /// Lower value means more severe. instant, added after low, is 3. none asks the control to
+    /// disconnect.
     /// </summary>
     public enum ErrorLevel
     {
@@ -9,6 +10,7 @@ namespace GARMETIX.Spectrum.DFTools.SpectrumAnalyzer.Classes
         medium,
         low,
         instant,
+        none,
     }
 
     public enum ErrorType

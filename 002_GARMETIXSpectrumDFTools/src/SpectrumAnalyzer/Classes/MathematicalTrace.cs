@@ -185,7 +185,7 @@ namespace GARMETIX.Spectrum.DFTools.SpectrumAnalyzer.Classes
                                 runningAverage++;
                             traceQueue.Enqueue(trace1.Y); //Get the new data trace
                             if (runningAverage == 1) // If the first trace, the average trace = the new data trace.
-                                averageTrace = trace1.Y;
+                                averageTrace = (double[])trace1.Y.Clone();
                             else if (runningAverage != AverageCount)                                    
                                 for (int i = 0; i < trace1.Length; i++)  // If a subsequent trace avaraging for the max count, calculate the running average
                                     averageTrace[i] = ((averageTrace[i] * (runningAverage - 1)) + trace1.Y[i])/runningAverage;

@@ -450,9 +450,8 @@ namespace GARMETIX.Spectrum.DFTools.SpectrumAnalyzer.Controls
                 // The event handler will set the actual device.
                 if (value != 0)
                 {
-                    // Only zero versus non-zero is passed on; the ratio value itself is not sent
-                    // with the event.
-                    PropertyChangedEventPop("Auto RBW On", true);
+                    // The ratio goes as an int, which SAInterface writes to the device.
+                    PropertyChangedEventPop("Auto RBW On", value);
                 }
                 else
                 {
@@ -2154,6 +2153,7 @@ namespace GARMETIX.Spectrum.DFTools.SpectrumAnalyzer.Controls
                     }
                     else if (e.Message == "T2 Average")
                     {
+                        this._turnOnTrace2Averaging = false;
                         Trace2Type = SAHardware.TraceType.Off;
                     }
                     break;

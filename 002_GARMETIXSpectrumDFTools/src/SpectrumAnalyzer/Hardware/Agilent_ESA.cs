@@ -1,6 +1,6 @@
 using System;
 using GARMETIX.Spectrum.DFTools.SpectrumAnalyzer.Classes;
-using GARMETIX.Spectrum.Utilities.Conversions;
+using static GARMETIX.Spectrum.Utilities.Conversions;
 using NationalInstruments.VisaNS;
 using Timer=System.Windows.Forms.Timer;
 using ConversionPowerUnits=GARMETIX.Spectrum.Utilities.Conversions.PowerUnits;

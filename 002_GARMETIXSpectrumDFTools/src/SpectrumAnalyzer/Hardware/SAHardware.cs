@@ -4,7 +4,7 @@ namespace GARMETIX.Spectrum.DFTools.SpectrumAnalyzer.Hardware
     using System.Collections.Generic;
     using System.ComponentModel;
     using SpectrumAnalyzer.Classes;
-    using Utilities.Conversions;
+    using static Utilities.Conversions;
 
     /// <summary>
     /// Defines the <see cref="SAHardware" />

@@ -4,9 +4,8 @@ using System.Diagnostics;
 using System.Linq;
 using System.Threading;
 using GARMETIX.Spectrum.DFTools.SpectrumAnalyzer.Classes;
-using GARMETIX.Spectrum.DFTools.SpectrumAnalyzer.Exceptions;
 using GARMETIX.Spectrum.DFTools.SpectrumAnalyzer.HardwareWrappers.SH_BB60;
-using GARMETIX.Spectrum.Utilities.Conversions;
+using static GARMETIX.Spectrum.Utilities.Conversions;
 using LibUsbDotNet.DeviceNotify;
 using SH_DEVICE = GARMETIX.Spectrum.DFTools.SpectrumAnalyzer.HardwareWrappers.SH_BB60.SH_BB60_Device;
 using GARMETIX.Spectrum.Utilities;
@@ -541,7 +540,7 @@ namespace GARMETIX.Spectrum.DFTools.SpectrumAnalyzer.Hardware
         /// </summary>
         private void ConfigureDevice()
         {
-            if (DetectionMode == DetectionModeType.Normal)
+            if (DetectionMode == DetectionModeType.Average)
             {
                 device.SPECTRUM_ConfigAcquisition(1);
             }
@@ -634,8 +633,8 @@ namespace GARMETIX.Spectrum.DFTools.SpectrumAnalyzer.Hardware
                     Array.ConstrainedCopy(doubleSpectrum, windowCenter - windowPosition, window, 0, windowSize + 1);
                     // Averaging is done in milliwatts and converted back to dBm, since a plain
                     // mean of dB values would come out lower than the mean power.
-                    double windowAverage = ConvertPower.FromdBmArrayTo(GARMETIX.Spectrum.Utilities.Conversions.PowerUnits.Milliwatt, window).Average();
-                    downSampledSpectrum[i] = ConvertPower.ToDecibelMeters(GARMETIX.Spectrum.Utilities.Conversions.PowerUnits.Milliwatt, windowAverage);
+                    double windowAverage = ConvertPower.FromdBmArrayTo(GARMETIX.Spectrum.Utilities.Conversions.PowerUnits.mW, window).Average();
+                    downSampledSpectrum[i] = ConvertPower.ToDecibelMeters(GARMETIX.Spectrum.Utilities.Conversions.PowerUnits.mW, windowAverage);
                 }
                 else if (windowCenter < doubleSpectrum.Length)
                 {
@@ -772,10 +771,10 @@ namespace GARMETIX.Spectrum.DFTools.SpectrumAnalyzer.Hardware
             }
             finally
             {
-                // PositivePeak and Normal both publish the peak buffer, and every other mode
+                // PositivePeak and Average both publish the peak buffer, and every other mode
                 // publishes the normal buffer. The swap happens in finally, so the caller always
                 // gets a new array of the requested length, even when the read threw.
-                if (_DetectionMode == SAHardware.DetectionModeType.PositivePeak || _DetectionMode == DetectionModeType.Normal)
+                if (_DetectionMode == SAHardware.DetectionModeType.PositivePeak || _DetectionMode == DetectionModeType.Average)
                 {
                     traceDataOut = posPeak;
                 }

@@ -4,7 +4,7 @@ using System.Linq;
 using System.Threading;
 using GARMETIX.Spectrum.DFTools.SpectrumAnalyzer.Classes;
 using GARMETIX.Spectrum.DFTools.SpectrumAnalyzer.HardwareWrappers.SH_SA44;
-using GARMETIX.Spectrum.Utilities.Conversions;
+using static GARMETIX.Spectrum.Utilities.Conversions;
 using log4net;
 using ErrorEventArgs=GARMETIX.Spectrum.DFTools.SpectrumAnalyzer.Classes.ErrorEventArgs;
 using ConversionPowerUnits=GARMETIX.Spectrum.Utilities.Conversions.PowerUnits;
@@ -496,7 +496,7 @@ namespace GARMETIX.Spectrum.DFTools.SpectrumAnalyzer.Hardware
             device.SPECTRUM_ConfigAcquisition(_DetectionMode == DetectionModeType.Average ? SA_Detector.SA_AVERAGE : SA_Detector.SA_MIN_MAX);
             device.SPECTRUM_SetCenterFreqSpan(_CenterFreq*1.0e6, _SpanFrequency*1.0e6);
             device.AMPLITUDE_SetReferenceLevel(_RefLevel);
-            device.AMPLITUDE_SetPreampAtten(PreAmpState, _AttenSetting);
+            device.AMPLITUDE_SetPreampAtten(PreAmpState, _AttenSetting, (int)SA_Gain.SA_AUTO_GAIN);
         }
 
         private void DoSingleSweep()

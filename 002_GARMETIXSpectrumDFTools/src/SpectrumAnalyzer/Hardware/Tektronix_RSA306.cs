@@ -5,7 +5,7 @@ using LibUsbDotNet.DeviceNotify;
 using System.Threading;
 using GARMETIX.Spectrum.DFTools.SpectrumAnalyzer.HardwareWrappers.TEK_RSA300Series;
 using GARMETIX.Spectrum.DFTools.SpectrumAnalyzer.Classes;
-using GARMETIX.Spectrum.Utilities.Conversions;
+using static GARMETIX.Spectrum.Utilities.Conversions;
 using GARMETIX.Spectrum.DFTools.Classes;
 
 namespace GARMETIX.Spectrum.DFTools.SpectrumAnalyzer.Hardware

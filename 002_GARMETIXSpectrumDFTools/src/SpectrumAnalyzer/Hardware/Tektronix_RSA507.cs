@@ -6,14 +6,13 @@ using System.Linq;
 using GARMETIX.Spectrum.DFTools.SpectrumAnalyzer.HardwareWrappers.TEK_RSA300Series;
 using GARMETIX.Spectrum.DFTools.SpectrumAnalyzer.Classes;
 using GARMETIX.Spectrum.DFTools.Classes;
-using GARMETIX.Spectrum.DFTools.MeasurementResults.Structures;
 using GARMETIX.Spectrum.DFTools.GPS;
 using LibUsbDotNet;
 using LibUsbDotNet.DeviceNotify;
 using NmeaParser;
 using NmeaParser.Messages;
 using NmeaParser.Gnss;
-using GARMETIX.Spectrum.Utilities.Conversions;
+using static GARMETIX.Spectrum.Utilities.Conversions;
 using log4net;
 using ErrorEventArgs = GARMETIX.Spectrum.DFTools.SpectrumAnalyzer.Classes.ErrorEventArgs;
 using ConversionPowerUnits = GARMETIX.Spectrum.Utilities.Conversions.PowerUnits;
@@ -634,7 +633,7 @@ namespace GARMETIX.Spectrum.DFTools.SpectrumAnalyzer.Hardware
                     Trace = new TraceClass[2];
                     for (int i = 0; i < 2; i++)
                     {
-                        Trace[i] = new TraceClass(0.0);
+                        Trace[i] = new TraceClass(0);
                     }
                     mTrace = new MathematicalTrace(Trace[0], Trace[1]);
                     mTrace.PerformTraces = true;

@@ -264,4 +264,12 @@ namespace GARMETIX.Spectrum.DFTools.SpectrumAnalyzer.HardwareWrappers.SH_SA44
         /// </summary>
         saBandwidthClamped = 4,
     }
+
+    /// <summary>
+    ///     Results of c_saSelfTest, which nothing calls; the layout of the native results is not
+    ///     known here, so it carries no fields.
+    /// </summary>
+    public struct saSelfTestResults
+    {
+    }
 }

@@ -47,4 +47,39 @@ namespace GARMETIX.Spectrum.DFTools.SpectrumAnalyzer.HardwareWrappers.TEK_RSA300
         public bool EventTrig1;
         public bool EventTrig2;
     }
+
+    /// <summary>
+    /// Return status of the RSA_API.dll calls; zero is success.
+    /// </summary>
+    public enum ReturnStatus
+    {
+        noError = 0,
+    }
+
+    public enum TriggerModes
+    {
+        FreeRun = 0,
+    }
+
+    public enum SpectrumTraces
+    {
+        Trace1 = 0,
+    }
+
+    public enum SpectrumDetectors
+    {
+        PosPeak = 0,
+        NegPeak = 1,
+        AverageRMS = 2,
+    }
+
+    public enum SpectrumWindows
+    {
+        Hann = 5,
+    }
+
+    public enum SpectrumVerticalUnits
+    {
+        dBm = 0,
+    }
 }

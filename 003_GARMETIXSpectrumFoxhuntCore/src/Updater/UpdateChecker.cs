@@ -63,7 +63,7 @@ namespace GARMETIX.Spectrum.Foxhunt.Core.Updater
                     if (Path.GetExtension(state.FilePath) == ".zip")
                     {
                         string changelogName;
-                        if (state.Application == SpectrumApplication.FHSimulation)
+                        if (state.Application == SpectrumApplication.Foxhunt)
                         {
                             changelogName = UpdateLocations.FoxhuntChangelog;
                         }
@@ -84,6 +84,12 @@ namespace GARMETIX.Spectrum.Foxhunt.Core.Updater
                                         entry.Extract(decompressPath, ExtractExistingFileAction.OverwriteSilently);
                                         newVersionText = File.ReadAllLines(fileName).ToList();
                                         File.Delete(fileName);
+                                    }
+                                    else if (entry.FileName == UpdateLocations.FoxhuntChangelog)
+                                    {
+                                        // The node program's change log comes in the same archive and gives its latest version.
+                                        entry.Extract(decompressPath, ExtractExistingFileAction.OverwriteSilently);
+                                        GetLatestCompleted(this, new AsyncCompletedEventArgs(null, false, new UpdateDownloaderState { FilePath = fileName }));
                                     }
                                 }
                             });
@@ -146,7 +152,7 @@ namespace GARMETIX.Spectrum.Foxhunt.Core.Updater
 
                         if (UpdateAvailable != null)
                         {
-                            UpdateAvailable(new UpdateEventArgs(newVersionAvailableDialog.UpdateStatus, newVersionText[0]));
+                            UpdateAvailable(new UpdateEventArgs(newVersionAvailableDialog.UpdateStatus, newVersionText[0], state.AutoInstallFutureUpdates));
                         }
                     }
                     else if (state.ReportUpToDate && UpdateAvailable != null)	// If the caller wants to know
@@ -190,7 +196,7 @@ namespace GARMETIX.Spectrum.Foxhunt.Core.Updater
 
                     if (LatestVersionAvailable != null)
                     {
-                        LatestVersionAvailable(new UpdateEventArgs(UpdateStatusType.Download, newVersionText[0]));
+                        LatestVersionAvailable(new UpdateEventArgs(UpdateStatusType.Completed, newVersionText.Select(LookForVersion).First(v => v != null).ToString()));
                     }
                 }
                 else if (LatestVersionAvailable != null)

@@ -5,6 +5,6 @@ namespace GARMETIX.Spectrum.Foxhunt.Core.Updater
 		/// <summary>
 		/// Members are numbered from zero in declaration order, so new statuses belong at the end.
 		/// </summary>
-		Download, VPNDownload, RemindMeLater, DoNotDownload, UpToDate, UpToDateNotify, CouldNotConnectNotify, CouldNotConnect
+		Download, VPNDownload, RemindMeLater, DoNotDownload, UpToDate, UpToDateNotify, CouldNotConnectNotify, CouldNotConnect, Completed
 	}
 }

@@ -22,6 +22,10 @@ namespace GARMETIX.Spectrum.CALVEFENDataSearch.Controls
         private CALVEFENDataConnection dataConnection;
         private CALVEFENSearchParameters searchParameters = new CALVEFENSearchParameters();
         private CALVEFENQueryEngine queryEngine;
+        /// <summary>
+        /// Set while new results are bound, so the grid's own first selection is not reported.
+        /// </summary>
+        private bool binding;
 
         public CALVEFENSearchControl()
         {
@@ -95,7 +99,9 @@ namespace GARMETIX.Spectrum.CALVEFENDataSearch.Controls
 
         private void queryEngine_CALVEFENSearchComplete(object sender, CALVEFENSearchCompleteEventArgs e)
         {
+            binding = true;
             resultsGrid.DataSource = e.SearchResults.SiteTable;
+            binding = false;
             if (SearchComplete != null)
                 SearchComplete(this, e);
         }
@@ -116,7 +122,7 @@ namespace GARMETIX.Spectrum.CALVEFENDataSearch.Controls
         private void resultsGrid_SelectionChanged(object sender, EventArgs e)
         {
             DataRowView view = resultsGrid.CurrentRow == null ? null : resultsGrid.CurrentRow.DataBoundItem as DataRowView;
-            if (view != null && DataRowSelected != null)
+            if (view != null && !binding && DataRowSelected != null)
                 DataRowSelected(this, new DataRowSelectedEventArgs((int)view["SiteID"]));
         }
     }

@@ -139,8 +139,9 @@ namespace GARMETIX.Spectrum.DFTools.SpectrumAnalyzer.Classes
         private void Trace1_Changed(object sender, EventArgs e)
         {
             // While Off (PerformTraces false) sweeps are ignored entirely, and trace 2 keeps what
-            // the Off branch gave it.
-            if (PerformTraces)
+            // the Off branch gave it. A marker change before the first sweep raises Changed with
+            // no trace yet; it is skipped, or the average would queue a null trace.
+            if (PerformTraces && trace1.Y != null)
             {
                 //set trace X = Trace1 X
                 trace2.X = trace1.X;
@@ -184,9 +185,11 @@ namespace GARMETIX.Spectrum.DFTools.SpectrumAnalyzer.Classes
                             if (runningAverage < AverageCount) // runningAverage increases until the max average count is reached. 
                                 runningAverage++;
                             traceQueue.Enqueue(trace1.Y); //Get the new data trace
-                            if (runningAverage == 1) // If the first trace, the average trace = the new data trace.
+                            // The queue length tells the phase: it passes AverageCount only once the
+                            // window was already full, so only then is the oldest trace taken out.
+                            if (traceQueue.Count == 1) // If the first trace, the average trace = the new data trace.
                                 averageTrace = (double[])trace1.Y.Clone();
-                            else if (runningAverage != AverageCount)                                    
+                            else if (traceQueue.Count <= AverageCount)
                                 for (int i = 0; i < trace1.Length; i++)  // If a subsequent trace avaraging for the max count, calculate the running average
                                     averageTrace[i] = ((averageTrace[i] * (runningAverage - 1)) + trace1.Y[i])/runningAverage;
 

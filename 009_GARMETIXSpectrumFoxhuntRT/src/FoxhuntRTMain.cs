@@ -1935,7 +1935,7 @@ namespace GARMETIX.Spectrum.Foxhunt.RT
 			Node_DataSet.WriteXml(TempFileName);
 
 			Node_DataSet.ReadXmlSchema(Assembly.GetExecutingAssembly().GetManifestResourceStream("GARMETIX.Spectrum.Foxhunt.RT.NodeSchema.xsd"));
-			Node_DataSet.ReadXml(new FileStream(TempFileName, FileMode.Open));
+			using (FileStream stream = new FileStream(TempFileName, FileMode.Open)) Node_DataSet.ReadXml(stream);
 			Node_DataSet.Locale = CultureInfo.CurrentUICulture;
 
 			Node_DataGridView.AutoGenerateColumns = true;

@@ -229,7 +229,7 @@ namespace GARMETIX.Spectrum.Foxhunt.RT.Classes
                     myPDK.np.DefaultIntValue = inputint;
                     myPDK._wfes = _editorService;
                     _editorService.DropDownControl(myPDK);
-                    int newval = myPDK.np.DefaultIntValue;
+                    int newval = myPDK.np.OutputInt;
                     // Returns a bare integer string; the setter it feeds must accept a value
                     // without units.
                     sValue = newval.ToString();

@@ -262,8 +262,8 @@ namespace GARMETIX.Spectrum.Foxhunt.RT.Controls
                     while (temp.Parent != null)
                         temp = temp.Parent;
 
-                    if (temp != null && temp.GridItems != null && temp.GridItems.Count > 4)
-                        temp.GridItems[3].Expanded = value;
+                    if (temp != null && temp.GridItems != null && temp.GridItems.Count > 5)
+                        temp.GridItems[4].Expanded = value;
                 }
             }
         }

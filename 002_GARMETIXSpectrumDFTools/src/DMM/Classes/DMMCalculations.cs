@@ -1,6 +1,5 @@
 using System;
 using System.Management;
-using GARMETIX.Spectrum.DFTools.DirectionFinder.Classes;
 using GARMETIX.Spectrum.DFTools.DMM.Hardware;
 
 namespace GARMETIX.Spectrum.DFTools.DMM.Classes

@@ -4,9 +4,7 @@ using System.Linq;
 using System.Windows.Forms;
 using System.Management;
 using System.Data.Common;
-using LibUsbDotNet;
 using System.Threading;
-using GARMETIX.Spectrum.DFTools.DirectionFinder.Classes;
 using GARMETIX.Spectrum.DFTools.DMM.Controls;
 using GARMETIX.Spectrum.DFTools.DMM.Hardware;
 

@@ -242,7 +242,7 @@ namespace GARMETIX.Spectrum.DFTools.DMM.Controls
         // A reading whose time already appears in the history's DateTime column is dropped. A
         // sample delivered twice is therefore recorded once.
         DateTime time = this._addedTime;
-        if (((IEnumerable<DataRow>) this.dmmView1.DataHistory.AsEnumerable().Where<DataRow>((Func<DataRow, bool>) (myRow => myRow.Field<DateTime>("DateTime") == time)).ToArray<DataRow>()).Length != 0)
+        if (this.dmmView1.DataHistory.AsEnumerable().Where<DataRow>((Func<DataRow, bool>) (myRow => myRow.Field<DateTime>("DateTime") == time)).ToArray<DataRow>().Length != 0)
           return;
         this.dmmView1.AddVoltage(data);
         this.dmmView1.UpdateCalculatedtripLines();

@@ -108,9 +108,10 @@ namespace GARMETIX.Spectrum.DFTools.DMM.Hardware
                 }
                 else
                 {
-                    // Without a connection the table gets only a single VoltageMeter column.
-                    SQL += "VoltageMeter float ";
-                    ParamList += "VoltageMeter";
+                    // Without a connection the table gets a single VoltageMeter channel, with the
+                    // columns a one-channel DMMData writes.
+                    SQL += "Channels int, VoltageMeter string, VoltageMeter_value double, VoltageMeter_desc string";
+                    ParamList += "Channels, VoltageMeter, VoltageMeter_value, VoltageMeter_desc";
                 }
                 SQL += ")";
 

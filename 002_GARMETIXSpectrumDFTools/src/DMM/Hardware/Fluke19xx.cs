@@ -434,7 +434,7 @@ namespace GARMETIX.Spectrum.DFTools.DMM.Hardware
                 {
                     if (!this.AvailableChannels.Contains(check))
                     {
-                        throw new InvalidOperationException("Channel " + DMMHardware.DMMChannelNames(check) + " not valid for this device in this state.");
+                        throw new InvalidOperationException("Channel " + DMMChannelNames(check) + " not valid for this device in this state.");
                     }
                 }
                 _EnabledChannels = new List<DMMChannels>(value);

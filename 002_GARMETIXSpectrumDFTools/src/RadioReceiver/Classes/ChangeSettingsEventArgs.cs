@@ -1,4 +1,3 @@
-using GARMETIX.Spectrum.DFTools.Utilities;
 
 namespace GARMETIX.Spectrum.DFTools.RadioReceiver.Classes
 {

@@ -1,4 +1,3 @@
-using GARMETIX.Spectrum.DFTools.Utilities;
 using System;
 
 namespace GARMETIX.Spectrum.DFTools.RadioReceiver.Classes

@@ -36,7 +36,7 @@ namespace GARMETIX.Spectrum.DFTools.RadioReceiver.Controls
 
         private NumPad numPad1 = new NumPad();
 
-        private SuperContextMenu.PoperContainer numPadContainer;
+        private UI.SuperContextMenu.PoperContainer numPadContainer;
 
         private PictureBox loadingImage;
 
@@ -617,7 +617,7 @@ namespace GARMETIX.Spectrum.DFTools.RadioReceiver.Controls
         {
             InitializeComponent();
             
-            numPadContainer = new SuperContextMenu.PoperContainer(numPad1);
+            numPadContainer = new UI.SuperContextMenu.PoperContainer(numPad1);
             numPad1.BackColor = Color.White;
             numPad1.Input += new NumPad.NumPadEventHandler(Event_NumPadChanged);
 

@@ -178,8 +178,10 @@ namespace GMap.NET
         }
     }
 
-    namespace Internals { }
-    namespace ObjectModel { }
+    // The code imports these namespaces without using a type from them; a namespace exists in an
+    // assembly only through a type, hence one empty holder each.
+    namespace Internals { public static class NamespaceHolder { } }
+    namespace ObjectModel { public static class NamespaceHolder { } }
 }
 
 namespace GMap.NET.MapProviders

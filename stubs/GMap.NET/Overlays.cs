@@ -216,4 +216,4 @@ namespace GMap.NET.WindowsForms.Markers
     }
 }
 
-namespace GMap.NET.WindowsForms.ToolTips { }
+namespace GMap.NET.WindowsForms.ToolTips { public static class NamespaceHolder { } }

@@ -603,7 +603,7 @@ namespace GARMETIX.Spectrum.DFTools.DirectionFinder.Controls
 			get { return InternalRxAttenuation;  }
 			set
 			{
-				PropertyChangedEventPop("RxATT", value ? 1 : 0);
+				PropertyChangedEventPop("RX ATT", value ? 1 : 0);
 			}
 		}
 		internal override bool InternalRxAttenuation

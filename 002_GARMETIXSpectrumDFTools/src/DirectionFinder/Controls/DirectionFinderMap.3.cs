@@ -17,16 +17,13 @@ using UnitsNet;
 using UnitsNet.Units;
 using FileHelpers;
 using GARMETIX.Spectrum.Utilities;
-using GARMETIX.Spectrum.DFTools.DirectionFinder.RFI;
 using SharpKml.Engine;
 using System.Linq.Expressions;
 using GARMETIX.Spectrum.DFTools.DirectionFinder.Classes;
 using GARMETIX.Spectrum.DFTools.DirectionFinder.Markers;
-using GARMETIX.Spectrum.DFTools.DirectionFinder.Services;
 using GARMETIX.Spectrum.GeoLocationLib;
 using System.Collections.Concurrent;
 using log4net;
-using Util = GARMETIX.Spectrum.DFTools.DirectionFinder.Classes.Util;
 using System.Drawing.Drawing2D;
 using MathNet.Filtering.FIR;
 
@@ -34,7 +31,6 @@ namespace GARMETIX.Spectrum.DFTools.DirectionFinder.Controls
 {
 	public partial class DirectionFinderMap : DirectionFinderControl
 	{
-		private static readonly ILog Logger = LogManager.GetLogger(MethodBase.GetCurrentMethod().DeclaringType);
 
 		/// <summary>
 		/// Returns the known-source area as fractions of the heatmap extent from heatTL to heatBR.

@@ -843,7 +843,7 @@ namespace GARMETIX.Spectrum.DFTools.DirectionFinder.Controls
             if (aqe != null) aqe = null;
 
             // The shared searchParameters object is overwritten on every search.
-            searchParameters.SearchType = CALVEFENSearchTypes.CircleSearch;
+            searchParameters.SearchType = CALVEFENSearchTypes.Circle;
             searchParameters.CircleCenter = new GeoLocationType(MainMap.Position.Lat, MainMap.Position.Lng);
             // Filter and radius entries go in the same database order: GMF, AM, FM, TV.
             searchParameters.DataBaseFilter = new bool[4] { circleSearchPad.buttonGMF.Checked, circleSearchPad.buttonAM.Checked, circleSearchPad.buttonFM.Checked, circleSearchPad.buttonTV.Checked };
@@ -868,7 +868,7 @@ namespace GARMETIX.Spectrum.DFTools.DirectionFinder.Controls
         {
             if (aqe != null) aqe = null;
 
-            searchParameters.SearchType = CALVEFENSearchTypes.CircleSearch;
+            searchParameters.SearchType = CALVEFENSearchTypes.Circle;
             searchParameters.CircleCenter = new GeoLocationType(MainMap.Position.Lat, MainMap.Position.Lng);
             searchParameters.DataBaseFilter = new bool[4] { freqSearchPad.buttonGMF.Checked, freqSearchPad.buttonAM.Checked, freqSearchPad.buttonFM.Checked, freqSearchPad.buttonTV.Checked };
             searchParameters.Radii = new double[4] { 20.0, 20.0, 20.0, 20.0 };

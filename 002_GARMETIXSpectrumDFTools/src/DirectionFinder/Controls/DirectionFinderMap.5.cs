@@ -85,7 +85,7 @@ namespace GARMETIX.Spectrum.DFTools.DirectionFinder.Controls
                 // anchored at MainMap.Position.
                 MainMap.Position = new PointLatLng(searchParameters.CircleCenter.Latitude,
                                                     searchParameters.CircleCenter.Longitude);
-                if (searchParameters.SearchType == CALVEFENSearchTypes.CircularArea)
+                if (searchParameters.SearchType == CALVEFENSearchTypes.Circle)
                 {
                     // Circles are more transparent over satellite imagery: alpha 64 of 255 there,
                     // 82 otherwise.
@@ -280,7 +280,7 @@ namespace GARMETIX.Spectrum.DFTools.DirectionFinder.Controls
                 {
                     suif = new SearchUIForm();
 
-                    suif.Load += new EventHandler(suif_Load);
+                    suif.Load += new System.EventHandler(suif_Load);
                     suif.FormClosed += 
                         new FormClosedEventHandler(DetailedSearch_FormClosed);
 

@@ -1,14 +1,6 @@
 namespace GARMETIX.Spectrum.DFTools.DirectionFinder.Controls
 {
     #region namespace imports
-    using GARMETIX.Spectrum.DFToolShared.DataContracts;
-    using GARMETIX.Spectrum.DFToolShared.Helpers;
-    using GARMETIX.Spectrum.DFToolShared.Services;
-    using GARMETIX.Spectrum.DFToolShared.DirectionFinder;
-    using GARMETIX.Spectrum.DFToolShared.Extensions;
-    using GARMETIX.Spectrum.DFToolShared.Models;
-    using GARMETIX.Spectrum.DFToolShared.Properties;
-    using GARMETIX.Spectrum.DFToolShared.Storage;
     using GMap.NET;
     using GMap.NET.MapProviders;
     using GMap.NET.WindowsForms;
@@ -18,8 +10,6 @@ namespace GARMETIX.Spectrum.DFTools.DirectionFinder.Controls
     using System.IO.Compression;
     using System.Management;
     using System.Windows.Forms;
-    using GARMETIX.Spectrum.CustomControls;
-    using Conversion = DFToolShared.Helpers.Conversion;
     #endregion
     public partial class DirectionFinderMap : DirectionFinderControl
     {

@@ -64,14 +64,13 @@ namespace GARMETIX.Spectrum.DFTools.DirectionFinder.Controls
         bool _findSourceOn = false;
         private double _colorizationPercentage;
         private int _searchAreaSize;
-        private GeoCoordinate.Format _gpsType = GeoCoordinate.Format.D__MMMMMM;
+        private GeoCoordinate.Format _gpsType = GeoCoordinate.Format.DDDMMmmm;
         private bool _gpsMapTracking = false;
         private bool _buttonsEnabled = false;
         private MapAppearanceType _mapAppearance;
         private bool _displaySpeed;
         private bool _enableSourceDetection;
 
-        private static readonly ILog Logger = LogManager.GetLogger(typeof(DirectionFinderMap));
         #endregion
 
         #region Protected Variables
@@ -190,7 +189,7 @@ namespace GARMETIX.Spectrum.DFTools.DirectionFinder.Controls
         private PoperContainer circleSearchPadContainer = null, freqSearchPadContainer = null;
 
         //used for measureing distance
-        private MapRuler distanceMeasurement = new MapRuler();
+        private MapRuler distanceMeasurement = null;
         private Point draggingOffset;
         private Point draggingStart;
         private bool exceededDraggingThreshold;
@@ -714,7 +713,7 @@ namespace GARMETIX.Spectrum.DFTools.DirectionFinder.Controls
         {
             get { return InternalRxAttenuation; }
             // The flag travels through the int overload, as 1 for on and 0 for off.
-            set { PropertyChangedEventPop("RxATT", value ? 1 : 0); }
+            set { PropertyChangedEventPop("RX ATT", value ? 1 : 0); }
         }
 
         internal override bool InternalRxAttenuation

@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using GARMETIX.Spectrum.DFTools.AllInOne.GarmetixCommon.Interface;
 using GARMETIX.Spectrum.DFTools.AllInOne.Mk4GARMETIX;
 using static GARMETIX.Spectrum.DFTools.DirectionFinder.Hardware.DFHardware;
 

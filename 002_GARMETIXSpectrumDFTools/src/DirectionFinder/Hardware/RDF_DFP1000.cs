@@ -502,7 +502,7 @@ namespace GARMETIX.Spectrum.DFTools.DirectionFinder.Hardware
                 var msg = this.messageQueue.Dequeue() as string;	
                 if (msg.StartsWith("A"))
                 {
-                    string ch = msg.Substring(2, 1);
+                    string ch = msg.Substring(5, 1);
 
                     switch (ch)	// Extract ATTN value from ch of "ATNN x" where x = 0 or 1
                     {

@@ -7,7 +7,6 @@ using GARMETIX.Spectrum.DFTools;
 using GARMETIX.Spectrum.DFTools.RadioReceiver.Hardware;
 using GARMETIX.Spectrum.GeoLocationLib;
 using GARMETIX.Spectrum.DFTools.DirectionFinder.Classes;
-using GARMETIX.Spectrum.DFTools.DirectionFinder.Utilities;
 using MathNet;
 using MathNet.Numerics.Statistics;
 using System.Collections;

@@ -5,8 +5,6 @@ using System.Threading;
 using System.Linq;
 using GARMETIX.Spectrum.DFTools.AllInOne.RedRock;
 using GARMETIX.Spectrum.DFTools.DirectionFinder.Classes;
-using GARMETIX.Spectrum.DFTools.DirectionFinder.Estimators;
-using GARMETIX.Spectrum.DFTools.DirectionFinder.Utility;
 using GARMETIX.Spectrum.DFTools.GPS;
 using log4net;
 
@@ -423,14 +421,14 @@ namespace GARMETIX.Spectrum.DFTools.DirectionFinder.Hardware
                         double magdec = DeclinationModel.Declination(latitude, longitude);
 
                         // When stationary, magnetic declination for the fix plus token 11 is
-                        // passed in place of token 7.
+                        // passed as the heading in place of the course (token 8).
                         if (GPSInterface.IsMoving)
                         {
-                            GPSInterface.NewGPSPoint(latitude, longitude, _altitude, Double.Parse(tokens[7]), Double.Parse(tokens[8]));
+                            GPSInterface.NewGPSPoint(latitude, longitude, _altitude, Double.Parse(tokens[8]), Double.Parse(tokens[7]));
                         }
                         else
                         {
-                            GPSInterface.NewGPSPoint(latitude, longitude, _altitude, magdec + Double.Parse(tokens[11]), Double.Parse(tokens[8]));
+                            GPSInterface.NewGPSPoint(latitude, longitude, _altitude, magdec + Double.Parse(tokens[11]), Double.Parse(tokens[7]));
                         }
                     }
 
@@ -564,16 +562,16 @@ namespace GARMETIX.Spectrum.DFTools.DirectionFinder.Hardware
         private void RedRockInterface_SettingChangedEvent(SettingChangedEventArgs e)
         {
 
-            if (e.property == Properties.CenterFrequency)
+            if (e.property == AllInOne.RedRock.Properties.CenterFrequency)
             {
                 _frequency = e.value;
             }
-            if (e.property == Properties.Bandwidth)
+            if (e.property == AllInOne.RedRock.Properties.Bandwidth)
             {
                 _Bandwidth = e.value;
             }
             // Span and bandwidth changes both update the same cached bandwidth.
-            if (e.property == Properties.SpanFrequency)
+            if (e.property == AllInOne.RedRock.Properties.SpanFrequency)
             {
                 _Bandwidth = e.value;
             }

@@ -6,7 +6,6 @@ using System.IO.Ports;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
-using GARMETIX.Spectrum.DFTools.Connection;
 using NmeaParser;
 using NmeaParser.Gnss;
 using NmeaParser.Messages;

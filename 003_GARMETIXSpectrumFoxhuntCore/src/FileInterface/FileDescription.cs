@@ -12,19 +12,19 @@ namespace GARMETIX.Spectrum.Foxhunt.Core.FileInterface
     {
         #region MEMBERS 
 
-        HardwareTemplate htDF;
-        HardwareTemplate htSA;
-        HardwareTemplate htGPS;
-        HardwareTemplate htRX;
-        HardwareTemplate htDMM;
-        HardwareTemplate htPRY;
+        HardwareTemplate htDF = null;
+        HardwareTemplate htSA = null;
+        HardwareTemplate htGPS = null;
+        HardwareTemplate htRX = null;
+        HardwareTemplate htDMM = null;
+        HardwareTemplate htPRY = null;
 
-        HardwareDescriptor dsDF;
-        HardwareDescriptor dsSA;
-        HardwareDescriptor dsGPS;
-        HardwareDescriptor dsRX;
-        HardwareDescriptor dsDMM;
-        HardwareDescriptor dsPRY;
+        HardwareDescriptor dsDF = null;
+        HardwareDescriptor dsSA = null;
+        HardwareDescriptor dsGPS = null;
+        HardwareDescriptor dsRX = null;
+        HardwareDescriptor dsDMM = null;
+        HardwareDescriptor dsPRY = null;
 
         #endregion 
 

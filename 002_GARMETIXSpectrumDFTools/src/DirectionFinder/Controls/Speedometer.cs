@@ -73,7 +73,9 @@ namespace GARMETIX.Spectrum.DFTools.DirectionFinder.Controls
       Marshal.Copy(resourceBytes, 0, ptrDigitalFont, resourceBytes.Length);
       uint pcFonts = 0;
       this.PFCollection.AddMemoryFont(ptrDigitalFont, Resources.digital_7_Mono.Length);
-      AddFontMemResourceEx(ptrDigitalFont, (uint) Resources.digital_7_Mono.Length, IntPtr.Zero, ref pcFonts);
+      // gdi32 exists on Windows only; elsewhere GDI+ draws from the private collection alone.
+      if (Environment.OSVersion.Platform == PlatformID.Win32NT)
+        AddFontMemResourceEx(ptrDigitalFont, (uint) Resources.digital_7_Mono.Length, IntPtr.Zero, ref pcFonts);
       Marshal.FreeCoTaskMem(ptrDigitalFont);
       // This requires the font resource to hold at least one family.
       FontFamily PrivateFont = this.PFCollection.Families[0];

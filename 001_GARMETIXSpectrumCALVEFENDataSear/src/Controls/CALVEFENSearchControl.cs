@@ -76,6 +76,24 @@ namespace GARMETIX.Spectrum.CALVEFENDataSearch.Controls
         }
 
         /// <summary>
+        /// Selects the result row of this SiteID (a site picked on the map).
+        /// </summary>
+        public int SelectedSite
+        {
+            set
+            {
+                foreach (DataGridViewRow row in resultsGrid.Rows)
+                {
+                    if (row.DataBoundItem is DataRowView view && (int)view["SiteID"] == value)
+                    {
+                        resultsGrid.CurrentCell = row.Cells[0];
+                        break;
+                    }
+                }
+            }
+        }
+
+        /// <summary>
         /// Runs the search with the entries shown.
         /// </summary>
         public void Commit()

@@ -2,7 +2,9 @@
 // parts the dials use. It draws a plain dial: background disc, scale ticks and text, coloured
 // ranges, range bars, labels, needle and cap, in the gauge's 250 x 250 model space scaled to fit.
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
+using System.Linq;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
@@ -20,7 +22,13 @@ namespace DevExpress.XtraGauges.Win.Base
     {
         public int AcceptOrder { get; set; }
         public string Name { get; set; }
+
+        /// <summary>
+        /// Parts with a higher ZOrder lie further back.
+        /// </summary>
         public int ZOrder { get; set; }
+
+        internal abstract void Draw(Graphics g);
 
         public void BeginInit() { }
         public void EndInit() { Notify(); }
@@ -95,11 +103,15 @@ namespace DevExpress.XtraGauges.Win.Gauges.Circular
             g.TranslateTransform(area.X + (area.Width - side) / 2, area.Y + (area.Height - side) / 2);
             g.ScaleTransform(side / 250f, side / 250f);
 
+            // Background layers, then the scales' coloured ranges, then the rest from back to front.
             foreach (var layer in BackgroundLayers) layer.Draw(g);
-            foreach (var scale in Scales) scale.Draw(g);
-            foreach (var bar in RangeBars) bar.Draw(g);
-            foreach (var needle in Needles) needle.Draw(g);
-            foreach (var cap in SpindleCaps) cap.Draw(g);
+            foreach (var scale in Scales) scale.DrawRanges(g);
+            var parts = new List<GaugeComponent>();
+            parts.AddRange(Scales);
+            parts.AddRange(RangeBars);
+            parts.AddRange(Needles);
+            parts.AddRange(SpindleCaps);
+            foreach (var part in parts.OrderByDescending(p => p.ZOrder)) part.Draw(g);
             g.Restore(state);
         }
     }
@@ -139,8 +151,8 @@ namespace DevExpress.XtraGauges.Win.Gauges.Circular
         public float EndAngle { get; set; } = 360;
         public float MinValue { get; set; }
         public float MaxValue { get; set; } = 100;
-        public float RadiusX { get; set; } = 107;
-        public float RadiusY { get; set; } = 107;
+        public float RadiusX { get; set; } = 97;
+        public float RadiusY { get; set; } = 97;
         public int MajorTickCount { get; set; }
         public int MinorTickCount { get; set; }
         public TickmarkSettings MajorTickmark { get; } = new TickmarkSettings();
@@ -164,12 +176,12 @@ namespace DevExpress.XtraGauges.Win.Gauges.Circular
         /// <summary>
         /// Fills the band between two radii from one angle to another.
         /// </summary>
-        internal void FillBand(Graphics g, Color color, float fromAngle, float toAngle, float inner, float outer)
+        internal void FillBand(Graphics g, BrushObject brushObject, float fromAngle, float toAngle, float inner, float outer)
         {
-            if (outer <= inner || fromAngle == toAngle || color.A == 0)
+            if (outer <= inner || fromAngle == toAngle || brushObject == null)
                 return;
             using (var path = new GraphicsPath())
-            using (var brush = new SolidBrush(color))
+            using (var brush = brushObject.CreateBrush(new RectangleF(Center.X - outer, Center.Y - outer, 2 * outer, 2 * outer)))
             {
                 path.AddArc(Center.X - outer, Center.Y - outer, 2 * outer, 2 * outer, fromAngle, toAngle - fromAngle);
                 if (inner > 0)
@@ -181,14 +193,21 @@ namespace DevExpress.XtraGauges.Win.Gauges.Circular
             }
         }
 
-        internal void Draw(Graphics g)
+        /// <summary>
+        /// Each range's outer edge lies ShapeOffset outside the scale radius; it is as thick
+        /// inwards as its larger thickness.
+        /// </summary>
+        internal void DrawRanges(Graphics g)
         {
             foreach (ArcScaleRange range in Ranges)
             {
                 float radius = RadiusX + range.ShapeOffset, thickness = Math.Max(range.StartThickness, range.EndThickness);
-                FillBand(g, range.AppearanceRange.ContentBrush?.Color ?? Color.Gray, AngleOf(range.StartValue), AngleOf(range.EndValue), radius - thickness, radius);
+                FillBand(g, range.AppearanceRange.ContentBrush, AngleOf(range.StartValue), AngleOf(range.EndValue), radius - thickness, radius);
             }
+        }
 
+        internal override void Draw(Graphics g)
+        {
             int majors = MajorTickCount, steps = Math.Max(1, majors - 1);
             using (var majorPen = new Pen(AppearanceMajorTickmark.ContentBrush?.Color ?? Color.Black, 2))
             using (var minorPen = new Pen(AppearanceMinorTickmark.ContentBrush?.Color ?? Color.Black, 1))
@@ -228,7 +247,7 @@ namespace DevExpress.XtraGauges.Win.Gauges.Circular
         public BackgroundLayerShapeType ShapeType { get; set; }
         public SizeF Size { get; set; }
 
-        internal void Draw(Graphics g)
+        internal override void Draw(Graphics g)
         {
             if (ArcScale == null)
                 return;
@@ -256,12 +275,12 @@ namespace DevExpress.XtraGauges.Win.Gauges.Circular
         public float Value { get => value; set => Set(ref this.value, value); }
         public float EndAngle { get => endAngle; set => Set(ref endAngle, value); }
 
-        internal void Draw(Graphics g)
+        internal override void Draw(Graphics g)
         {
             if (ArcScale == null)
                 return;
             float to = float.IsNaN(EndAngle) ? ArcScale.AngleOf(Value) : EndAngle;
-            ArcScale.FillBand(g, AppearanceRangeBar.ContentBrush?.Color ?? Color.Green, ArcScale.StartAngle, to, StartOffset, ArcScale.RadiusX - EndOffset);
+            ArcScale.FillBand(g, AppearanceRangeBar.ContentBrush, ArcScale.StartAngle, to, StartOffset, ArcScale.RadiusX - EndOffset);
         }
     }
 
@@ -277,7 +296,7 @@ namespace DevExpress.XtraGauges.Win.Gauges.Circular
         public StyleShader Shader { get => shader; set => Set(ref shader, value); }
         public bool Renderable { get => renderable; set => Set(ref renderable, value); }
 
-        internal void Draw(Graphics g)
+        internal override void Draw(Graphics g)
         {
             if (ArcScale == null || !Renderable)
                 return;
@@ -292,7 +311,7 @@ namespace DevExpress.XtraGauges.Win.Gauges.Circular
         public SpindleCapShapeType ShapeType { get; set; }
         public SizeF Size { get; set; }
 
-        internal void Draw(Graphics g)
+        internal override void Draw(Graphics g)
         {
             if (ArcScale == null)
                 return;

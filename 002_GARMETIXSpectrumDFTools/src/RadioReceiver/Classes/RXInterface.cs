@@ -104,16 +104,16 @@ namespace GARMETIX.Spectrum.DFTools.RadioReceiver.Classes
 
         /// <summary>
         /// Mode and bandwidth arrive as their enum names; text that names neither leaves the panel
-        /// as it was.
+        /// as it was. They are set even when unchanged, so the dial also replaces its designer text.
         /// </summary>
         private void ShowData(CommReceiverControl c, RXData data)
         {
             c.InternalFrequency = data.Frequency;
-            if (Enum.TryParse(data.DemodMode, out RXHardware.DemodModeType mode) && c.InternalDemodMode != mode)
+            if (Enum.TryParse(data.DemodMode, out RXHardware.DemodModeType mode))
             {
                 c.InternalDemodMode = mode;
             }
-            if (Enum.TryParse(data.Bandwidth, out RXHardware.BandwidthType bandwidth) && c.InternalBandwidth != bandwidth)
+            if (Enum.TryParse(data.Bandwidth, out RXHardware.BandwidthType bandwidth))
             {
                 c.InternalBandwidth = bandwidth;
             }

@@ -104,7 +104,7 @@ namespace GARMETIX.Spectrum.Foxhunt.Core.Playback.Audio
                 for (int k = CassettesToUse.Count - 1; k >= 0; k--)
                 {
                     int id = CassettesToUse[k];
-                    if (k >= 0 && k < Deck.Count && currentPosition >= DeckStartTime[id])
+                    if (id >= 0 && id < Deck.Count && currentPosition >= DeckStartTime[id])
                     {
                         idUsed = id;
                         break;

@@ -923,7 +923,7 @@ namespace GARMETIX.Spectrum.Foxhunt.Core.Playback.DataFile
             }
             if ((bool)args[3]) //  dmm
             {
-                denominator += DMM.NumberRecords * 5;
+                denominator += DMM.NumberRecords * 2;
             }
             if ((bool)args[4]) //  gps
             {

@@ -19,7 +19,7 @@ namespace GARMETIX.Spectrum.Foxhunt.Core.Playback.DataFile
 
         public DataSourceDF(DataSet ds)
         {
-            if(ds.Tables[0] != null)
+            if(ds.Tables.Count > 0)
             {
                 int rows = ds.Tables[0].Rows.Count;
 

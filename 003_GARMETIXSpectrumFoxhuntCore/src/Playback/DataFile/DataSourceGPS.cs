@@ -22,7 +22,7 @@ namespace GARMETIX.Spectrum.Foxhunt.Core.Playback.DataFile
 
         public DataSourceGPS(DataSet ds, GPSTimeValuePair powerSA, GPSTimeValuePair powerDF, GPSTimeValuePair powerRX, GPSTimeValuePair powerDMM)
         {
-            if (ds.Tables[0] != null)
+            if (ds.Tables.Count > 0)
             {
                 int rows = ds.Tables[0].Rows.Count;
 

@@ -18,8 +18,7 @@ namespace GARMETIX.Spectrum.Foxhunt.Core.Playback.DataFile
         public static readonly double InvalidPowerLever = -500.0;
         public DataSourceSA(DataSet ds)
         {
-            // Requires at least one table; Tables[0] is indexed without checking the count.
-            if (ds.Tables[0] != null)
+            if (ds.Tables.Count > 0)
             {
                 int NumRows = ds.Tables[0].Rows.Count;
                 // A table with zero or two rows leaves HasData false and every array null.

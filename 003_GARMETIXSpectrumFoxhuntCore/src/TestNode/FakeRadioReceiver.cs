@@ -32,7 +32,7 @@ namespace GARMETIX.Spectrum.Foxhunt.Core.TestNode
             {
                 Frequency = this.CenterFreq,
                 DemodMode = this.ReceiverMode,
-                RFSquelchSetting = SignalSquelch,
+                RFSquelchSetting = this.RFSquelchSetting,
                 SignalMeter = level
             };
         }

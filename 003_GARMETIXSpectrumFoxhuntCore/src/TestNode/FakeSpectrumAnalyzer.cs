@@ -81,8 +81,8 @@ namespace GARMETIX.Spectrum.Foxhunt.Core.TestNode
             var returnObj = new SAData
             {
                 CenterFreq = this.CenterFreq,
-                StartFreq = this.StartFreq,
-                StopFreq = this.StopFreq,
+                StartFreq = this.CenterFreq - this.Span / 2,
+                StopFreq = this.CenterFreq + this.Span / 2,
                 RBW = this.RBW,
                 RefLevel = this.RefLevel,
                 Units = this.Units,

@@ -75,8 +75,15 @@ namespace GARMETIX.Spectrum.Tests.FoxhuntCore
         [Fact]
         public void NetClient_TalksToTheSimulatedNode()
         {
-            // NetClient takes ports up to 32767 only.
-            int port = new Random().Next(20000, 32000);
+            // NetClient takes ports up to 32767 only: a free one below that.
+            int port = 20000;
+            for (bool free = false; !free; )
+            {
+                port = new Random().Next(20000, 32000);
+                var probe = new TcpListener(IPAddress.Any, port);
+                try { probe.Start(); free = true; } catch (SocketException) { }
+                probe.Stop();
+            }
 
             var node = new FoxhuntTestNode(port, 41.06, -73.71, 90, 0, 100);
             var client = new NetClient();

@@ -32,7 +32,15 @@ namespace GARMETIX.Spectrum.Tests.FoxhuntCore
 
             var server = new HttpListener();
             server.Prefixes.Add("http://127.0.0.1:" + port + "/");
-            server.Start();
+            try
+            {
+                server.Start();
+            }
+            catch (HttpListenerException)
+            {
+                // Another test took the port in the meantime.
+                return ServeFeed(FreePort());
+            }
             server.BeginGetContext(ar =>
             {
                 HttpListenerContext c = server.EndGetContext(ar);

@@ -6,8 +6,9 @@ using System.Windows.Forms;
 namespace GARMETIX.Spectrum.UI
 {
     /// <summary>
-    /// Panel with a 19-pixel title bar docked on top. Collapsed shrinks the panel to the title bar
-    /// and remembers the height in OldHeight; Expanded sets the height back to OldHeight. Derived
+    /// Panel with a 19-pixel title bar docked on top. Setting Mode applies it at once: Collapsed
+    /// shrinks the panel to the title bar, Expanded sets the height to OldHeight. OldHeight is the
+    /// expanded height: derived panels give it, and any resize while expanded updates it. Derived
     /// panels dock their content Fill at child index 0, so it lies below the title bar.
     /// </summary>
     public class CollapsablePanel : UserControl
@@ -25,7 +26,6 @@ namespace GARMETIX.Spectrum.UI
         public CollapsablePanel()
         {
             InitializeComponent();
-            OldHeight = Height;
         }
 
         [Browsable(true)]
@@ -64,7 +64,11 @@ namespace GARMETIX.Spectrum.UI
         public ExpandCollapseMode Mode
         {
             get { return expandCollapse.Mode; }
-            set { expandCollapse.Mode = value; }
+            set
+            {
+                expandCollapse.Mode = value;
+                ApplyMode();
+            }
         }
 
         /// <summary>
@@ -75,17 +79,21 @@ namespace GARMETIX.Spectrum.UI
             get { return titleBar.Height + (Height - ClientSize.Height); }
         }
 
+        private void ApplyMode()
+        {
+            Height = (Mode == ExpandCollapseMode.Collapsed) ? CollapsedHeight : OldHeight;
+        }
+
+        protected override void OnSizeChanged(EventArgs e)
+        {
+            base.OnSizeChanged(e);
+            if (expandCollapse != null && Mode == ExpandCollapseMode.Expanded)
+                OldHeight = Height;
+        }
+
         private void ExpandCollapse_ModeChanged(object sender, ExpandCollapseEventArgs e)
         {
-            if (e.Mode == ExpandCollapseMode.Collapsed)
-            {
-                OldHeight = Height;
-                Height = CollapsedHeight;
-            }
-            else
-            {
-                Height = OldHeight;
-            }
+            ApplyMode();
         }
 
         private void TitleBar_Click(object sender, EventArgs e)

@@ -103,7 +103,7 @@ namespace GARMETIX.Spectrum.UI
                 // Dynamic arithmetic follows T, so integer types divide with truncation: 0 to 10
                 // over 4 colours steps by 3, giving 0, 3, 6, 10. The last key is set directly so
                 // it always equals maxValue.
-                array[i] = (dynamic)array[i - 1] + ((dynamic)maxValue - minValue) / (elements - 1);
+                array[i] = (T)((dynamic)array[i - 1] + ((dynamic)maxValue - minValue) / (elements - 1));
             }
             return array;
         }

@@ -17,12 +17,13 @@ namespace GARMETIX.Spectrum.UI
         /// </summary>
         public static readonly Color NotShown = Color.FromArgb(200, 0, 0, 0);
 
-        private readonly ColorMapExpandable<ulong> map;
+        // Kept as long: ColorMapExpandable's dynamic arithmetic cannot divide a ulong by an int.
+        private readonly ColorMapExpandable<long> map;
         private ulong threshold;
 
         public ColorMapULong(Color min, Color midMin, Color midMax, Color max)
         {
-            map = new ColorMapExpandable<ulong>(new Color[] { min, midMin, midMax, max }, 0UL, 255UL);
+            map = new ColorMapExpandable<long>(new Color[] { min, midMin, midMax, max }, 0L, 255L);
         }
 
         /// <summary>
@@ -33,7 +34,7 @@ namespace GARMETIX.Spectrum.UI
         public void ReScaleKeys(ulong maxKey, double percentage)
         {
             threshold = (ulong)(maxKey * percentage);
-            map.ReScaleKeys(threshold, maxKey);
+            map.ReScaleKeys((long)threshold, (long)maxKey);
         }
 
         /// <summary>
@@ -50,7 +51,7 @@ namespace GARMETIX.Spectrum.UI
                 table[grey] = new ColorMap
                 {
                     OldColor = Color.FromArgb(255, grey, grey, grey),
-                    NewColor = (heat == 0 || heat < threshold) ? NotShown : map.GetColor(heat)
+                    NewColor = (heat == 0 || heat < threshold) ? NotShown : map.GetColor((long)heat)
                 };
             }
             return table;

@@ -29,6 +29,9 @@ namespace GARMETIX.Spectrum.UI.SuperContextMenu
             host.AutoSize = false;
             host.Margin = Padding.Empty;
             host.Padding = Padding.Empty;
+            // Mono's host disposes its control from its finalizer too, which fails once the
+            // display is closed at exit; the host is disposed with this drop-down anyway.
+            System.GC.SuppressFinalize(host);
             Items.Add(host);
             FitContent();
 

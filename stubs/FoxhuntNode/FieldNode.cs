@@ -307,7 +307,8 @@ namespace FoxhuntNode
                             recording = details;
                         }
                         var files = details.GetAllFileNames();
-                        Log(string.Format("Recording set by {0}: {1} file(s) from \"{2}\"", details.UserInfo.FullName(), files.Count, files[0].Item3));
+                        Log(string.Format("Recording set by {0}: {1} file(s) from \"{2}\"", details.UserInfo.FullName(), files.Count,
+                            files.Select(f => f.Item3).FirstOrDefault()));
                         SendHostDetails();
                         break;
                     case "RecordingPinAttempt":

@@ -1,7 +1,7 @@
 #!/bin/sh
 # Stand-in field node: starts FoxhuntNode (its arguments are passed on) and, when --ftp-port is given, serves the
 # node's recordings folder on that port with Debian's python3-pyftpdlib, logging in as Foxhunt.Core's FtpClient does.
-#   stubs/FoxhuntNode/run-node.sh --port 9202 --ftp-port 9300 --lat 38.80 --lon -77.05 --target-lat 38.75 --target-lon -77.00
+#   stubs/FoxhuntNode/run-node.sh --port 9212 --ftp-port 9312 --lat 38.80 --lon -77.05 --target-lat 38.75 --target-lon -77.00
 # Ctrl+C (or ending the mono process) stops the node; the FTP server is stopped with it. FTP_ADDRESS sets the FTP
 # server's address (default 127.0.0.1).
 here=$(cd "$(dirname "$0")" && pwd)

@@ -24,6 +24,12 @@ namespace GARMETIX.Spectrum.UI.SuperContextMenu
             Margin = Padding.Empty;
             Padding = Padding.Empty;
 
+            // Set first: hosting the control can already raise its VisibleChanged, whose handler
+            // may read HostContainer.
+            PopedContainer poped = content as PopedContainer;
+            if (poped != null)
+                poped.HostContainer = this;
+
             content.Location = Point.Empty;
             host = new ToolStripControlHost(content);
             host.AutoSize = false;
@@ -34,10 +40,6 @@ namespace GARMETIX.Spectrum.UI.SuperContextMenu
             System.GC.SuppressFinalize(host);
             Items.Add(host);
             FitContent();
-
-            PopedContainer poped = content as PopedContainer;
-            if (poped != null)
-                poped.HostContainer = this;
         }
 
         /// <summary>

@@ -5,6 +5,9 @@ using System.Reflection;
 using System.Windows.Forms;
 using DevExpress.XtraGauges.Win;
 using DevExpress.XtraGauges.Win.Gauges.Circular;
+using GARMETIX.Spectrum.DFTools.DMM.Classes;
+using GARMETIX.Spectrum.DFTools.DMM.Controls;
+using GARMETIX.Spectrum.DFTools.DMM.Hardware;
 using GARMETIX.Spectrum.DFTools.RadioReceiver.Controls;
 using GARMETIX.Spectrum.DFTools.RadioReceiver.Hardware;
 using Xunit;
@@ -80,6 +83,32 @@ namespace GARMETIX.Spectrum.Tests.DFTools.Foundation
             finally
             {
                 rx.FindForm().Dispose();
+            }
+        }
+
+        [Fact]
+        public void MeterPanelTakesFedReadingsIntoItsStatistics()
+        {
+            var dmm = Shown(new DMMControlFull());
+            try
+            {
+                dmm.HardwareInterface.SetChannelStd(new Dictionary<DMMHardware.DMMChannels, DMMChanConfig>
+                {
+                    { DMMHardware.DMMChannels.Absolute, new DMMChanConfig("Absolute", "V DC") }
+                });
+                var start = new DateTime(2024, 5, 6, 7, 8, 0);
+                foreach (var (seconds, volts) in new[] { (0, 0.0125), (1, 0.0375), (2, 0.025) })
+                {
+                    dmm.HardwareInterface.ForceFeedData(new DMMData(1, new[] { new DMMDataValue(DMMHardware.DMMChannels.Absolute, volts, "V DC") }) { AddedTime = start.AddSeconds(seconds) });
+                }
+
+                var labels = All(dmm).OfType<Label>().Select(l => l.Text).ToList();
+                Assert.Contains("Last Peak: 37.5 mV DC - " + start.AddSeconds(1), labels);
+                Assert.Contains(labels, t => t.EndsWith(": 25 mV DC"));
+            }
+            finally
+            {
+                dmm.FindForm().Dispose();
             }
         }
     }

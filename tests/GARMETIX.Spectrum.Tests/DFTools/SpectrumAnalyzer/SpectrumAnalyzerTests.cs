@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
+using System.Data.SQLite;
 using System.Linq;
 using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
@@ -89,6 +91,38 @@ namespace GARMETIX.Spectrum.Tests.DFTools.SpectrumAnalyzer
             Feed(sa, s2);
             Feed(sa, s3);
             Assert.Equal(new double[] { -60, -40 }, sa.Trace[1].Y);
+        }
+    }
+
+    public class SARecordTests
+    {
+        [Fact]
+        public void SweepSurvivesTheRecorder()
+        {
+            // Written as the recorder does (the table from SAHardware.Format, the values from
+            // SAData.ToString), read back through the DataRow constructor that playback uses.
+            var sweep = new SAData
+            {
+                AddedTime = new DateTime(2024, 5, 6, 7, 8, 9, 250), CenterFreq = 146.52, RBW = 0.001, RefLevel = -20,
+                Units = "dBm", NumberOfRecords = 3, Span = 0.2, Attenuation = 10, PreAmp = true,
+                DetectionMode = "PositivePeak", TraceNumber = 1, TraceType = "MaxHold", Trace = new[] { -90.5, -40.25, -88 }
+            };
+            var format = new SAHardware().Format;
+            var rows = new DataSet();
+            using (var db = new SQLiteConnection("Data Source=:memory:"))
+            {
+                db.Open();
+                new SQLiteCommand(format.Structure, db).ExecuteNonQuery();
+                new SQLiteCommand("INSERT INTO " + format.DataFormat + " VALUES (" + sweep + ")", db).ExecuteNonQuery();
+                new SQLiteDataAdapter("SELECT * FROM SA", db).Fill(rows);
+            }
+
+            var back = new SAData(rows.Tables[0].Rows[0], 4);
+
+            Assert.Equal(new object[] { sweep.AddedTime, 146.52, 0.001, -20, "dBm", 3, 0.2, 10, true, "PositivePeak", 1, "MaxHold", 4 },
+                new object[] { back.AddedTime, back.CenterFreq, back.RBW, back.RefLevel, back.Units, back.NumberOfRecords, back.Span,
+                    back.Attenuation, back.PreAmp, back.DetectionMode, back.TraceNumber, back.TraceType, back.Index });
+            Assert.Equal(sweep.Trace, back.Trace);
         }
     }
 

@@ -1,0 +1,145 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using GARMETIX.Spectrum.DFTools.DirectionFinder.Controls;
+using GARMETIX.Spectrum.DFTools.DirectionFinder.Hardware;
+using GARMETIX.Spectrum.DFTools.DMM.Hardware;
+using GARMETIX.Spectrum.DFTools.GPS;
+using GARMETIX.Spectrum.DFTools.RadioReceiver.Hardware;
+using GARMETIX.Spectrum.DFTools.SpectrumAnalyzer.Hardware;
+using GARMETIX.Spectrum.Foxhunt.Core.FileInterface;
+using GARMETIX.Spectrum.Foxhunt.Core.NetLibrary;
+using GARMETIX.Spectrum.Foxhunt.Core.Playback;
+using GARMETIX.Spectrum.Foxhunt.Core.Playback.DataFile;
+using GARMETIX.Spectrum.Foxhunt.Core.Playback.Interface.MultiSite;
+using GARMETIX.Spectrum.Foxhunt.Core.Playback.Interface.StandAlone;
+using GARMETIX.Spectrum.DFTools.DMM.Controls;
+using GMap.NET;
+using System.Reflection;
+using ProtoBuf;
+using Xunit;
+
+namespace GARMETIX.Spectrum.Tests.FoxhuntCore
+{
+    public class PlaybackTests
+    {
+        private static readonly DateTime T0 = new DateTime(2024, 5, 1, 8, 0, 0);
+
+        // A recording of three DF bearings, each after a GPS fix on the move, and a last fix after them.
+        internal static void WriteRecording(string file, DateTime start, double bearing)
+        {
+            var df = new DFHardware(); var rx = new RXHardware(); var sa = new SAHardware(); var dmm = new DMMHardware();
+            var writer = new FileWriter();
+            writer.Configure(df, rx, sa, dmm);
+            writer.StartWriting(file);
+            writer.StoreHardware(df, rx, sa, dmm);
+            for (int i = 0; i < 4; i++)
+            {
+                writer.AddGPSData(null, new GPSData(41.0 + i / 1000.0, -73.5, 100, 90, 30) { AddedTime = start.AddSeconds(i) });
+                if (i < 3)
+                    writer.AddDFData(null, new DFData { AddedTime = start.AddSeconds(i + 0.2), CenterFreq = 146.52, ReceiverMode = "FMN", IntegrationTime = "MS200",
+                    AntennaOrientation = "Normal", RelativeBearing = bearing + i, Quality = 90, SignalLevel = 60 + 10 * i });
+            }
+            writer.StopWriting();
+        }
+
+        internal static void Pump(Func<bool> done, int seconds)
+        {
+            DateTime end = DateTime.Now.AddSeconds(seconds);
+            while (!done() && DateTime.Now < end)
+            {
+                Application.DoEvents();
+                Thread.Sleep(10);
+            }
+        }
+
+        [Fact]
+        public void M_PlaybackController_PlaysTwoNodesLocalFilesInTimeOrder()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
+            Directory.CreateDirectory(dir);
+            var rfi = new RecordingFileInfo
+            {
+                UserInfo = new UserInformation { LastName = "Doe" },
+                RecordingInfo = new RecordingInformation { StartTime = T0, Duration = TimeSpan.FromHours(1), ChunkTimeInHours = 1 }
+            };
+            rfi.NodeDetails.Add(new NodeDetail { Description = "North" });
+            rfi.NodeDetails.Add(new NodeDetail { Description = "South" });
+            string chunk = new NetConnectionHostDetails { UserInfo = rfi.UserInfo, RecordingInfo = rfi.RecordingInfo }.GetAllFileNames()[0].Item3;
+            for (int node = 0; node < 2; node++)
+            {
+                WriteRecording(dir + "Node" + node + "_" + chunk, T0.AddMinutes(2).AddSeconds(node * 0.5), 100 * node);
+                using (FileStream fs = File.Create(dir + "Node" + node + "_FileInformation.ffi"))
+                    Serializer.Serialize(fs, new FtpFileInfo { Files = { new FtpFile { Name = chunk, Size = 1 } } });
+            }
+
+            var controller = new M_PlaybackController(0, 0) { ControlMap = new DirectionFinderMap() };
+            var nodes = new List<string>();
+            var bearings = new List<DFData>();
+            var files = new List<int>();
+            controller.NewNodeAdded += e => nodes.Add(e.Description);
+            controller.DataReady += e => { if (e.DataType == DataType.DF) { bearings.Add(e.DataDF); files.Add(e.FileID); } };
+            try
+            {
+                controller.LoadFile(dir, rfi, T0, T0.AddHours(1), false, false);
+                Pump(() => !controller.PlaybackView.Loading, 20);
+                Assert.Equal(new[] { "North", "South" }, nodes);
+                Assert.Equal(2, controller.DataSource.Deck.Count);
+                Assert.Equal(T0.AddMinutes(2), controller.DataSource.StartTime);
+
+                controller.Play(controller.DataSource.StartTime.Ticks);
+                Pump(() => bearings.Select(b => b.RelativeBearing).Distinct().Count() == 6, 10);
+                controller.Pause();
+                // Each tick shows the latest bearing of each file again; in order of first showing
+                // they alternate between the nodes as recorded.
+                Assert.Equal(new[] { 0.0, 100, 1, 101, 2, 102 }, bearings.Select(b => b.RelativeBearing).Distinct());
+                Assert.Equal(new[] { 0, 1, 0, 1, 0, 1 }, bearings.Zip(files, (b, f) => Tuple.Create(b.RelativeBearing, f)).Distinct().Select(x => x.Item2));
+            }
+            finally
+            {
+                controller.Close();
+            }
+        }
+        [Fact]
+        public void S_PlaybackController_FastForwardPutsTheBearingsOnTheMap()
+        {
+            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".db");
+            WriteRecording(file, T0, 40);
+            var parent = new Form();
+            var map = new DirectionFinderMap();
+            var controller = new S_PlaybackController(parent) { ControlMap = map, ControlDMM = new DMMControlFull() };
+            bool loaded = false;
+            controller.FileLoadComplete += (s, e) => loaded = true;
+            var fixes = new List<GPSData>();
+            GPSInterface.EventHandler onFix = (s, gps) => fixes.Add(gps);
+            GPSInterface.GPSPointAdded += onFix;
+            try
+            {
+                controller.LoadFile(file);
+                Pump(() => loaded, 20);
+                Assert.True(loaded);
+                Assert.True(controller.PlaybackView.Controls.Count > 0);
+
+                fixes.Clear();
+                controller.FastForward(controller.DataSource.StartTime.Ticks);
+                Pump(() => fixes.Count >= 4 && !map.FastForwarding, 20);
+                Pump(() => false, 1);
+
+                // The fast forward walks the route fix by fix and draws each bearing taken on the
+                // move from its fix; the last one drawn starts at the third fix.
+                Assert.Equal(new[] { 41.0, 41.001, 41.002 }, fixes.Take(3).Select(f => f.Latitude));
+                var route = (GMap.NET.WindowsForms.GMapRoute)typeof(DirectionFinderMap).GetField("BearingRoute", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(map);
+                Assert.Equal(new PointLatLng(41.002, -73.5), route.Points[0]);
+                Assert.Equal(controller.DataSource.StopTime.Ticks, controller.TimingView.SliderTime);
+            }
+            finally
+            {
+                GPSInterface.GPSPointAdded -= onFix;
+                controller.Close();
+            }
+        }
+    }
+}

@@ -265,7 +265,7 @@ namespace System.Windows.Forms.DataVisualization.Charting
             Region clip = g.Clip;
             g.SetClip(plot);
             foreach (Series s in SeriesOf(area))
-                DrawSeries(g, s, palette[Math.Max(0, Series.IndexOf(s)) % palette.Length], px, py);
+                DrawSeries(g, s, palette[Math.Max(0, Series.IndexOf(s)) % palette.Length], px, py, py(Math.Max(ay.ShownMinimum, Math.Min(ay.ShownMaximum, 0))));
             g.Clip = clip;
             if (!area.BorderColor.IsEmpty && area.BorderDashStyle != ChartDashStyle.NotSet)
                 using (var pen = NewPen(area.BorderColor, area.BorderWidth, area.BorderDashStyle))
@@ -298,9 +298,11 @@ namespace System.Windows.Forms.DataVisualization.Charting
 
         private static void DrawStrip(Graphics g, Axis axis, StripLine strip, RectangleF plot, Func<double, float> at)
         {
+            // With an Interval the strips repeat from the axis minimum plus IntervalOffset; without
+            // one, a single strip sits at IntervalOffset itself.
             var offsets = new List<double>();
             if (strip.Interval > 0)
-                for (double v = axis.ShownMinimum + ((strip.IntervalOffset - axis.ShownMinimum) % strip.Interval + strip.Interval) % strip.Interval; v <= axis.ShownMaximum && offsets.Count < 200; v += strip.Interval)
+                for (double v = axis.ShownMinimum + strip.IntervalOffset; v <= axis.ShownMaximum && offsets.Count < 200; v += strip.Interval)
                     offsets.Add(v);
             else
                 offsets.Add(strip.IntervalOffset);
@@ -329,18 +331,38 @@ namespace System.Windows.Forms.DataVisualization.Charting
             }
         }
 
-        private static void DrawSeries(Graphics g, Series s, Color fallback, Func<double, float> px, Func<double, float> py)
+        /// <summary>Lines (each segment in its end point's colour), columns from zero, or markers.</summary>
+        private static void DrawSeries(Graphics g, Series s, Color fallback, Func<double, float> px, Func<double, float> py, float zero)
         {
             Color color = s.Color.IsEmpty ? fallback : s.Color;
+            Func<DataPoint, Color> colorOf = p => p.Color.IsEmpty ? color : p.Color;
             var points = s.Points.Where(p => p.YValues.Length > 0 && !double.IsNaN(p.YValues[0]) && !double.IsNaN(p.XValue)).ToList();
             bool markersOnly = s.ChartType == SeriesChartType.Point || s.ChartType == SeriesChartType.FastPoint;
-            if (!markersOnly && points.Count > 1 && color.A > 0)
-                using (var pen = NewPen(color, s.BorderWidth, s.BorderDashStyle))
-                    g.DrawLines(pen, points.Select(p => new PointF(px(p.XValue), Clamp(py(p.YValues[0])))).ToArray());
+            if (s.ChartType == SeriesChartType.Column && points.Count > 0)
+            {
+                double spacing = points.Zip(points.Skip(1), (a, b) => Math.Abs(b.XValue - a.XValue)).Where(d => d > 0).DefaultIfEmpty(1).Min();
+                double half = s.PointWidth * spacing / 2;
+                foreach (DataPoint p in points)
+                    using (var brush = new SolidBrush(colorOf(p)))
+                    {
+                        float a = px(p.XValue - half), b = px(p.XValue + half), top = Clamp(py(p.YValues[0]));
+                        g.FillRectangle(brush, RectangleF.FromLTRB(a, Math.Min(top, zero), Math.Max(b, a + 1), Math.Max(top, zero)));
+                    }
+                return;
+            }
+            if (!markersOnly)
+                for (int a = 1, b; a < points.Count; a = b + 1)
+                {
+                    Color c = colorOf(points[a]);
+                    for (b = a; b + 1 < points.Count && colorOf(points[b + 1]).ToArgb() == c.ToArgb(); b++) ;
+                    if (c.A > 0)
+                        using (var pen = NewPen(c, s.BorderWidth, s.BorderDashStyle))
+                            g.DrawLines(pen, points.Skip(a - 1).Take(b - a + 2).Select(p => new PointF(px(p.XValue), Clamp(py(p.YValues[0])))).ToArray());
+                }
             if (markersOnly || (s.ChartType == SeriesChartType.Line && s.MarkerStyle != MarkerStyle.None))
                 foreach (DataPoint p in points)
                 {
-                    Color mc = !p.MarkerColor.IsEmpty ? p.MarkerColor : !s.MarkerColor.IsEmpty ? s.MarkerColor : color;
+                    Color mc = !p.MarkerColor.IsEmpty ? p.MarkerColor : !s.MarkerColor.IsEmpty ? s.MarkerColor : colorOf(p);
                     DrawMarker(g, p.MarkerStyle != MarkerStyle.None ? p.MarkerStyle : s.MarkerStyle == MarkerStyle.None ? MarkerStyle.Circle : s.MarkerStyle, mc, p.MarkerSize > 0 ? p.MarkerSize : s.MarkerSize, px(p.XValue), py(p.YValues[0]));
                 }
         }

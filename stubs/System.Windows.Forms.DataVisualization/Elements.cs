@@ -441,8 +441,23 @@ namespace System.Windows.Forms.DataVisualization.Charting
         public string YValueMembers { get; set; } = "";
         public string LegendText { get; set; } = "";
         public bool Enabled { get; set; } = true;
-        /// <summary>Drawing options as "Name=Value, ..." text; kept, not interpreted.</summary>
+        /// <summary>Drawing options as "Name=Value, ..." text; only PointWidth (column width in point spacings) is read.</summary>
         public string CustomProperties { get; set; } = "";
+
+        internal double PointWidth
+        {
+            get
+            {
+                foreach (string pair in CustomProperties.Split(','))
+                {
+                    string[] kv = pair.Split('=');
+                    double w;
+                    if (kv.Length == 2 && kv[0].Trim() == "PointWidth" && double.TryParse(kv[1], Globalization.NumberStyles.Float, Globalization.CultureInfo.InvariantCulture, out w))
+                        return w;
+                }
+                return 0.8;
+            }
+        }
         public string ToolTip { get; set; }
     }
 

@@ -32,6 +32,7 @@ namespace GARMETIX.Spectrum.DFTools.Classes
                 if (b is CheckBox box)
                 {
                     box.Appearance = Appearance.Button;
+                    box.TextAlign = ContentAlignment.MiddleCenter;
                     box.FlatAppearance.CheckedBackColor = Color.FromArgb(153, 180, 209);
                 }
                 table.Controls.Add(b, 0, 2 * i);

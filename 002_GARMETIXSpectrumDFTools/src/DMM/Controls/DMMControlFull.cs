@@ -394,7 +394,7 @@ namespace GARMETIX.Spectrum.DFTools.DMM.Controls
       this.tableLayoutMain.ColumnCount = 2;
       this.tableLayoutMain.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 100F));
       this.tableLayoutMain.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 80F));
-      this.tableLayoutMain.Controls.Add(this.buttonPanel1, 0, 0);
+      this.tableLayoutMain.Controls.Add(this.buttonPanel1, 1, 0);
       this.tableLayoutMain.Controls.Add(this.dmmView1, 0, 0);
       this.tableLayoutMain.Dock = System.Windows.Forms.DockStyle.Fill;
       this.tableLayoutMain.Location = new System.Drawing.Point(0, 0);

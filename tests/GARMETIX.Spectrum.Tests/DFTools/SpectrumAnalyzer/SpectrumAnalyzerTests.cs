@@ -2,7 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Data.SQLite;
+using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
 using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
 using GARMETIX.Spectrum.DFTools.SpectrumAnalyzer.Classes.IQSpectrum;
@@ -91,6 +96,90 @@ namespace GARMETIX.Spectrum.Tests.DFTools.SpectrumAnalyzer
             Feed(sa, s2);
             Feed(sa, s3);
             Assert.Equal(new double[] { -60, -40 }, sa.Trace[1].Y);
+        }
+    }
+
+    public class VisaAnalyzerTests
+    {
+        /// <summary>
+        /// A made-up SCPI analyser on a loopback socket: "HEADER value" stores the value (a word in
+        /// its short form, the capitals), "HEADER?" answers it; a trace is a definite-length block
+        /// of little-endian doubles.
+        /// </summary>
+        private class FakeInstrument
+        {
+            public readonly Dictionary<string, string> State = new Dictionary<string, string>
+            {
+                [":SENSe:FREQuency:CENTer"] = "146520000", [":SENSe:FREQuency:SPAN"] = "200000",
+                [":SENSe:BANDwidth:RESolution"] = "1000", [":SENSe:BANDwidth:RESolution:AUTO"] = "0",
+                [":DISPlay:WINDow:TRACe:Y:RLEVel"] = "-20", [":SENSe:POWer:RF:ATTenuation"] = "10",
+                [":SENSe:POWer:RF:GAIN:STATe"] = "0", [":UNIT:POWer"] = "DBM", [":SENSe:DETector:FUNCtion"] = "POS",
+                [":SENSe:AVERage:STATe"] = "OFF", [":TRACe1:MODE"] = "WRIT", ["INITiate:CONTinuous"] = "1", ["*STB"] = "128"
+            };
+            private readonly TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+
+            public FakeInstrument(double[] trace)
+            {
+                listener.Start();
+                new Thread(() => Serve(trace)) { IsBackground = true }.Start();
+            }
+
+            public int Port => ((IPEndPoint)listener.LocalEndpoint).Port;
+
+            private void Serve(double[] trace)
+            {
+                using (TcpClient client = listener.AcceptTcpClient())
+                using (NetworkStream stream = client.GetStream())
+                {
+                    var reader = new StreamReader(stream, Encoding.ASCII);
+                    string line;
+                    while ((line = reader.ReadLine()) != null)
+                    {
+                        byte[] reply = null;
+                        if (line.StartsWith("TRACe:DATA?"))
+                        {
+                            byte[] data = trace.SelectMany(BitConverter.GetBytes).ToArray();
+                            reply = Encoding.ASCII.GetBytes("#" + data.Length.ToString().Length + data.Length).Concat(data).ToArray();
+                        }
+                        else if (line.EndsWith("?"))
+                            reply = Encoding.ASCII.GetBytes((State.TryGetValue(line.TrimEnd('?'), out string v) ? v : "") + "\n");
+                        else if (line.Contains(" "))
+                        {
+                            string value = line.Substring(line.IndexOf(' ') + 1);
+                            State[line.Substring(0, line.IndexOf(' '))] = value.Any(char.IsDigit) ? value : new string(value.Where(char.IsUpper).ToArray());
+                        }
+                        if (reply != null)
+                            stream.Write(reply, 0, reply.Length);
+                    }
+                }
+            }
+        }
+
+        [Fact]
+        public void LocalAnalyzerConnectsSweepsAndTakesSettings()
+        {
+            var instrument = new FakeInstrument(new[] { -90.0, -45.5, -88.0 });
+            var sa = new SpectrumAnalyzerControl();
+            IntPtr handle = sa.Handle;
+            sa.Hardware = SAHardware.SpectrumAnalyzerHardwareType.Agilent_ESA;
+
+            Assert.True(sa.Connect("TCPIP::127.0.0.1::" + instrument.Port + "::SOCKET"));
+            Assert.Equal(146.52, sa.CenterFrequency, 9);
+            Assert.Equal(0.2, sa.SpanFrequency, 9);
+            Assert.Equal(10, sa.Attenuation);
+
+            // The analyzer is polled from a form timer: pump messages until its sweep arrives.
+            for (int i = 0; i < 200 && sa.Trace[0].Y?.Length != 3; i++)
+            {
+                Application.DoEvents();
+                Thread.Sleep(10);
+            }
+            Assert.Equal(new[] { -90.0, -45.5, -88.0 }, sa.Trace[0].Y);
+
+            sa.CenterFrequency = 100;
+            Assert.Equal("100000000", instrument.State[":SENSe:FREQuency:CENTer"]);
+            Assert.Equal(100, sa.CenterFrequency, 9);
+            sa.Disconnect();
         }
     }
 

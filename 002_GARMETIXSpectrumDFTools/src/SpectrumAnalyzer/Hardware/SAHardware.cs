@@ -342,7 +342,13 @@ namespace GARMETIX.Spectrum.DFTools.SpectrumAnalyzer.Hardware
             /// Defines the Error
             /// </summary>
             [Browsable(false)]
-            Error
+            Error,
+
+            /// <summary>
+            /// No trace mode; the RT app's settings store it as Off
+            /// </summary>
+            [Browsable(false)]
+            idle
         }
 
         /// <summary>

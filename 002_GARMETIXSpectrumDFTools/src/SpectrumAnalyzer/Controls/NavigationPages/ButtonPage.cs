@@ -119,7 +119,11 @@ namespace GARMETIX.Spectrum.DFTools.SpectrumAnalyzer.Controls.NavigationPages
             box.FlatAppearance.CheckedBackColor = Color.FromArgb(153, 180, 209);
             box.FlatStyle = FlatStyle.Flat;
             box.TextAlign = ContentAlignment.MiddleCenter;
-            return (NFCCheckedBox)AddControl(box, row, text, click);
+            AddControl(box, row, text, click);
+            // Mono draws a flat button-style check box without its CheckedBackColor: the back
+            // colour shows the state instead.
+            box.CheckedChanged += (sender, e) => box.BackColor = box.Checked ? box.FlatAppearance.CheckedBackColor : Color.FromArgb(224, 224, 224);
+            return box;
         }
 
         /// <summary>

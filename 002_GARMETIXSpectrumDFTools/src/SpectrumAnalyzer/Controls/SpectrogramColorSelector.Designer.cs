@@ -31,8 +31,7 @@ namespace GARMETIX.Spectrum.DFTools.SpectrumAnalyzer.Controls
             // 
             // SpectrogramColorSelector
             // 
-            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
-            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.None;
             this.BackColor = System.Drawing.Color.White;
             this.Controls.Add(this.legendsPanel);
             this.Name = "SpectrogramColorSelector";

@@ -94,6 +94,8 @@ namespace GARMETIX.Spectrum.DFTools.DirectionFinder.Controls.NavigationPages
             box.Appearance = Appearance.Button;
             box.TextAlign = ContentAlignment.MiddleCenter;
             box.FlatAppearance.CheckedBackColor = Color.FromArgb(153, 180, 209);
+            // Mono draws flat button check boxes without CheckedBackColor; the back colour shows the state.
+            box.CheckedChanged += (s, e) => box.BackColor = box.Checked ? box.FlatAppearance.CheckedBackColor : Color.FromArgb(224, 224, 224);
             box.Click += (s, e) => OnInputButtonPressed(new PropertyChangedEventArgs(box.Checked ? onKey : offKey));
             return box;
         }

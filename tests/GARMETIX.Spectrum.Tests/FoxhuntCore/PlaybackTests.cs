@@ -46,11 +46,38 @@ namespace GARMETIX.Spectrum.Tests.FoxhuntCore
             writer.StopWriting();
         }
 
+        // Mono sends a WinForms context's work to the thread that made the first one, in a test run
+        // another test's; this context runs what the background workers post back on the thread
+        // that pumps, in order, as the program's UI thread does.
+        private class PumpContext : SynchronizationContext
+        {
+            private readonly System.Collections.Concurrent.ConcurrentQueue<Tuple<SendOrPostCallback, object>> posted = new System.Collections.Concurrent.ConcurrentQueue<Tuple<SendOrPostCallback, object>>();
+
+            public override void Post(SendOrPostCallback d, object state)
+            {
+                posted.Enqueue(Tuple.Create(d, state));
+            }
+
+            public void Run()
+            {
+                while (posted.TryDequeue(out Tuple<SendOrPostCallback, object> p))
+                    p.Item1(p.Item2);
+            }
+        }
+
+        internal static void UsePumpContext()
+        {
+            // Controls made from here on leave it in place.
+            WindowsFormsSynchronizationContext.AutoInstall = false;
+            SynchronizationContext.SetSynchronizationContext(new PumpContext());
+        }
+
         internal static void Pump(Func<bool> done, int seconds)
         {
             DateTime end = DateTime.Now.AddSeconds(seconds);
             while (!done() && DateTime.Now < end)
             {
+                (SynchronizationContext.Current as PumpContext)?.Run();
                 Application.DoEvents();
                 Thread.Sleep(10);
             }
@@ -76,6 +103,7 @@ namespace GARMETIX.Spectrum.Tests.FoxhuntCore
                     Serializer.Serialize(fs, new FtpFileInfo { Files = { new FtpFile { Name = chunk, Size = 1 } } });
             }
 
+            UsePumpContext();
             var controller = new M_PlaybackController(0, 0) { ControlMap = new DirectionFinderMap() };
             var nodes = new List<string>();
             var bearings = new List<DFData>();
@@ -108,6 +136,7 @@ namespace GARMETIX.Spectrum.Tests.FoxhuntCore
         {
             string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".db");
             WriteRecording(file, T0, 40);
+            UsePumpContext();
             var parent = new Form();
             var map = new DirectionFinderMap();
             var controller = new S_PlaybackController(parent) { ControlMap = map, ControlDMM = new DMMControlFull() };

@@ -22,10 +22,5 @@ namespace GARMETIX.Spectrum.DFTools.Classes
     public static class NodeConnectionStatusChanged
     {
         public static event NodeConnectionStatusEventHandler ConnectionStatusChanged;
-
-        public static void OnConnectionStatusChanged(bool connected)
-        {
-            ConnectionStatusChanged?.Invoke(new NodeConnectionStatusEventArgs(connected));
-        }
     }
 }

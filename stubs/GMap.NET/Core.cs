@@ -47,7 +47,6 @@ namespace GMap.NET
         public double Right { get { return Lng + WidthLng; } }
         public PointLatLng LocationTopLeft { get { return new PointLatLng(Top, Left); } }
         public PointLatLng LocationRightBottom { get { return new PointLatLng(Bottom, Right); } }
-        public PointLatLng LocationMiddle { get { return new PointLatLng(Top - HeightLat / 2, Left + WidthLng / 2); } }
 
         public bool Contains(PointLatLng p)
         {

@@ -1,6 +1,6 @@
 // Stand-in for GMap.NET.WindowsForms.GMapControl: a map view with a centre position and zoom over
 // the Web-Mercator projection. It draws a plain background (no tiles) and the overlays' items; it
-// pans with the drag button, zooms with the wheel and raises the marker enter/leave/click events.
+// pans with the right button, zooms with the wheel and raises the marker enter/leave/click events.
 using System;
 using System.Collections.ObjectModel;
 using System.Drawing;
@@ -37,8 +37,6 @@ namespace GMap.NET.WindowsForms
         public string CacheLocation { get; set; }
         public int MinZoom { get; set; } = 2;
         public int MaxZoom { get; set; } = 17;
-        public MouseButtons DragButton { get; set; } = MouseButtons.Right;
-        public bool CanDragMap { get; set; } = true;
 
         public GMapProvider MapProvider
         {
@@ -190,7 +188,7 @@ namespace GMap.NET.WindowsForms
         protected override void OnMouseDown(MouseEventArgs e)
         {
             base.OnMouseDown(e);
-            if (CanDragMap && e.Button == DragButton)
+            if (e.Button == MouseButtons.Right)
             {
                 dragging = true;
                 dragStart = e.Location;

@@ -184,7 +184,6 @@ namespace SharpKml.Dom
     public abstract class Container : Feature
     {
         readonly List<Feature> features = new List<Feature>();
-        public IEnumerable<Feature> Features { get { return features; } }
         public override IEnumerable<Element> Children { get { return base.Children.Concat(features); } }
 
         public void AddFeature(Feature f) { f.Parent = this; features.Add(f); }

@@ -33,8 +33,6 @@ namespace StreamCoders.Network
 
         public event TcpAcceptHandler OnAccept;
 
-        public IPEndPoint LocalEndpoint { get { return (IPEndPoint)listener.LocalEndpoint; } }
-
         public bool StartListening()
         {
             try

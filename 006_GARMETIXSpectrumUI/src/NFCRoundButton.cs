@@ -10,11 +10,8 @@ namespace GARMETIX.Spectrum.UI
     /// </summary>
     public class NFCRoundButton : NFCButton
     {
-        private System.ComponentModel.IContainer components;
-
         public NFCRoundButton()
         {
-            InitializeComponent();
             OutterRingColor = Color.FromArgb(59, 71, 83);
         }
 
@@ -46,20 +43,6 @@ namespace GARMETIX.Spectrum.UI
                 e.Graphics.SmoothingMode = SmoothingMode.AntiAlias;
                 e.Graphics.DrawPath(objPen, objGraphicsPath);
             }
-        }
-
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing && (components != null))
-            {
-                components.Dispose();
-            }
-            base.Dispose(disposing);
-        }
-
-        private void InitializeComponent()
-        {
-            components = new System.ComponentModel.Container();
         }
     }
 }

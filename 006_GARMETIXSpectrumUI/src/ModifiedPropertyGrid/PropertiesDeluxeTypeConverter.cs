@@ -37,7 +37,7 @@ namespace GARMETIX.Spectrum.UI.ModifiedPropertyGrid
         }
 
         /// <summary>
-        /// The row for property: unchanged when it names no provider, null when the provider hides
+        /// The row for property: unchanged when it names no provider or one the component lacks, null when the provider hides
         /// it, else a descriptor with the read-only state the provider set.
         /// </summary>
         private static PropertyDescriptor ApplyProvider(object component, PropertyDescriptor property)
@@ -50,8 +50,10 @@ namespace GARMETIX.Spectrum.UI.ModifiedPropertyGrid
             MethodInfo method = component.GetType().GetMethod(provider.PropertyAttributesProviderName,
                 BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null,
                 new Type[] { typeof(PropertyAttributes) }, null);
+            // A provider the component does not define leaves the row as it is (the playback
+            // settings name providers that only the live settings have).
             if (method == null)
-                throw new MissingMethodException(component.GetType().FullName, provider.PropertyAttributesProviderName);
+                return property;
 
             PropertyAttributes state = new PropertyAttributes
             {

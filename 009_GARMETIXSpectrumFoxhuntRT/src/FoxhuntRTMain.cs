@@ -1941,6 +1941,8 @@ namespace GARMETIX.Spectrum.Foxhunt.RT
 			Node_DataGridView.AutoGenerateColumns = true;
 			Node_DataGridView.DataSource = Node_DataSet;
 			Node_DataGridView.DataMember = "Node";
+			// .NET's grid raises DataBindingComplete for every changed row, Mono's only on a full bind: the LEDs follow the rows.
+			Node_DataSet.Node.RowChanged += (s, e) => Node_DataGridView.BeginInvoke(new MethodInvoker(() => NodeDataView_DataBindingComplete(Node_DataGridView, null)));
 
             // Column names must match NodeSchema.xsd; a renamed schema column throws here.
             Node_DataGridView.Columns["Node ID"].Width = 65;
@@ -2212,9 +2214,10 @@ namespace GARMETIX.Spectrum.Foxhunt.RT
 			int rowIndex = Node_DataGridView.Rows.GetLastRow(DataGridViewElementStates.Selected);
 			if (rowIndex != -1)
 			{
-				int NodeId = (int)Node_DataGridView.Rows[rowIndex].Cells["Node ID"].Value;
 				try
 				{
+					// Inside the try: Mono raises this while a removed row is still listed, its ID already null.
+					int NodeId = (int)Node_DataGridView.Rows[rowIndex].Cells["Node ID"].Value;
                     foreach (NodeObjectMaster master in NodeObjects)
                     {
                        // Exactly the node with this ID is marked selected; the Help and recording
@@ -2225,8 +2228,9 @@ namespace GARMETIX.Spectrum.Foxhunt.RT
                     {
                         if ((int)row.Cells["Node ID"].Value == NodeId)
                         {
-                            using (Font boldFont = new System.Drawing.Font(Node_DataGridView.DefaultCellStyle.Font.FontFamily,
-                                Node_DataGridView.DefaultCellStyle.Font.Size, FontStyle.Bold))
+                            // Not disposed: the row style keeps the font (a disposed one fails when the row is measured).
+                            Font boldFont = new System.Drawing.Font(Node_DataGridView.DefaultCellStyle.Font.FontFamily,
+                                Node_DataGridView.DefaultCellStyle.Font.Size, FontStyle.Bold);
                             {
                                 row.DefaultCellStyle.Font = boldFont;
                                 row.DefaultCellStyle.ForeColor = System.Drawing.Color.Black;
@@ -2770,7 +2774,7 @@ namespace GARMETIX.Spectrum.Foxhunt.RT
 
 		/// <summary>
 		/// Update_Checking blocks a second check while one runs; Update_ProcessServerResponse
-		/// clears it. The check runs on its own thread, and nothing starts without internet.
+		/// clears it. Nothing starts without internet.
 		/// </summary>
 		private void Update_CheckServer(bool ReportUpToDate, bool AutoStart)
         	{
@@ -2778,10 +2782,9 @@ namespace GARMETIX.Spectrum.Foxhunt.RT
                 {
                     Update_Checking = true;
 
-                    new Thread(new ThreadStart(delegate()
-                    {
-                        Update_ServerChecker.CheckForNewVersion(GARMETIX.Spectrum.Foxhunt.Core.Updater.SpectrumApplication.FoxhuntRT, Application_Version, GARMETIX.Spectrum.Foxhunt.Core.Updater.UpdateLocations.FHSupportPath, ReportUpToDate, false);
-                    })).Start();
+                    // Started on the UI thread (the download is asynchronous), so the update dialog and messages come back on it:
+                    // from a thread of its own, Mono's dialog loop and the UI thread wait on each other's X events.
+                    Update_ServerChecker.CheckForNewVersion(GARMETIX.Spectrum.Foxhunt.Core.Updater.SpectrumApplication.FoxhuntRT, Application_Version, GARMETIX.Spectrum.Foxhunt.Core.Updater.UpdateLocations.FHSupportPath, ReportUpToDate, false);
                 }
 
 		}

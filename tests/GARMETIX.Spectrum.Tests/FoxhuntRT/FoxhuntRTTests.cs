@@ -5,6 +5,7 @@ using System.Data;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using System.Windows.Forms.Design;
 using System.Xml;
@@ -72,15 +73,25 @@ namespace GARMETIX.Spectrum.Tests.FoxhuntRT
         public void SavedNodeListOpensWithTheSameNodes()
         {
             // The connection is tried only after the given delay, which outlasts the test run, so no
-            // socket is opened.
+            // socket is opened. Its worker registers with the thread's context: a plain one (or the
+            // WinForms one that replaces it) tracks nothing, so no runner waits for that worker.
             const int never = int.MaxValue;
             string file = Path.GetTempFileName();
-            using (FoxhuntRTMain main = StartMain(new List<int>()))
+            SynchronizationContext runner = SynchronizationContext.Current;
+            SynchronizationContext.SetSynchronizationContext(new SynchronizationContext());
+            try
             {
-                Call(main, "NodeDataView_CreateDataSet");
-                Call(main, "Node_Connection_Connect", "127.0.0.1", 9612, 9712, 9713, "North ridge", false, never);
-                Call(main, "Node_Connection_Connect", "127.0.0.1", 9613, 9712, 9712, "Valley <farm> & co", false, never);
-                Field<NodeDataSet>(main, "Node_DataSet").WriteXml(file);
+                using (FoxhuntRTMain main = StartMain(new List<int>()))
+                {
+                    Call(main, "NodeDataView_CreateDataSet");
+                    Call(main, "Node_Connection_Connect", "127.0.0.1", 9612, 9712, 9713, "North ridge", false, never);
+                    Call(main, "Node_Connection_Connect", "127.0.0.1", 9613, 9712, 9712, "Valley <farm> & co", false, never);
+                    Field<NodeDataSet>(main, "Node_DataSet").WriteXml(file);
+                }
+            }
+            finally
+            {
+                SynchronizationContext.SetSynchronizationContext(runner);
             }
 
             NodeDataSet opened = new NodeDataSet();

@@ -121,7 +121,6 @@ namespace GARMETIX.Spectrum.Foxhunt.RT.Forms
             // MultiNodeConnection
             // 
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.None;
-            this.CancelButton = this.buttonCancel;
             this.ClientSize = new System.Drawing.Size(584, 297);
             this.Controls.Add(this.labelGeneral);
             this.Controls.Add(this.gridNodes);

@@ -170,9 +170,7 @@ namespace GARMETIX.Spectrum.Foxhunt.RT.Forms
             // 
             // NodeConnection
             // 
-            this.AcceptButton = this.buttonConnect;
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.None;
-            this.CancelButton = this.buttonCancel;
             this.ClientSize = new System.Drawing.Size(346, 187);
             this.Controls.Add(this.labelAddress);
             this.Controls.Add(this.tbAddress);

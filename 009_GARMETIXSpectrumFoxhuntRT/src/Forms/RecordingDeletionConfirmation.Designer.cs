@@ -129,7 +129,6 @@ namespace GARMETIX.Spectrum.Foxhunt.RT.Forms
             // RecordingDeletionConfirmation
             // 
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.None;
-            this.CancelButton = this.buttonCancel;
             this.ClientSize = new System.Drawing.Size(420, 175);
             this.Controls.Add(this.labelGeneral);
             this.Controls.Add(this.labelName);

@@ -372,7 +372,6 @@ namespace GARMETIX.Spectrum.Foxhunt.RT.Forms
             // RecordingSetupForm
             // 
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.None;
-            this.CancelButton = this.buttonCancel;
             this.ClientSize = new System.Drawing.Size(480, 359);
             this.Controls.Add(this.groupUser);
             this.Controls.Add(this.labelNodes);

@@ -38,6 +38,18 @@ namespace GMap.NET.WindowsForms
         public int MinZoom { get; set; } = 2;
         public int MaxZoom { get; set; } = 17;
 
+        /// <summary>Callers redraw from node and timer threads: the redraw is queued on the map's own thread (Mono's
+        /// double buffer is freed twice when it is invalidated from another thread while it paints).</summary>
+        public new void Invalidate() { Invalidate(false); }
+
+        public new void Invalidate(bool invalidateChildren)
+        {
+            if (InvokeRequired)
+                BeginInvoke(new MethodInvoker(() => base.Invalidate(invalidateChildren)));
+            else
+                base.Invalidate(invalidateChildren);
+        }
+
         public GMapProvider MapProvider
         {
             get { return mapProvider; }

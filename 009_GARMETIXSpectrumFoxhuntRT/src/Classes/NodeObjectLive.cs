@@ -880,7 +880,7 @@ namespace GARMETIX.Spectrum.Foxhunt.RT.Classes
                 {
                     // A failed cell write is only logged; the failure and connected handling below
                     // still runs.
-                    DataSetRow["Connection Status"] = e.Message;
+                    SetRowField("Connection Status", e.Message);
                 }
                 catch (Exception ex)
                 {
@@ -1954,7 +1954,7 @@ namespace GARMETIX.Spectrum.Foxhunt.RT.Classes
 				if (DataSetRow[cell].ToString() != newField)
 				{
 					// Save the newData
-					DataSetRow[cell] = newField;
+					SetRowField(cell, newField);
 
 					// Update the PropertyGrid if needed
 					if (this.Selected)
@@ -1967,6 +1967,18 @@ namespace GARMETIX.Spectrum.Foxhunt.RT.Classes
 			{
 				Logger.Warn("Node #" + NodeID.ToString() + " Update Property Grid Exception | Cell=" + cell + " | Field=" + newField, ex);
 			}
+		}
+
+		/// <summary>
+		/// The node grid is bound to this row and redraws on the writing thread; Mono's grid does not survive that
+		/// from the socket threads (its double buffer is freed twice), so the cell is written on the panel's thread.
+		/// </summary>
+		private void SetRowField(string cell, string value)
+		{
+			if (ViewPanel != null && ViewPanel.InvokeRequired)
+				ViewPanel.Invoke(new MethodInvoker(delegate { DataSetRow[cell] = value; }));
+			else
+				DataSetRow[cell] = value;
 		}
 
 		private void ViewPanelDisconnect()

@@ -135,12 +135,11 @@ namespace GARMETIX.Spectrum.DFTools.DirectionFinder.Controls
         #region Heat maps
 
         /// <summary>
-        /// Redraws the heat map in use (multisite or single-site) while source detection is enabled.
+        /// Redraws the heat map in use (multisite or single-site); its callers decide when (RT's source
+        /// detection timer, playback), so nothing here waits for EnableSourceDetection, which RT never sets.
         /// </summary>
         public void UpdateHeatMap()
         {
-            if (!EnableSourceDetection)
-                return;
             GMapCustomImage shown = UseMultiSiteHeatMap ? multisiteHeatMap : standaloneHeatMap;
             GMapCustomImage hidden = UseMultiSiteHeatMap ? standaloneHeatMap : multisiteHeatMap;
             if (imaging.Markers.Contains(hidden))

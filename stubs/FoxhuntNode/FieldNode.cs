@@ -1,6 +1,7 @@
 // Stand-in for the field node program that FoxhuntRT connects to (no node hardware or node software is here). It
 // listens with Foxhunt.Core's NetNode, streams the readings of Core's TestNode fakes once a second, applies settings
-// through TestNode's own NodeInterface and records what it streams with Core's FileWriter.
+// through TestNode's own NodeInterface and records what it streams with Core's FileWriter. With an audio port it serves a
+// tone through Media's RtspServerEndPoint, fed as the Mk4 DF unit feeds WaveAudioInterface (no sound device here).
 using System;
 using System.IO;
 using System.Linq;
@@ -16,6 +17,8 @@ using GARMETIX.Spectrum.Foxhunt.Core.FileInterface;
 using GARMETIX.Spectrum.Foxhunt.Core.NetLibrary;
 using GARMETIX.Spectrum.Foxhunt.Core.Playback.Interface.MultiSite;
 using GARMETIX.Spectrum.Foxhunt.Core.TestNode;
+using GARMETIX.Spectrum.Media.Streamcoders;
+using GARMETIX.Spectrum.Media.Streamcoders.RTSPServer;
 using GMap.NET;
 using Ionic.Zip;
 using log4net;
@@ -32,7 +35,7 @@ namespace FoxhuntNode
         private static readonly ILog Logger = LogManager.GetLogger("FoxhuntNode");
 
         private readonly NetNode Connection = new NetNode();
-        private readonly FakeGPS GPS;
+        public readonly FakeGPS GPS;
         private readonly FakeDirectionFinder DF;
         private readonly FakeSpectrumAnalyzer SA;
         private readonly FakeRadioReceiver RX;
@@ -40,6 +43,9 @@ namespace FoxhuntNode
         private readonly Random rand = new Random();
         private readonly object recordingLock = new object();
         private Timer Ticker;
+        private Timer AudioTicker;
+        private RtspServerEndPoint Audio;
+        private int audioSample;
 
         /// <summary>
         /// The user the node reports as holding it when it asks for a PIN (its PIN is Pin).
@@ -47,13 +53,18 @@ namespace FoxhuntNode
         private static readonly UserInformation Owner = new UserInformation { FirstName = "Field", LastName = "Operator", EmailAddress = "operator@node.example" };
 
         public double Bearing;
+        // Metres a second along the GPS heading (0: the node stands still).
+        public double Speed;
+        private readonly GMapRFIMarker Target;
         public double BearingDeviation = 2;
         public string Version = "3.4";
         public string Pin;
         public string RecordingsFolder;
         public string LogsFolder;
+        public int AudioPort;
 
         private bool pinAccepted;
+        private bool rejectSent;
         private bool dmmConfigSent;
         private int rxVolume = 50;
         private UserInformation user;
@@ -71,7 +82,8 @@ namespace FoxhuntNode
             RX = new FakeRadioReceiver(118.0, "AM", 0, port) { Bandwidth = RXHardware.BandwidthType.kHz3.ToString() };
 
             // Aimed the way the program aims its simulated nodes at the RFI marker.
-            Bearing = new GMapRFIMarker(new PointLatLng(targetLat, targetLng)).GetBearing(lat, lng);
+            Target = new GMapRFIMarker(new PointLatLng(targetLat, targetLng));
+            Bearing = Target.GetBearing(lat, lng);
 
             // SA_*, DF_*, RX_* and SB are applied to the fakes by TestNode's NodeInterface (internal to Foxhunt.Core):
             // it is made by reflection and its handler gets those commands; its own NetNode never listens.
@@ -91,6 +103,15 @@ namespace FoxhuntNode
             Directory.CreateDirectory(RecordingsFolder);
             Connection.StartListening();
             Ticker = new Timer(Tick, null, 1000, 1000);
+            if (AudioPort > 0)
+            {
+                // Live audio as the node serves it (rtsp://node:AudioPort/live/aac/...), open to the connected client only.
+                WaveAudioInterface.ManualStreamingDevice = WaveAudioInterface.ManualStreamingDeviceType.DF;
+                WaveAudioInterface.BeginPlaybackFromByteStream();
+                Audio = new RtspServerEndPoint { LocalPort = AudioPort };
+                Log(Audio.Start() ? "Audio (RTSP) on port " + AudioPort : "Audio port " + AudioPort + " not available");
+                AudioTicker = new Timer(AudioTick, null, 0, 128);
+            }
             Log(string.Format("Port {0}, at {1}, {2}, bearing {3:0.0}, recordings in {4}{5}", Connection.Port, GPS.Latitude, GPS.Longitude,
                 Bearing, RecordingsFolder, Pin == null ? "" : ", PIN required"));
         }
@@ -101,6 +122,11 @@ namespace FoxhuntNode
         public void Stop()
         {
             Ticker.Dispose();
+            if (Audio != null)
+            {
+                AudioTicker.Dispose();
+                Audio.Stop();
+            }
             lock (recordingLock)
                 CloseWriter();
             Connection.CloseConnection(true);
@@ -128,7 +154,21 @@ namespace FoxhuntNode
             {
                 user = null;
                 dmmConfigSent = false;
+                rejectSent = false;
             }
+            if (Audio != null)
+                Audio.WhiteListedIPAddress = e.Status == 1 ? e.Message.Substring(e.Message.IndexOf(": ") + 2).Split(':')[0] : "None";
+        }
+
+        /// <summary>
+        /// 1024 samples (128 ms) of an 800 Hz tone, 16-bit 8 kHz mono, the block size of the node's wave input.
+        /// </summary>
+        private void AudioTick(object state)
+        {
+            byte[] block = new byte[2048];
+            for (int i = 0; i < 1024; i++, audioSample++)
+                BitConverter.GetBytes((short)(8000 * Math.Sin(2 * Math.PI * 800 * audioSample / WaveAudioInterface.SampleRate))).CopyTo(block, 2 * i);
+            WaveAudioInterface.InjectAudioByteStream(block);
         }
 
         private void Tick(object state)
@@ -139,8 +179,15 @@ namespace FoxhuntNode
                 if (!pinAccepted)
                     return;
 
+                if (Speed > 0)
+                {
+                    // A node on the move keeps its DF aimed at the target (bearing relative to its heading).
+                    GPS.Latitude += Speed * Math.Cos(GPS.Heading * Math.PI / 180) / 111320;
+                    GPS.Longitude += Speed * Math.Sin(GPS.Heading * Math.PI / 180) / (111320 * Math.Cos(GPS.Latitude * Math.PI / 180));
+                    Bearing = Target.GetBearing(GPS.Latitude, GPS.Longitude);
+                }
                 GPSData gps = GPS.GetDataObject();
-                DFData df = DF.GetDataObject(Bearing, BearingDeviation, 60, 5);
+                DFData df = DF.GetDataObject(Bearing - GPS.Heading, BearingDeviation, 60, 5);
                 SAData sa = SA.GetDataObject();
                 RXData rx = RX.GetDataObject(40 + rand.Next(10));
                 DMMData dmm = new DMMData(1, new[] { new DMMDataValue(DMMHardware.DMMChannels.R1, Math.Round(12 + rand.NextDouble(), 3), "V") });
@@ -231,7 +278,7 @@ namespace FoxhuntNode
                 {
                     ProgramState = "Connected", SpectrumAnalyzerType = "Sim SA", DirectionFinderType = "Sim DF", GPSType = "Sim GPS",
                     RadioReceiverType = "Sim RX", DMMType = "Sim DMM", Version = Version, CodeConformance = "3.4",
-                    Latitude = GPS.Latitude, Longitude = GPS.Longitude, AudioSamplesPerSecond = 0, NeedHostDetails = user == null,
+                    Latitude = GPS.Latitude, Longitude = GPS.Longitude, AudioSamplesPerSecond = Audio == null ? 0 : WaveAudioInterface.SampleRate, NeedHostDetails = user == null,
                     RecordingSet = recording != null, RecordingNow = writer != null, SupportRemoteRecording = true
                 };
             }
@@ -286,8 +333,12 @@ namespace FoxhuntNode
                     case "Handshake":
                         if (pinAccepted)
                             SendHandshake();
-                        else
-                            Send(MessageHeader.ConnectionRejected, new NetConnectionHostDetails { UserInfo = new UserInformation { FirstName = Owner.FirstName, LastName = Owner.LastName, EmailAddress = Owner.EmailAddress, SecurityPin = Pin }, OverrideAllowed = true, TimeOutinMS = 60000 });
+                        else if (!rejectSent)
+                        {
+                            // Once a connection: the program's override form counts down TimeOutinMS less a minute.
+                            rejectSent = true;
+                            Send(MessageHeader.ConnectionRejected, new NetConnectionHostDetails { UserInfo = new UserInformation { FirstName = Owner.FirstName, LastName = Owner.LastName, EmailAddress = Owner.EmailAddress, SecurityPin = Pin }, OverrideAllowed = true, TimeOutinMS = 120000 });
+                        }
                         break;
                     case "PinAttempt":
                         pinAccepted |= details.UserInfo.SecurityPin == Pin;
@@ -323,9 +374,9 @@ namespace FoxhuntNode
                             }
                         }
                         Log(overridden ? "Recording overridden" : "Recording PIN refused");
-                        // A refused attempt gets the details back; after an override the handshake says none is set.
-                        if (!overridden)
-                            SendHostDetails();
+                        // The reply to the attempt is the node's host details (RT drops its old ones on sending it and,
+                        // until they come, asks for them while its last handshake said a recording is set).
+                        SendHostDetails();
                         break;
                     case "RequestSQ":
                         Send(MessageHeader.DFSquelch, DF.SignalSquelch);

@@ -10,7 +10,7 @@ namespace FoxhuntNode
     internal static class Program
     {
         private const string Usage = "FoxhuntNode --port N --lat DEG --lon DEG --target-lat DEG --target-lon DEG\n" +
-            "            [--pin PIN] [--dir FOLDER (default node-PORT)] [--version 3.4] [--deviation DEG] [--ftp-port N]";
+            "            [--pin PIN] [--dir FOLDER (default node-PORT)] [--version 3.4] [--deviation DEG] [--ftp-port N] [--audio-port N]\n            [--speed M/S --heading DEG (a node on the move)]";
 
         private static int Main(string[] args)
         {
@@ -40,6 +40,13 @@ namespace FoxhuntNode
                 node.Pin = opt["pin"];
             if (opt.ContainsKey("version"))
                 node.Version = opt["version"];
+            if (opt.ContainsKey("audio-port"))
+                node.AudioPort = int.Parse(opt["audio-port"]);
+            if (opt.ContainsKey("speed"))
+            {
+                node.Speed = num("speed");
+                node.GPS.Heading = num("heading");
+            }
             if (opt.ContainsKey("deviation"))
                 node.BearingDeviation = num("deviation");
 

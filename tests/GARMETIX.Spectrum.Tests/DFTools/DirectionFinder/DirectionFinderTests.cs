@@ -47,8 +47,11 @@ namespace GARMETIX.Spectrum.Tests.DFTools.DirectionFinder
             var timer = new Timer { Interval = 300 };
             timer.Tick += (s, e) =>
             {
+                // Waits (tick by tick) until the file dialog with that button is open.
+                Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => All(f).OfType<Button>().Any(b => b.Text == button));
+                if (dialog == null)
+                    return;
                 timer.Stop();
-                Form dialog = Application.OpenForms.Cast<Form>().Last();
                 var boxes = All(dialog).Where(c => c.GetType() == typeof(ComboBox)).Cast<ComboBox>().ToList();
                 if (fileType != null)
                     boxes.First(c => c.DropDownStyle == ComboBoxStyle.DropDownList).SelectedIndex = fileType.Value;

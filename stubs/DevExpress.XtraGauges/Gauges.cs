@@ -178,7 +178,8 @@ namespace DevExpress.XtraGauges.Win.Gauges.Circular
         /// </summary>
         internal void FillBand(Graphics g, BrushObject brushObject, float fromAngle, float toAngle, float inner, float outer)
         {
-            if (outer <= inner || fromAngle == toAngle || brushObject == null)
+            // A range with no value yet (NaN) draws nothing.
+            if (outer <= inner || fromAngle == toAngle || float.IsNaN(toAngle - fromAngle) || brushObject == null)
                 return;
             using (var path = new GraphicsPath())
             using (var brush = brushObject.CreateBrush(new RectangleF(Center.X - outer, Center.Y - outer, 2 * outer, 2 * outer)))

@@ -65,11 +65,21 @@ namespace GARMETIX.Spectrum.Tests.FoxhuntCore
             }
         }
 
-        internal static void UsePumpContext()
+        internal static SynchronizationContext UsePumpContext()
         {
+            SynchronizationContext runner = SynchronizationContext.Current;
             // Controls made from here on leave it in place.
             WindowsFormsSynchronizationContext.AutoInstall = false;
             SynchronizationContext.SetSynchronizationContext(new PumpContext());
+            return runner;
+        }
+
+        // After the pump context: the runner's context back, and forms install their own again (with
+        // none, later tests' background workers report to xunit's context, which waits for them to end).
+        internal static void RestoreContext(SynchronizationContext runner)
+        {
+            WindowsFormsSynchronizationContext.AutoInstall = true;
+            SynchronizationContext.SetSynchronizationContext(runner);
         }
 
         internal static void Pump(Func<bool> done, int seconds)
@@ -103,7 +113,7 @@ namespace GARMETIX.Spectrum.Tests.FoxhuntCore
                     Serializer.Serialize(fs, new FtpFileInfo { Files = { new FtpFile { Name = chunk, Size = 1 } } });
             }
 
-            UsePumpContext();
+            SynchronizationContext runner = UsePumpContext();
             var controller = new M_PlaybackController(0, 0) { ControlMap = new DirectionFinderMap() };
             var nodes = new List<string>();
             var bearings = new List<DFData>();
@@ -129,6 +139,7 @@ namespace GARMETIX.Spectrum.Tests.FoxhuntCore
             finally
             {
                 controller.Close();
+                RestoreContext(runner);
             }
         }
         [Fact]
@@ -136,7 +147,7 @@ namespace GARMETIX.Spectrum.Tests.FoxhuntCore
         {
             string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".db");
             WriteRecording(file, T0, 40);
-            UsePumpContext();
+            SynchronizationContext runner = UsePumpContext();
             var parent = new Form();
             var map = new DirectionFinderMap();
             var controller = new S_PlaybackController(parent) { ControlMap = map, ControlDMM = new DMMControlFull() };
@@ -168,6 +179,7 @@ namespace GARMETIX.Spectrum.Tests.FoxhuntCore
             {
                 GPSInterface.GPSPointAdded -= onFix;
                 controller.Close();
+                RestoreContext(runner);
             }
         }
     }

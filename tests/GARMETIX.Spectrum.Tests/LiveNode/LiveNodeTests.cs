@@ -1,4 +1,5 @@
 using System;
+using System.Threading;
 using System.Collections;
 using System.Drawing;
 using System.Linq;
@@ -50,7 +51,6 @@ namespace GARMETIX.Spectrum.Tests.LiveNode
 
         private static FoxhuntRTMain Start(params int[] ports)
         {
-            PlaybackTests.UsePumpContext();
             IList nodes = (IList)typeof(FoxhuntRTMain).GetField("NodeObjects", Private).GetValue(null);
             nodes.Clear();
             FoxhuntRTMain main = new FoxhuntRTMain();
@@ -72,6 +72,7 @@ namespace GARMETIX.Spectrum.Tests.LiveNode
         public void NodeLinkHandshakesFillsThePanelsAndSendsASettingChange()
         {
             FoxhuntTestNode sim = Node(9621, 38.80, -77.05, out int port);
+            SynchronizationContext runner = PlaybackTests.UsePumpContext();
             try
             {
                 using (FoxhuntRTMain main = Start(port))
@@ -94,6 +95,7 @@ namespace GARMETIX.Spectrum.Tests.LiveNode
             finally
             {
                 sim.Close();
+                PlaybackTests.RestoreContext(runner);
             }
         }
 
@@ -106,6 +108,7 @@ namespace GARMETIX.Spectrum.Tests.LiveNode
         {
             int[] ports = new int[3];
             FoxhuntTestNode[] sims = { Node(9621, 38.80, -77.05, out ports[0]), Node(9621, 38.70, -77.04, out ports[1]), Node(9621, 38.76, -76.92, out ports[2]) };
+            SynchronizationContext runner = PlaybackTests.UsePumpContext();
             try
             {
                 using (FoxhuntRTMain main = Start(ports))
@@ -131,6 +134,7 @@ namespace GARMETIX.Spectrum.Tests.LiveNode
             {
                 foreach (FoxhuntTestNode sim in sims)
                     sim.Close();
+                PlaybackTests.RestoreContext(runner);
             }
         }
     }

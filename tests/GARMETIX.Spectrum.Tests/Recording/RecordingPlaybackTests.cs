@@ -46,14 +46,6 @@ namespace GARMETIX.Spectrum.Tests.Recording
             }
         }
 
-        // After the pump context: the runner's context back, and forms install their own again (with
-        // none, later tests' background workers report to xunit's context, which waits for them to end).
-        private static void RestoreContext(SynchronizationContext runner)
-        {
-            WindowsFormsSynchronizationContext.AutoInstall = true;
-            SynchronizationContext.SetSynchronizationContext(runner);
-        }
-
         private static string TempDir()
         {
             string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
@@ -80,8 +72,7 @@ namespace GARMETIX.Spectrum.Tests.Recording
             string dir = TempDir();
             RecordingInformation info = new RecordingInformation { StartTime = T0, Duration = TimeSpan.FromMinutes(75), ChunkTimeInHours = 0.5, DF = true, SA = true, DirectoryName = dir };
 
-            SynchronizationContext runner = SynchronizationContext.Current;
-            PlaybackTests.UsePumpContext();
+            SynchronizationContext runner = PlaybackTests.UsePumpContext();
             ((IList)typeof(FoxhuntRTMain).GetField("NodeObjects", Private).GetValue(null)).Clear();
             typeof(FoxhuntRTMain).GetField("User", Private).SetValue(null, new UserInformation { FirstName = "Ada", LastName = "Lovelace", SecurityPin = "4321" });
             using (FoxhuntRTMain main = new FoxhuntRTMain())
@@ -98,7 +89,7 @@ namespace GARMETIX.Spectrum.Tests.Recording
                 typeof(FoxhuntRTMain).GetMethod("Node_Connection_DisconnectAll", Private).Invoke(main, new object[] { false });
             }
             node.CloseConnection(false);
-            RestoreContext(runner);
+            PlaybackTests.RestoreContext(runner);
 
             NetConnectionHostDetails sent = request.ValConnectionHostDetails;
             Assert.Equal(info, sent.RecordingInfo);
@@ -143,8 +134,7 @@ namespace GARMETIX.Spectrum.Tests.Recording
                 "-m pyftpdlib -i 127.0.0.1 -p " + ftpPort + " -u FoxhuntRTUser -P YOUR_FTP_PASSWORD -d " + served) { UseShellExecute = false, RedirectStandardError = true });
             ftp.ErrorDataReceived += (s, e) => { };
             ftp.BeginErrorReadLine();
-            SynchronizationContext runner = SynchronizationContext.Current;
-            PlaybackTests.UsePumpContext();
+            SynchronizationContext runner = PlaybackTests.UsePumpContext();
             try
             {
                 PlaybackTests.Pump(() => { try { new TcpClient("127.0.0.1", ftpPort).Close(); return true; } catch (SocketException) { return false; } }, 10);
@@ -167,7 +157,7 @@ namespace GARMETIX.Spectrum.Tests.Recording
             {
                 ftp.Kill();
                 ftp.WaitForExit();
-                RestoreContext(runner);
+                PlaybackTests.RestoreContext(runner);
             }
         }
     }

@@ -59,8 +59,9 @@ namespace GARMETIX.Spectrum.Utilities
                 // Set before OpenRead so the protocol setting applies to this request.
                 NetworkUtilities.SetSecurityProtocol();
 
-                // Open the specified URL.
-                webClient.OpenRead(url);
+                // Open the specified URL; only the headers are read, so the response is closed at once
+                // (left open, each call held one of the host's two connections).
+                webClient.OpenRead(url).Close();
 
                 // Get the HTTP header collection of the HTTP response.
                 WebHeaderCollection header = webClient.ResponseHeaders;

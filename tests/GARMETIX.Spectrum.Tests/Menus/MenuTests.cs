@@ -9,24 +9,23 @@ using System.Windows.Forms;
 using GARMETIX.Spectrum.DFTools.DirectionFinder.Controls;
 using GARMETIX.Spectrum.Foxhunt.Core.Updater;
 using GARMETIX.Spectrum.Foxhunt.RT;
-using GMap.NET;
 using Ionic.Zip;
 using Xunit;
 
 namespace GARMETIX.Spectrum.Tests.Menus
 {
     /// <summary>
-    /// Menu jobs of the main window, clicked through its own menu handlers; the dialogs they open are
-    /// answered as a user would.
+    /// Menu jobs of the main window, clicked through its own menu handlers; the windows they open are
+    /// answered as a user would. (Marker export and import: DFTools DirectionFinderTests.)
     /// </summary>
     [Collection("FoxhuntRT windows")]
     public class MenuTests
     {
         private const BindingFlags Private = BindingFlags.Instance | BindingFlags.NonPublic;
 
-        private static object Field(object target, string name, Type declaring = null)
+        private static object Field(object target, string name)
         {
-            return (declaring ?? target.GetType()).GetField(name, Private).GetValue(target);
+            return target.GetType().GetField(name, Private).GetValue(target);
         }
 
         private static void Click(FoxhuntRTMain main, string handler)
@@ -59,19 +58,6 @@ namespace GARMETIX.Spectrum.Tests.Menus
                 Thread.Sleep(100);
             }
             throw new TimeoutException();
-        }
-
-        /// <summary>
-        /// The next file dialog (Mono's own) gets the path typed in and Save/Open pressed.
-        /// </summary>
-        private static void AnswerFileDialog(string path)
-        {
-            new Thread(() => Answer(f => f.GetType().Name == "DialogForm", f =>
-            {
-                object dialog = Field(f, "owner");
-                ((ComboBox)Field(dialog, "fileNameComboBox", typeof(FileDialog))).Text = path;
-                ((Button)Field(dialog, "openSaveButton", typeof(FileDialog))).PerformClick();
-            })).Start();
         }
 
         private static byte[] Feed(string rtVersion)
@@ -147,38 +133,6 @@ namespace GARMETIX.Spectrum.Tests.Menus
                 server.Stop();
                 Assert.Equal("Foxhunt Remote Terminal was unable to reach the update server.", check());
             }
-        }
-
-        /// <summary>
-        /// Map Information: two markers added, exported to CSV, cleared, and imported back.
-        /// </summary>
-        [Fact]
-        public void ExportedMarkersComeBackOnImport()
-        {
-            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".csv");
-            using (FoxhuntRTMain main = StartMain())
-            {
-                DirectionFinderMap map = (DirectionFinderMap)Field(main, "ControlMap");
-                Func<string[]> markers = () => map.CustomMarkers.Select(m => m.Position.Lat + " " + m.Position.Lng + " " + m.IdentBox.Text + " " + m.CommentsBox.Text).ToArray();
-                map.MapPosition = new PointLatLng(38.75, -77.0);
-                Click(main, "Menu_MapInformation_AddMapMarker_Click");
-                map.MapPosition = new PointLatLng(38.8123, -77.0456);
-                Click(main, "Menu_MapInformation_AddMapMarker_Click");
-                map.CustomMarkers[1].IdentBox.Text = "Ridge";
-                map.CustomMarkers[1].CommentsBox.Text = "hilltop, seen \"twice\"";
-                string[] added = markers();
-
-                AnswerFileDialog(file);
-                Click(main, "Menu_MapInformation_ExportMarker_Click");
-                Click(main, "Menu_MapInformation_ClearAllMapMarkers_Click");
-                Assert.Empty(map.CustomMarkers);
-                AnswerFileDialog(file);
-                Click(main, "Menu_MapInformation_ImportMarket_Click");
-
-                Assert.Equal(2, added.Length);
-                Assert.Equal(added, markers());
-            }
-            File.Delete(file);
         }
     }
 }

@@ -23,6 +23,23 @@ namespace GARMETIX.Spectrum.UI.SuperContextMenu
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         public virtual PoperContainer HostContainer { get; set; }
 
+        /// <summary>
+        /// Under Mono the menu shortcut search casts the key's top-level control to Form; in a
+        /// pop-up that control is the drop-down, so a key typed here would end the program. The
+        /// key then simply is no shortcut.
+        /// </summary>
+        protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
+        {
+            try
+            {
+                return base.ProcessCmdKey(ref msg, keyData);
+            }
+            catch (InvalidCastException)
+            {
+                return false;
+            }
+        }
+
         protected override void Dispose(bool disposing)
         {
             if (disposing && (components != null))

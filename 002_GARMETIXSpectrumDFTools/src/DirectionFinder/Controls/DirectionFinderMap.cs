@@ -473,7 +473,7 @@ namespace GARMETIX.Spectrum.DFTools.DirectionFinder.Controls
             // the only test of connectivity.
             try
             {
-                Dns.GetHostEntry("www.bing.com");
+                Dns.GetHostEntry(System.Configuration.ConfigurationManager.AppSettings["InternetCheckHost"] ?? "www.bing.com");
                 // The tile access mode is reassigned only when the state changes, not on every
                 // tick.
                 if (!InternetDetected)

@@ -16,7 +16,7 @@ namespace GARMETIX.Spectrum.Tests.DFTools.Foundation
     /// </summary>
     public class RecordTests
     {
-        private static DataRow StoreAndReadBack(HardwareTemplate format, string table, object record)
+        internal static DataRow StoreAndReadBack(HardwareTemplate format, string table, object record)
         {
             using (var db = new SQLiteConnection("Data Source=:memory:"))
             {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using System.Data.SQLite;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -196,17 +195,7 @@ namespace GARMETIX.Spectrum.Tests.DFTools.SpectrumAnalyzer
                 Units = "dBm", NumberOfRecords = 3, Span = 0.2, Attenuation = 10, PreAmp = true,
                 DetectionMode = "PositivePeak", TraceNumber = 1, TraceType = "MaxHold", Trace = new[] { -90.5, -40.25, -88 }
             };
-            var format = new SAHardware().Format;
-            var rows = new DataSet();
-            using (var db = new SQLiteConnection("Data Source=:memory:"))
-            {
-                db.Open();
-                new SQLiteCommand(format.Structure, db).ExecuteNonQuery();
-                new SQLiteCommand("INSERT INTO " + format.DataFormat + " VALUES (" + sweep + ")", db).ExecuteNonQuery();
-                new SQLiteDataAdapter("SELECT * FROM SA", db).Fill(rows);
-            }
-
-            var back = new SAData(rows.Tables[0].Rows[0], 4);
+            var back = new SAData(Foundation.RecordTests.StoreAndReadBack(new SAHardware().Format, "SA", sweep), 4);
 
             Assert.Equal(new object[] { sweep.AddedTime, 146.52, 0.001, -20, "dBm", 3, 0.2, 10, true, "PositivePeak", 1, "MaxHold", 4 },
                 new object[] { back.AddedTime, back.CenterFreq, back.RBW, back.RefLevel, back.Units, back.NumberOfRecords, back.Span,

@@ -178,7 +178,8 @@ namespace DevExpress.XtraGauges.Win.Gauges.Circular
         /// </summary>
         internal void FillBand(Graphics g, BrushObject brushObject, float fromAngle, float toAngle, float inner, float outer)
         {
-            // A range with no value yet (NaN) draws nothing.
+            // A range with no value yet (NaN) or no positive outer radius draws nothing.
+            inner = Math.Max(inner, 0);
             if (outer <= inner || fromAngle == toAngle || float.IsNaN(toAngle - fromAngle) || brushObject == null)
                 return;
             using (var path = new GraphicsPath())

@@ -520,7 +520,7 @@ namespace GARMETIX.Spectrum.Foxhunt.Core.NetLibrary
     {
         [ProtoMember(1)]
         public DateTime StartTime { get; set; }
-        [ProtoMember(2)]
+        [ProtoMember(2, IsRequired = true)]
         public TimeSpan Duration { get; set; }                       // For the purpose of this class this is a timespan 
         [ProtoMember(3)]
         public double ChunkTimeInHours { get; set; }                 // In hours, roll over DB every half hour or so.

@@ -55,22 +55,24 @@ namespace GARMETIX.Spectrum.Tests.Recording
 
         /// <summary>
         /// Begin Recording's request for one connected node: the node gets it as RecordingStartRequest, and the
-        /// mission file written beside it leads playback to exactly the chunk files the node names from it.
+        /// mission file written beside it leads playback to exactly the chunk files the node names from it. A DVR
+        /// request reaches the node, and its mission file reads back, still marked as DVR.
         /// </summary>
         [Fact]
         public void RecordingRequestReachesTheNodeAndNamesTheFilesPlaybackLooksFor()
         {
-            NetChatMessage request = null;
+            NetChatMessage request = null, dvrRequest = null;
             NetNode node = new NetNode { Port = FreePort(9614, 9620) };
             node.MessageReceived += e =>
             {
                 NetChatMessage m = Serializer.Deserialize<NetChatMessage>(new MemoryStream(e.Message, 0, e.Length));
                 if (m.Message == "RecordingStartRequest")
-                    request = m;
+                    if (request == null) request = m; else dvrRequest = m;
             };
             node.StartListening();
             string dir = TempDir();
             RecordingInformation info = new RecordingInformation { StartTime = T0, Duration = TimeSpan.FromMinutes(75), ChunkTimeInHours = 0.5, DF = true, SA = true, DirectoryName = dir };
+            RecordingInformation dvr = new RecordingInformation { StartTime = T0, Duration = DVRStorage.InDVRMode, ChunkTimeInHours = 1, DirectoryName = TempDir() };
 
             SynchronizationContext runner = PlaybackTests.UsePumpContext();
             ((IList)typeof(FoxhuntRTMain).GetField("NodeObjects", Private).GetValue(null)).Clear();
@@ -86,6 +88,8 @@ namespace GARMETIX.Spectrum.Tests.Recording
 
                 typeof(FoxhuntRTMain).GetMethod("Node_Recording_ProcessRecordingRequest", Private).Invoke(main, new object[] { new RecordingSetupFormEventArgs(new List<int> { 0 }, info) });
                 PlaybackTests.Pump(() => request != null, 10);
+                typeof(FoxhuntRTMain).GetMethod("Node_Recording_ProcessRecordingRequest", Private).Invoke(main, new object[] { new RecordingSetupFormEventArgs(new List<int> { 0 }, dvr) });
+                PlaybackTests.Pump(() => dvrRequest != null, 10);
                 typeof(FoxhuntRTMain).GetMethod("Node_Connection_DisconnectAll", Private).Invoke(main, new object[] { false });
             }
             node.CloseConnection(false);
@@ -107,6 +111,11 @@ namespace GARMETIX.Spectrum.Tests.Recording
             playback.Close();
             Assert.Equal(new[] { "Lovelace 2024-05-01_08.00 to 2024-05-01_08.30", "Lovelace 2024-05-01_08.30 to 2024-05-01_09.00", "Lovelace 2024-05-01_09.00 to 2024-05-01_09.15" }, prototypes);
             Assert.Equal(sent.GetAllFileNames().Select(f => Path.GetFileNameWithoutExtension(f.Item3)), prototypes);
+
+            Assert.Equal(DVRStorage.InDVRMode, dvrRequest.ValConnectionHostDetails.RecordingInfo.Duration);
+            using (FileStream file = File.OpenRead(dvr.DirectoryName + "MissionData.frt"))
+                rfi = Serializer.Deserialize<RecordingFileInfo>(file);
+            Assert.Equal(DVRStorage.InDVRMode, rfi.RecordingInfo.Duration);
         }
 
         /// <summary>

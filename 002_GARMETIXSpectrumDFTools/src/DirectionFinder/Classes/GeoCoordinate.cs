@@ -6,7 +6,7 @@ namespace GARMETIX.Spectrum.DFTools.DirectionFinder.Classes
     {
         /// <summary>
         /// Output follows the current culture's decimal separator. The sign is carried only by the
-        /// degrees, and minutes and seconds use the absolute fraction.
+        /// degrees (also "-000" for values between -1 and 0), and minutes and seconds use the absolute fraction.
         /// </summary>
         public static string Convert(double DecimalDegrees, Format Format)
         {
@@ -21,11 +21,12 @@ namespace GARMETIX.Spectrum.DFTools.DirectionFinder.Classes
                 case GeoCoordinate.Format.DDDMMSSsss:
                     {
                         int Minutes, Degrees;
+                        string sign = DecimalDegrees < 0 ? "-" : "";
                         Degrees = (int)(DecimalDegrees);
                         DecimalDegrees = Math.Abs(DecimalDegrees - Degrees);
                         Minutes = (int)(DecimalDegrees * 60);
                         DecimalDegrees -= Minutes / 60.0;
-                        string retVal = Degrees.ToString("000") + "° " + Minutes.ToString("00") + "'";
+                        string retVal = sign + Math.Abs(Degrees).ToString("000") + "° " + Minutes.ToString("00") + "'";
                         return retVal + " " + (DecimalDegrees * 3600).ToString("00.00") + "\"";
                     }
                 // 45.5125 gives "045° 30.7500'".
@@ -33,7 +34,7 @@ namespace GARMETIX.Spectrum.DFTools.DirectionFinder.Classes
                     {
                         int Degrees = (int)DecimalDegrees;
                         double Minutes = Math.Abs(DecimalDegrees - Degrees) * 60;
-                        return Degrees.ToString("000") + "° " + Minutes.ToString("00.0000") + "'";
+                        return (DecimalDegrees < 0 ? "-" : "") + Math.Abs(Degrees).ToString("000") + "° " + Minutes.ToString("00.0000") + "'";
                     }
                 default:
                     {

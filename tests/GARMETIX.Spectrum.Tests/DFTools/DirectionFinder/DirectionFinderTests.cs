@@ -121,6 +121,9 @@ namespace GARMETIX.Spectrum.Tests.DFTools.DirectionFinder
             Assert.Equal(40.5.ToString("000.000000"), GeoCoordinate.Convert(40.5, GeoCoordinate.Format.DDDddd));
             Assert.Equal("-073° 30.0000'", GeoCoordinate.Convert(-73.5, GeoCoordinate.Format.DDDMMmmm).Replace(',', '.'));
             Assert.Equal("040° 30' 36.00\"", GeoCoordinate.Convert(40.51, GeoCoordinate.Format.DDDMMSSsss).Replace(',', '.'));
+            // Between 0 and -1 the degrees are 0: the minus sign still shows.
+            Assert.Equal("-000° 22.7416'", GeoCoordinate.Convert(-0.379026, GeoCoordinate.Format.DDDMMmmm).Replace(',', '.'));
+            Assert.Equal("-000° 39' 57.77\"", GeoCoordinate.Convert(-0.666046, GeoCoordinate.Format.DDDMMSSsss).Replace(',', '.'));
         }
 
         [Fact]

@@ -2266,10 +2266,12 @@ namespace GARMETIX.Spectrum.Foxhunt.RT
 
 		/// <summary>
 		/// Needs the columns built by NodeDataView_CreateDataSet; called from the ProgramState
-		/// setter.
+		/// setter, which an update dialog answered while the splash screen closes reaches before them.
 		/// </summary>
 		private void NodeListView_ColumnsVisible(bool value)
 		{
+			if (Node_DataSet == null)
+				return;
 			Node_DataGridView.Columns["Duration"].Visible = value;
 			Node_DataGridView.Columns["Connection"].Visible = value;
 			Node_DataGridView.Columns["Connection Status"].Visible = value;
@@ -2849,7 +2851,9 @@ namespace GARMETIX.Spectrum.Foxhunt.RT
 		public void LaunchUpdateHelperVPN(bool Reconnect)
 		{
 			Process thisApp = Process.GetCurrentProcess();
-			String NewUpdaterDest = PathCreator.GetTempFileName("exe");
+			// Not a PathCreator file: closing deletes those, which Windows refuses for a running exe but Mono does before
+			// the runtime has opened the updater.
+			String NewUpdaterDest = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".exe");
 
 			String param_InitialProcessNameValue = "Foxhunt RT";
 			String param_InitialProcessPathValue = System.Diagnostics.Process.GetCurrentProcess().MainModule.FileName;

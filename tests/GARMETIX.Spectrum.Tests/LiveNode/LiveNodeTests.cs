@@ -100,6 +100,40 @@ namespace GARMETIX.Spectrum.Tests.LiveNode
         }
 
         /// <summary>
+        /// View: Zoom And Center To Nodes centres the map between two live nodes; Zoom In and Zoom Out step the zoom by one.
+        /// </summary>
+        [Fact]
+        public void ViewMenuCentresTheMapBetweenTheNodesAndStepsTheZoom()
+        {
+            int[] ports = new int[2];
+            FoxhuntTestNode[] sims = { Node(9621, 38.80, -77.05, out ports[0]), Node(9621, 38.70, -76.95, out ports[1]) };
+            SynchronizationContext runner = PlaybackTests.UsePumpContext();
+            try
+            {
+                using (FoxhuntRTMain main = Start(ports))
+                {
+                    DirectionFinderMap map = (DirectionFinderMap)typeof(FoxhuntRTMain).GetField("ControlMap", Private).GetValue(main);
+                    Call(main, "Menu_View_ZoomAndCenterToNodes_Click", null, EventArgs.Empty);
+                    Assert.Equal(Target.Lat, map.MapPosition.Lat, 6);
+                    Assert.Equal(Target.Lng, map.MapPosition.Lng, 6);
+                    double zoom = map.MapZoomLevel;
+                    Call(main, "Menu_View_ZoomIn_Click", null, EventArgs.Empty);
+                    Assert.Equal(zoom + 1, map.MapZoomLevel);
+                    Call(main, "Menu_View_ZoomOut_Click", null, EventArgs.Empty);
+                    Call(main, "Menu_View_ZoomOut_Click", null, EventArgs.Empty);
+                    Assert.Equal(zoom - 1, map.MapZoomLevel);
+                    Call(main, "Menu_File_DisconnectFromAllNodes_Click", null, EventArgs.Empty);
+                }
+            }
+            finally
+            {
+                foreach (FoxhuntTestNode sim in sims)
+                    sim.Close();
+                PlaybackTests.RestoreContext(runner);
+            }
+        }
+
+        /// <summary>
         /// Source Detection > Start with three live nodes aimed at one place: the multisite heat map the 2 s plotter
         /// draws is lit where their bearings cross and dark at the nodes.
         /// </summary>

@@ -9,6 +9,8 @@ using System.Windows.Forms;
 using GARMETIX.Spectrum.DFTools.DirectionFinder.Controls;
 using GARMETIX.Spectrum.Foxhunt.Core.Updater;
 using GARMETIX.Spectrum.Foxhunt.RT;
+using GARMETIX.Spectrum.Foxhunt.RT.Classes;
+using GARMETIX.Spectrum.Foxhunt.RT.Forms;
 using Ionic.Zip;
 using Xunit;
 
@@ -23,9 +25,9 @@ namespace GARMETIX.Spectrum.Tests.Menus
     {
         private const BindingFlags Private = BindingFlags.Instance | BindingFlags.NonPublic;
 
-        private static object Field(object target, string name)
+        private static object Field(object target, string name, Type declaring = null)
         {
-            return target.GetType().GetField(name, Private).GetValue(target);
+            return (declaring ?? target.GetType()).GetField(name, Private).GetValue(target);
         }
 
         private static void Click(FoxhuntRTMain main, string handler)
@@ -58,6 +60,19 @@ namespace GARMETIX.Spectrum.Tests.Menus
                 Thread.Sleep(100);
             }
             throw new TimeoutException();
+        }
+
+        /// <summary>
+        /// The next file dialog (Mono's own) gets the path typed in and Save pressed.
+        /// </summary>
+        private static void AnswerFileDialog(string path)
+        {
+            new Thread(() => Answer(f => f.GetType().Name == "DialogForm", f =>
+            {
+                object dialog = Field(f, "owner");
+                ((ComboBox)Field(dialog, "fileNameComboBox", typeof(FileDialog))).Text = path;
+                ((Button)Field(dialog, "openSaveButton", typeof(FileDialog))).PerformClick();
+            })).Start();
         }
 
         private static byte[] Feed(string rtVersion)
@@ -133,6 +148,28 @@ namespace GARMETIX.Spectrum.Tests.Menus
                 server.Stop();
                 Assert.Equal("Foxhunt Remote Terminal was unable to reach the update server.", check());
             }
+        }
+
+        /// <summary>
+        /// Help > Save Error Logs: the zip saved where the user chose holds the program's log file.
+        /// </summary>
+        [Fact]
+        public void SaveErrorLogsZipsTheProgramsLogFile()
+        {
+            // As the program's start sets up its log.
+            GARMETIX.Spectrum.Logging.Logger.Setup(Paths.LoggingFilename);
+            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".zip");
+            using (FoxhuntRTMain main = StartMain())
+            {
+                AnswerFileDialog(file);
+                Click(main, "Menu_Help_SaveErrorLogs_Click");
+                Form done = Application.OpenForms.OfType<MessageBoxCustom>().Single();
+                Assert.Equal("Log Files Saved", done.Text);
+                done.Close();
+            }
+            using (ZipFile zip = ZipFile.Read(file))
+                Assert.Contains(Path.GetFileName(Paths.LoggingFilename), zip.EntryFileNames);
+            File.Delete(file);
         }
     }
 }

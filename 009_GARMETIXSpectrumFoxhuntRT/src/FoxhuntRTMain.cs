@@ -2266,7 +2266,7 @@ namespace GARMETIX.Spectrum.Foxhunt.RT
 
 		/// <summary>
 		/// Needs the columns built by NodeDataView_CreateDataSet; called from the ProgramState
-		/// setter, which an update dialog answered while the splash screen closes reaches before them.
+		/// setter, which can run before them (an update dialog answered while the splash screen closes).
 		/// </summary>
 		private void NodeListView_ColumnsVisible(bool value)
 		{

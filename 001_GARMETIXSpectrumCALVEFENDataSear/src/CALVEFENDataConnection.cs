@@ -782,9 +782,9 @@ namespace GARMETIX.Spectrum.CALVEFENDataSearch.Base
         /// </summary>
         public CALVEFENDataConnection()
         {
-            // The default is the full path of the assembly file itself, and file names are
-            // appended to it directly.
-            _LocalDBPath = System.Reflection.Assembly.GetExecutingAssembly().Location;
+            // The default is the directory of the assembly file with a trailing separator, and
+            // file names are appended to it directly.
+            _LocalDBPath = Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location) + Path.DirectorySeparatorChar;
             // The file manager's event is static, so it holds a reference to this instance and
             // forwards its status as progress for as long as the subscription lasts.
             CALVEFENFileManager.StatusEvent += new CALVEFENFileManager.StatusUpdateEventHandler(CALVEFENFileManager_StatusEvent);
@@ -888,6 +888,7 @@ namespace GARMETIX.Spectrum.CALVEFENDataSearch.Base
         {
             // reset the status of the Local Database to false
             isLocalDatabaseLoaded = false;
+            CALVEFENDataConnectionErrorConditions.Clear();
 
             DataConnectionState state = DataConnectionState.INIT;
             CALVEFENFileManager.Init();
@@ -1096,13 +1097,13 @@ namespace GARMETIX.Spectrum.CALVEFENDataSearch.Base
                 try
                 {
                     // add Radio Data
-                    _CALVEFENData.Merge(loadAFMdata(CALVEFENTableName.GMF), preserveChanges: true);
+                    _CALVEFENData.Merge(loadAFMdata(CALVEFENTableName.GMF) ?? new DataTable(), preserveChanges: true);
                     // add AM Data
-                    _CALVEFENData.Merge(loadAFMdata(CALVEFENTableName.AM), preserveChanges: true);
+                    _CALVEFENData.Merge(loadAFMdata(CALVEFENTableName.AM) ?? new DataTable(), preserveChanges: true);
                     // add FM Data
-                    _CALVEFENData.Merge(loadAFMdata(CALVEFENTableName.FM), preserveChanges: true);
+                    _CALVEFENData.Merge(loadAFMdata(CALVEFENTableName.FM) ?? new DataTable(), preserveChanges: true);
                     // add TV Data
-                    _CALVEFENData.Merge(loadAFMdata(CALVEFENTableName.TV), preserveChanges: true);
+                    _CALVEFENData.Merge(loadAFMdata(CALVEFENTableName.TV) ?? new DataTable(), preserveChanges: true);
                     CALVEFENDataConnectionProgress(this, new CALVEFENDataConnectionProgressEventArgs("All tables loaded into memory.", false));
 
                     // CALVEFEN Site Count looping

@@ -3,6 +3,7 @@ using System.Linq;
 using System.Data;
 using GARMETIX.Spectrum.GeoLocationLib;
 using System.ComponentModel;
+using System.Globalization;
 
 namespace GARMETIX.Spectrum.CALVEFENDataSearch.Base
 {
@@ -45,7 +46,8 @@ namespace GARMETIX.Spectrum.CALVEFENDataSearch.Base
         /// </summary>
         private double[] _frequencyRange = new double[] { 0.100, 2000.00 };
         /// <summary>
-        /// Created once per engine; every query in a run appends its rows to this same set.
+        /// Replaced by a fresh set at the start of each run; every query in a run appends its rows
+        /// to this same set.
         /// </summary>
         private CALVEFENDataSet _calvefenDataSet = new CALVEFENDataSet();
 
@@ -168,6 +170,7 @@ namespace GARMETIX.Spectrum.CALVEFENDataSearch.Base
         {
             Busy = true;
             // Row IDs restart at zero for each run and keep counting across databases.
+            _calvefenDataSet = new CALVEFENDataSet();
             index = 0;
             if (_searchParameters == null || _searchParameters.BandFilter == null)
             {
@@ -283,8 +286,9 @@ namespace GARMETIX.Spectrum.CALVEFENDataSearch.Base
             _searchParameters = sp;
             // Busy is cleared before the event is raised, so a handler can start another search.
             Busy = false;
-            // Status is always 0 here.
-            CALVEFENSearchCompleteEventArgs se = new CALVEFENSearchCompleteEventArgs(0, sp, _calvefenDataSet);
+            // Status is 0 on success and 1 when the run failed or was cancelled.
+            int status = (e.Error != null || e.Cancelled || _cancelled) ? 1 : 0;
+            CALVEFENSearchCompleteEventArgs se = new CALVEFENSearchCompleteEventArgs(status, sp, _calvefenDataSet);
             if (CALVEFENSearchComplete != null)
                 CALVEFENSearchComplete(this, se);
         }
@@ -633,7 +637,7 @@ namespace GARMETIX.Spectrum.CALVEFENDataSearch.Base
         public void Commit()
         {
             // A call made while a run is in progress is ignored.
-            if (this.Busy == true)
+            if (this.Busy == true || backgroundWorker.IsBusy)
                 return;
             backgroundWorker.RunWorkerAsync();
         }
@@ -804,7 +808,7 @@ namespace GARMETIX.Spectrum.CALVEFENDataSearch.Base
                 {
                     // Matching is exact decimal equality, so sites that differ in the last digit
                     // are not grouped.
-                    string strFilter = String.Format("(Latitude={0}) AND (Longitude={1})", Lat, Lon);
+                    string strFilter = String.Format(CultureInfo.InvariantCulture, "(Latitude={0}) AND (Longitude={1})", Lat, Lon);
                     DataRow[] groupsites = _calvefenDataSet.SiteTable.Select(strFilter);
 
                     // A lone site is not given a group.

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using MathNet.Filtering.FIR;
 using GARMETIX.Spectrum.DFTools.SpectrumAnalyzer.Classes.IQSpectrum;
 
@@ -34,13 +35,13 @@ namespace GARMETIX.Spectrum.DFTools.AllInOne.Mk4GARMETIX
 
         private double[] CoefSearch(String coef)
         {
-            // The resource holds one coefficient per line, parsed in the current culture. A
+            // The resource holds one coefficient per line, parsed in the invariant culture. A
             // trailing newline leaves an empty entry, which double.Parse rejects.
             string[] s = coef.Split(new string[] { Environment.NewLine },StringSplitOptions.None);
             double[] coefs = new double[s.Length];
             for (int i=0;i<coefs.Length;i++)
             {
-                coefs[i] = double.Parse(s[i]);
+                coefs[i] = double.Parse(s[i], CultureInfo.InvariantCulture);
             }
             return coefs;
         }

@@ -69,7 +69,7 @@ namespace GARMETIX.Spectrum.DFTools.AllInOne.Mk4GARMETIX
             {
                 // Values outside 50–900 are dropped without notice. Accepted values go to both
                 // serial and sound card so the two stay tuned alike.
-                if (value >= 50 && value <= 900)
+                if (value >= 50 && value <= 900 && InterfaceSerial != null && InterfaceSoundCard != null)
                 {
                     InterfaceSerial.Frequency = value;
                     InterfaceSoundCard.Frequency = value;
@@ -194,6 +194,8 @@ namespace GARMETIX.Spectrum.DFTools.AllInOne.Mk4GARMETIX
 
             if (!InterfaceSoundCard.Connect())
             {
+                InterfaceSerial.Close();
+                InterfaceSerial = null;
                 UpdateSubscribers(false);
                 return false;
             }

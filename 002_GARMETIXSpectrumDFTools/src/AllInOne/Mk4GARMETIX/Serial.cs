@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.IO.Ports;
 using System.Linq;
 using System.Threading;
@@ -107,9 +108,9 @@ namespace GARMETIX.Spectrum.DFTools.AllInOne.Mk4GARMETIX
         private bool DeviceSetFrequency(double f)
         {
             settingFrequency = f;
-            // Up to six decimals with no trailing zeros, using the current culture's decimal
+            // Up to six decimals with no trailing zeros, always using '.' as the decimal
             // separator. For example, 146.52 is sent as "T146.52".
-            SerialSendCommand("T" + f.ToString("0.######"));
+            SerialSendCommand("T" + f.ToString("0.######", CultureInfo.InvariantCulture));
             return (SerialGetAcknowledge());
         }
 
@@ -122,7 +123,7 @@ namespace GARMETIX.Spectrum.DFTools.AllInOne.Mk4GARMETIX
 
         private bool DeviceSetToneFrequency(int tone, double freqHz)
         {
-            SerialSendCommand("A" + tone.ToString() + "S" + freqHz.ToString("0.000000"));
+            SerialSendCommand("A" + tone.ToString(CultureInfo.InvariantCulture) + "S" + freqHz.ToString("0.000000", CultureInfo.InvariantCulture));
             return (SerialGetAcknowledge());
         }
 

@@ -226,7 +226,7 @@ namespace GARMETIX.Spectrum.DFTools.AllInOne.RedRock
             {
                 // Stored before sending, so the cached value changes even if the send fails.
                 _Bandwidth = value;
-                Send(string.Format("{0} {1}\r\n", SET_BANDWIDTH, _Bandwidth.ToString()), false);
+                Send(string.Format("{0} {1}\r\n", SET_BANDWIDTH, _Bandwidth.ToString(System.Globalization.CultureInfo.InvariantCulture)), false);
                 if (_Bandwidth >= 0.001 && _Bandwidth <= 0.005)
                 {
                     IdealNoiseFloor = -125;
@@ -271,7 +271,7 @@ namespace GARMETIX.Spectrum.DFTools.AllInOne.RedRock
                 {
                     _CenterFreq = _Range.Max;
                 }
-                Send(string.Format("{0} {1}\r\n", SET_TUNED_FREQUENCY, _CenterFreq.ToString()), false);
+                Send(string.Format("{0} {1}\r\n", SET_TUNED_FREQUENCY, _CenterFreq.ToString(System.Globalization.CultureInfo.InvariantCulture)), false);
                 SettingChangedEventArgs args = new SettingChangedEventArgs(Properties.CenterFrequency, _CenterFreq);
                 SettingChangedEvent?.Invoke(args);
             }
@@ -524,6 +524,10 @@ namespace GARMETIX.Spectrum.DFTools.AllInOne.RedRock
             try
             {
                 int bytesRead = client.EndReceive(iar);
+                if (bytesRead == 0)
+                {
+                    return string.Empty;
+                }
                 lock (locker)
                 {
                     response = _encoding.GetString(buffer, 0, bytesRead);
@@ -628,14 +632,14 @@ namespace GARMETIX.Spectrum.DFTools.AllInOne.RedRock
                             case RedRockInterface.SET_TUNED_FREQUENCY:
                                 {
                                     // Drops the prefix and one separator, e.g. "FRQ 146.52" gives
-                                    // 146.52, parsed with the current culture.
-                                    _CenterFreq = Convert.ToDouble(msg.Remove(0, RedRockInterface.SET_TUNED_FREQUENCY.Length + 1));
+                                    // 146.52, parsed with the invariant culture.
+                                    _CenterFreq = Convert.ToDouble(msg.Remove(0, RedRockInterface.SET_TUNED_FREQUENCY.Length + 1), System.Globalization.CultureInfo.InvariantCulture);
                                     CenterFreqQuery.Set();
                                     break;
                                 }
                             case RedRockInterface.SET_BANDWIDTH:
                                 {
-                                    _Bandwidth = Convert.ToDouble(msg.Remove(0, RedRockInterface.SET_BANDWIDTH.Length + 1));
+                                    _Bandwidth = Convert.ToDouble(msg.Remove(0, RedRockInterface.SET_BANDWIDTH.Length + 1), System.Globalization.CultureInfo.InvariantCulture);
                                     _SpanFreq = _Bandwidth;// SpanFreq same as Bandwidth
                                     BandwidthQuery.Set();
                                     SpanFreqQuery.Set();
@@ -741,6 +745,10 @@ namespace GARMETIX.Spectrum.DFTools.AllInOne.RedRock
             try
             {
                 var response = GetResponse(iar);
+                if (response.Length == 0)
+                {
+                    return;
+                }
                 if (response.EndsWith("\r\n"))
                 {
                     parseResponse(response);

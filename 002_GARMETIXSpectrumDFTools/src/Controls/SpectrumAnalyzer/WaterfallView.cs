@@ -96,7 +96,7 @@ namespace GARMETIX.Spectrum.DFTools.Controls.SpectrumAnalyzer
             Height = sgPB.Height - MarkerBuffer;
             // Trims before the caller enqueues, so the queue ends at most Height / LineHeight
             // rows. For example, a 147-pixel box gives 136 / 3 = 45.
-            while (ColoredTraces.Count >= Height / LineHeight)
+            while (ColoredTraces.Count > 0 && ColoredTraces.Count >= Height / LineHeight)
             {
                 var t = ColoredTraces.Dequeue();
                 t.Dispose();
@@ -226,7 +226,10 @@ namespace GARMETIX.Spectrum.DFTools.Controls.SpectrumAnalyzer
                         }
                     }
                 }
+                var previousImage = sgPB.Image;
                 sgPB.Image = spectrogram;
+                if (previousImage != null)
+                    previousImage.Dispose();
             } 
             catch
             {}

@@ -13,7 +13,7 @@ namespace GARMETIX.Spectrum.DFTools.DMM.Classes
         public static double FindMedian(double[] a, int n)
         {
             //First we sort the array
-            Array.Sort(a);
+            Array.Sort(a, 0, n);
 
             //check for odd case
             if (n % 2 != 0)

@@ -342,9 +342,9 @@ namespace GARMETIX.Spectrum.DFTools.DMM.Controls
                     chartVoltageHistory.Invalidate();
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-                DataHistory.Rows.RemoveAt(0);
+                Console.WriteLine(ex.Message);
             }
 
         }
@@ -355,8 +355,9 @@ namespace GARMETIX.Spectrum.DFTools.DMM.Controls
             {
                 // A batch replaces the existing history rather than appending to it.
                 DataHistory.Clear();
-                DMMDataValue dmmV = lgData.Select(x => x.Meters.Where(y => y.DMMChannel == MarkerChannel).SingleOrDefault()).Last();
-                CurrentVoltage = dmmV.DMMLevel;
+                DMMDataValue dmmV = lgData.Select(x => x.Meters.Where(y => y.DMMChannel == MarkerChannel).SingleOrDefault()).LastOrDefault();
+                if (lgData.Count > 0)
+                    CurrentVoltage = dmmV.DMMLevel;
                 foreach (DMMData data in lgData)
                 {
                     AddVoltage(data);

@@ -29,7 +29,7 @@ namespace GARMETIX.Spectrum.DFTools.DMM.Hardware
         [ProtoMember(2)]
         public int Channels;
 
-        [ProtoMember(3)]
+        [ProtoMember(3, OverwriteList = true)]
         public DMMDataValue[] Meters;
         #endregion
         #region Constructors...

@@ -1,6 +1,7 @@
 using System.Windows.Forms.DataVisualization.Charting;
 using System;
 using System.Drawing;
+using System.Globalization;
 
 namespace GARMETIX.Spectrum.DFTools.DMM.Hardware
 {
@@ -164,7 +165,7 @@ namespace GARMETIX.Spectrum.DFTools.DMM.Hardware
             if (parts.Length == 3)
             {
                 DMMChannel = (DMMHardware.DMMChannels)Enum.Parse(typeof(DMMHardware.DMMChannels), parts[0].Trim('\''), true);
-                DMMLevel = Convert.ToDouble(parts[1]);
+                DMMLevel = Convert.ToDouble(parts[1], CultureInfo.InvariantCulture);
                 DMMDescription = parts[2].Trim('\'');
                 return;
             }
@@ -186,7 +187,7 @@ namespace GARMETIX.Spectrum.DFTools.DMM.Hardware
         /// </summary>
         public override string ToString()
         {
-            return "'" + DMMChannel.ToString() + "'," + DMMLevel.ToString() + ",'" + DMMDescription + "'";
+            return "'" + DMMChannel.ToString() + "'," + DMMLevel.ToString(CultureInfo.InvariantCulture) + ",'" + DMMDescription + "'";
         }
         #endregion
     }

@@ -8,6 +8,7 @@ using System.Threading;
 using log4net;
 using System.Windows.Forms.DataVisualization.Charting;
 using System.Drawing;
+using System.Globalization;
 
 namespace GARMETIX.Spectrum.DFTools.DMM.Hardware
 {
@@ -643,7 +644,7 @@ namespace GARMETIX.Spectrum.DFTools.DMM.Hardware
 
         private DMMData GetQMReading()
         {
-            int SampleLength = _SetupChannels.Count;
+            int SampleLength = this.EnabledChannels.Count;
             DMMDataValue[] data_New = new DMMDataValue[SampleLength];
             List<SetupChannel> activeChannels = new List<SetupChannel>();
             string Command = "QM ";
@@ -680,7 +681,7 @@ namespace GARMETIX.Spectrum.DFTools.DMM.Hardware
                 {
                     try
                     {
-                        temp = double.Parse(SerialResult[x]);
+                        temp = double.Parse(SerialResult[x], CultureInfo.InvariantCulture);
                     }
                     catch
                     {
@@ -714,7 +715,7 @@ namespace GARMETIX.Spectrum.DFTools.DMM.Hardware
                         continue;
                     }
                     byte node = response[i + 1];
-                    UInt16 Highbyte = (UInt16)(response[i + 2] << 8 & 255U);
+                    UInt16 Highbyte = (UInt16)((response[i + 2] & 255U) << 8);
                     UInt16 len = (UInt16)((response[i + 3] & 255U) + Highbyte);
                     byte[] data = new byte[len];
                     Array.Copy(response, i + 4, data, 0, len);
@@ -904,6 +905,7 @@ namespace GARMETIX.Spectrum.DFTools.DMM.Hardware
                         FindCurrentBaud();
                         if (!ValidConnection())
                         {
+                            ClosePort();
                             return false;
                         }
                     }

@@ -82,12 +82,14 @@ namespace GARMETIX.Spectrum.DFTools.DirectionFinder.Classes
             }
             if (responseHeader == String.Empty)
             {
+                continuousOK = true;
                 return ("Invalid Response Header");
             }
             else
             {
                 if (!Send(sentence))
                 {
+                    continuousOK = true;
                     return ("Send Failure");
                 }
                 else
@@ -152,6 +154,11 @@ namespace GARMETIX.Spectrum.DFTools.DirectionFinder.Classes
             try
             {
                 int sizeOfReceivedData = client.EndReceive(iar);
+                if (sizeOfReceivedData == 0)
+                {
+                    Close();
+                    return;
+                }
                 string stuff = Encoding.ASCII.GetString(buffer, 0, sizeOfReceivedData);
                 StringReceived(stuff);
                 client.BeginReceive(buffer, 0, bufferSize, 0, new AsyncCallback(ReceiveData), client);

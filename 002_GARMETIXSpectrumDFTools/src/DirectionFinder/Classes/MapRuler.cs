@@ -176,6 +176,10 @@ namespace GARMETIX.Spectrum.DFTools.DirectionFinder.Classes
 
         private void map_OnMarkerLeave(GMapMarker item)
         {
+            if (!isDragging && item == this._currentAnchor)
+            {
+                this._currentAnchor = null;
+            }
         }
          #endregion Map Events
     }

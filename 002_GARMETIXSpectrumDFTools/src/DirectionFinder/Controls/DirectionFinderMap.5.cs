@@ -31,6 +31,12 @@ namespace GARMETIX.Spectrum.DFTools.DirectionFinder.Controls
         {
             mouseOveredMarkers.Clear();
 
+            foreach (GMapMarker m in gmf.Markers)
+            {
+                RLOSState state = m.Tag as RLOSState;
+                if (state != null) rlos.Markers.Remove(state.Marker);
+            }
+
             //Purge previous circle markers
             List<GMapCircleMarker> circles = new List<GMapCircleMarker>();
             foreach(GMapMarker m in gmf.Markers)

@@ -25,6 +25,7 @@ namespace GARMETIX.Spectrum.DFTools.DirectionFinder.Controls
     private int currentSpeed;
     private bool transparentBG;
     private PrivateFontCollection PFCollection = new PrivateFontCollection();
+    private IntPtr digitalFontMemory = IntPtr.Zero;
     public int CurrentSpeed
     {
       get => this.currentSpeed;
@@ -76,7 +77,8 @@ namespace GARMETIX.Spectrum.DFTools.DirectionFinder.Controls
       // gdi32 exists on Windows only; elsewhere GDI+ draws from the private collection alone.
       if (Environment.OSVersion.Platform == PlatformID.Win32NT)
         AddFontMemResourceEx(ptrDigitalFont, (uint) Resources.digital_7_Mono.Length, IntPtr.Zero, ref pcFonts);
-      Marshal.FreeCoTaskMem(ptrDigitalFont);
+      // The collection reads the font from this memory, so it is kept until Dispose.
+      this.digitalFontMemory = ptrDigitalFont;
       // This requires the font resource to hold at least one family.
       FontFamily PrivateFont = this.PFCollection.Families[0];
       this.DigitalFontSpeed = new Font(PrivateFont, 55f, FontStyle.Italic);
@@ -142,6 +144,17 @@ namespace GARMETIX.Spectrum.DFTools.DirectionFinder.Controls
     {
       if (disposing && this.components != null)
         this.components.Dispose();
+      if (disposing)
+      {
+        this.DigitalFontSpeed.Dispose();
+        this.DigitalFontLabel.Dispose();
+        this.PFCollection.Dispose();
+        if (this.digitalFontMemory != IntPtr.Zero)
+        {
+          Marshal.FreeCoTaskMem(this.digitalFontMemory);
+          this.digitalFontMemory = IntPtr.Zero;
+        }
+      }
       base.Dispose(disposing);
     }
 

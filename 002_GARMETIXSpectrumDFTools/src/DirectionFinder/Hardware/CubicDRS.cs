@@ -164,7 +164,7 @@ namespace GARMETIX.Spectrum.DFTools.DirectionFinder.Hardware
                 // Unlike the other setters, the cache is updated before sending, whatever the send
                 // returns. The number is sent bare, with no command prefix.
                 _frequency = value;
-                string message = _frequency.ToString();
+                string message = _frequency.ToString(System.Globalization.CultureInfo.InvariantCulture);
                 SendCommand(message);
             }
         }
@@ -249,7 +249,7 @@ namespace GARMETIX.Spectrum.DFTools.DirectionFinder.Hardware
 
         /// <summary>
         /// The CDF9200s uses "UT 1"/"UT 0" and the Cubic models use "UMA"/"UR". WatchdogTimer must
-        /// already exist (see initWatchdogTimer) when the send succeeds.
+        /// already exist (see initWatchdogTimer) when continuous output is turned on.
         /// </summary>
         internal bool RunContinuousState
         {
@@ -286,7 +286,8 @@ namespace GARMETIX.Spectrum.DFTools.DirectionFinder.Hardware
                     }
                     else
                     {
-                        this.WatchdogTimer.Enabled = false;
+                        if (this.WatchdogTimer != null)
+                            this.WatchdogTimer.Enabled = false;
                     }
 
                     _runContinuousState = value;
@@ -449,6 +450,8 @@ namespace GARMETIX.Spectrum.DFTools.DirectionFinder.Hardware
                 bool retValue = OpenPort();
                 if (retValue)
                 {
+                    Disposing = false;
+
                     // True when the FD query could be written. Any reply is discarded, not
                     // checked.
                     ComPortVerified = TestConnection();
@@ -574,7 +577,7 @@ namespace GARMETIX.Spectrum.DFTools.DirectionFinder.Hardware
                     if (dfArr.Length == this.CONTINUOUS_MESSAGE_LENGTH)
                     {
                         dfData.UpdateTime();
-                        dfData.CenterFreq = double.Parse(dfArr[this.DF_FREQUENCY_INDEX]);
+                        dfData.CenterFreq = double.Parse(dfArr[this.DF_FREQUENCY_INDEX], System.Globalization.CultureInfo.InvariantCulture);
                         // For example, 145500000 becomes 145.5.
                         if (this._type == DFHardware.HardwareType.CDF9200s)
                             dfData.CenterFreq = dfData.CenterFreq / 1000000;
@@ -610,7 +613,7 @@ namespace GARMETIX.Spectrum.DFTools.DirectionFinder.Hardware
 
                         dfData.AntennaOrientation = this._antennaOrientation.ToString();
 
-                        dfData.RelativeBearing = double.Parse(dfArr[this.BEARING_INDEX]);
+                        dfData.RelativeBearing = double.Parse(dfArr[this.BEARING_INDEX], System.Globalization.CultureInfo.InvariantCulture);
                         dfData.Quality = int.Parse(dfArr[this.QUALITY_INDEX]);
                         dfData.SignalLevel = int.Parse(dfArr[this.SIGNAL_INDEX]);
                         // Negative levels are floored at 0.
@@ -621,15 +624,15 @@ namespace GARMETIX.Spectrum.DFTools.DirectionFinder.Hardware
                         // value passed is the model's declination at this position plus field 15.
                         if (this._type == DFHardware.HardwareType.CDF9200s && this.ReportGPS) 
                         {
-                            double lat = double.Parse(dfArr[12]);
-                            double lon = double.Parse(dfArr[13]);
+                            double lat = double.Parse(dfArr[12], System.Globalization.CultureInfo.InvariantCulture);
+                            double lon = double.Parse(dfArr[13], System.Globalization.CultureInfo.InvariantCulture);
                             double declination = this.DeclinationModel.Declination(lat, lon);
                             
                             GPS.GPSInterface.NewGPSPoint(
                                 lat,
                                 lon,
-                                double.Parse(dfArr[14]),
-                                declination + double.Parse(dfArr[15])
+                                double.Parse(dfArr[14], System.Globalization.CultureInfo.InvariantCulture),
+                                declination + double.Parse(dfArr[15], System.Globalization.CultureInfo.InvariantCulture)
                             );
                         }
                         
@@ -704,7 +707,7 @@ namespace GARMETIX.Spectrum.DFTools.DirectionFinder.Hardware
 
                     if (dfArr.Length == DIAL_SETTINGS_LENGTH)
                     {
-                        _frequency = Convert.ToDouble(dfArr[FREQUENCY_INDEX]);
+                        _frequency = Convert.ToDouble(dfArr[FREQUENCY_INDEX], System.Globalization.CultureInfo.InvariantCulture);
 
                         if (this._type != DFHardware.HardwareType.CDF9200s)
                             _qualitySquelch = Convert.ToInt32(dfArr[QUALITY_SQUELCH_INDEX]);

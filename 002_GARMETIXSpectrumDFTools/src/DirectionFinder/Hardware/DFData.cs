@@ -63,8 +63,8 @@ namespace GARMETIX.Spectrum.DFTools.DirectionFinder.Hardware
         /// </summary>
         public override string ToString()
         {
-            return "'" + AddedTime.ToString("yyyy-MM-dd HH:mm:ss.fff") + "', " + CenterFreq.ToString() + ", '" + ReceiverMode + "', " + SignalSquelch.ToString() + ", '" +
-                IntegrationTime + "', '" + AntennaOrientation + "', " + RelativeBearing.ToString("0.##") + ", " + Quality.ToString() + ", " + SignalLevel.ToString();
+            return "'" + AddedTime.ToString("yyyy-MM-dd HH:mm:ss.fff", System.Globalization.CultureInfo.InvariantCulture) + "', " + CenterFreq.ToString(System.Globalization.CultureInfo.InvariantCulture) + ", '" + ReceiverMode + "', " + SignalSquelch.ToString() + ", '" +
+                IntegrationTime + "', '" + AntennaOrientation + "', " + RelativeBearing.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture) + ", " + Quality.ToString() + ", " + SignalLevel.ToString();
         }
 
         public void UpdateTime()

@@ -48,8 +48,8 @@ namespace GARMETIX.Spectrum.DFTools.DirectionFinder.Hardware
 
         private DFHardware.IntegrationTimeType integrationTime = DFHardware.IntegrationTimeType.MS200;
 
-        private Queue bStringQueue = new Queue();
-        private Queue messageQueue = new Queue();
+        private Queue bStringQueue = Queue.Synchronized(new Queue());
+        private Queue messageQueue = Queue.Synchronized(new Queue());
 
         private List<int> lob = new List<int>();
         private List<int> xxxx = new List<int>();
@@ -887,6 +887,7 @@ namespace GARMETIX.Spectrum.DFTools.DirectionFinder.Hardware
                 {
                     // The handler is attached before the handshake because every reply the
                     // handshake waits for arrives through DataReceived.
+                    disposing = false;
                     port.DataReceived += this.DataReceived;
                     if (this.HardwareHandshake() == false)
                     {

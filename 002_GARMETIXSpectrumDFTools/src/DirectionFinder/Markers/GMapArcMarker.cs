@@ -53,10 +53,18 @@ namespace GARMETIX.Spectrum.DFTools.DirectionFinder.Markers
         /// </summary>
         private Map HostMap { get { return host; } set { host = value; if (host != null) { host.OnMapZoomChanged += new MapZoomChanged(HostMap_OnMapZoomChanged); CalulateMarkerSizeAndOffset(); } } }
 
-        public new void Dispose()
+        public override void Dispose()
         {
-            this.Brush.Dispose();
-            this.Brush = null;
+            if (host != null)
+            {
+                host.OnMapZoomChanged -= new MapZoomChanged(HostMap_OnMapZoomChanged);
+            }
+            if (this.Brush != null)
+            {
+                this.Brush.Dispose();
+                this.Brush = null;
+            }
+            base.Dispose();
             System.GC.SuppressFinalize(this);
         }
 

@@ -123,7 +123,7 @@ namespace GARMETIX.Spectrum.DFTools.DirectionFinder.Markers
                     value = 0;
                 _shownMarker = value;
 
-                if(shownCustomTextControl1 != null)
+                if(shownCustomTextControl1 != null || shownCustomTextControl2 != null)
                 {
                     tabNotes.Controls.Remove(shownCustomTextControl1);
                     tabNotes.Controls.Remove(shownCustomTextControl2);
@@ -132,6 +132,7 @@ namespace GARMETIX.Spectrum.DFTools.DirectionFinder.Markers
                     tabLocation.Controls.Remove(shownCustomTextControl5);
                 }
                 shownCustomTextControl1 = null;
+                shownCustomTextControl2 = null;
 
                 RLOSState RLOS = markers[_shownMarker].Tag as RLOSState;
                 if (RLOS != null)

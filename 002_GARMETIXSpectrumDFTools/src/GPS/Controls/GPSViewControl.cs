@@ -133,14 +133,14 @@ namespace GARMETIX.Spectrum.DFTools.GPS.Controls
         /// Create GPS connection on the default serial port.
         /// </summary>
         /// <returns>
-        /// True unless an exception was raised.
+        /// True if a baud rate connected and no exception was raised.
         /// </returns>
         public Boolean Connect()
         {
             try
             {
                 var result = this.Connect("COM2");
-                return true;
+                return !result;
             }
             catch (System.Exception ex)
             {
@@ -485,11 +485,11 @@ namespace GARMETIX.Spectrum.DFTools.GPS.Controls
                 }
                 catch (System.Exception ex) { Logger.Debug("GNSS - Crs Processing Failed " + ex.Message); }
 
-                // The date comes from the last RMC fix time (local) and the time of day from the
-                // monitor's fix time.
-                DateTime gposFixTime = this.gpsPos.Rmc.FixTime.LocalDateTime.Date
+                // The UTC date comes from the last RMC fix time (or today's UTC date before any
+                // RMC) and the UTC time of day from the monitor's fix time.
+                DateTime gposFixTime = (this.gpsPos.Rmc?.FixTime.UtcDateTime.Date ?? DateTime.UtcNow.Date)
                     + this.gpsPos.FixTime.Value;
-                this._fixTime = (DateTimeOffset)gposFixTime;
+                this._fixTime = ((DateTimeOffset)gposFixTime).ToLocalTime();
                 Logger.Debug("GNSS Gpos Update:" + gposFixTime.ToString("yyyyMMdd\\THHmmss\\.ff") + " " + this._latitude + " " + this._longitude + " A:" + this._altitude + " ft. H:" + this._heading + " S:" + this._speed + " m.p.h.");
                 //Pass new positon along
                 GPSInterface.NewFusePoint(this._latitude, this._longitude, this._altitude, this._heading, this._speed, this._fixTime.DateTime);
@@ -643,17 +643,17 @@ namespace GARMETIX.Spectrum.DFTools.GPS.Controls
                 {
                     this.Timecode = dt;
                 }
-                this.Heading = double.Parse(parameters[0]);
+                this.Heading = double.Parse(parameters[0], CultureInfo.InvariantCulture);
                 if (parameters[1] != "")
                 {
                     // A "W" hemisphere makes the value negative. For example, "3.5,W" gives -3.5.
                     // Any other letter, or an empty letter, keeps it positive, and an empty value
                     // leaves 0.
-                    this.Deviation = double.Parse(parameters[1]) * ((parameters[2] == "W") ? -1 : 1);
+                    this.Deviation = double.Parse(parameters[1], CultureInfo.InvariantCulture) * ((parameters[2] == "W") ? -1 : 1);
                 }
                 if (parameters[3] != "")
                 {
-                    this.Variation = double.Parse(parameters[3]) * ((parameters[4] == "W") ? -1 : 1);
+                    this.Variation = double.Parse(parameters[3], CultureInfo.InvariantCulture) * ((parameters[4] == "W") ? -1 : 1);
                 }
                 this.Correlation = ' ';
                 // If the correlation field is missing, the exception is caught and logged, and
@@ -688,12 +688,12 @@ namespace GARMETIX.Spectrum.DFTools.GPS.Controls
                 }
                 // Every field is parsed with double.Parse, so an empty or non-numeric field throws
                 // and the whole sentence fails to parse.
-                this.AccelX = double.Parse(parameters[1]);
-                this.AccelY = double.Parse(parameters[2]);
-                this.AccelZ = double.Parse(parameters[3]);
-                this.GravX = double.Parse(parameters[4]);
-                this.GravY = double.Parse(parameters[5]);
-                this.GravZ = double.Parse(parameters[6]);
+                this.AccelX = double.Parse(parameters[1], CultureInfo.InvariantCulture);
+                this.AccelY = double.Parse(parameters[2], CultureInfo.InvariantCulture);
+                this.AccelZ = double.Parse(parameters[3], CultureInfo.InvariantCulture);
+                this.GravX = double.Parse(parameters[4], CultureInfo.InvariantCulture);
+                this.GravY = double.Parse(parameters[5], CultureInfo.InvariantCulture);
+                this.GravZ = double.Parse(parameters[6], CultureInfo.InvariantCulture);
 
             }
 
@@ -717,9 +717,9 @@ namespace GARMETIX.Spectrum.DFTools.GPS.Controls
                     this.Timecode = dt;
                 }
                 // All three flux axes are required. Parse throws on an empty field.
-                this.FluxX = double.Parse(parameters[1]);
-                this.FluxY = double.Parse(parameters[2]);
-                this.FluxZ = double.Parse(parameters[3]);
+                this.FluxX = double.Parse(parameters[1], CultureInfo.InvariantCulture);
+                this.FluxY = double.Parse(parameters[2], CultureInfo.InvariantCulture);
+                this.FluxZ = double.Parse(parameters[3], CultureInfo.InvariantCulture);
             }
 
             public DateTime Timecode { get; }
@@ -738,9 +738,9 @@ namespace GARMETIX.Spectrum.DFTools.GPS.Controls
                 {
                     this.Timecode = dt;
                 }
-                this.Pitch = double.Parse(parameters[1]);
-                this.Roll = double.Parse(parameters[2]);
-                this.Yaw = double.Parse(parameters[3]);
+                this.Pitch = double.Parse(parameters[1], CultureInfo.InvariantCulture);
+                this.Roll = double.Parse(parameters[2], CultureInfo.InvariantCulture);
+                this.Yaw = double.Parse(parameters[3], CultureInfo.InvariantCulture);
                 // This follows the same rules as HeadingMessage: an empty or missing field gives '
                 // ', and the letter must be a key of INSCorrelationType.
                 this.Correlation = ' ';
@@ -858,8 +858,8 @@ namespace GARMETIX.Spectrum.DFTools.GPS.Controls
                 }
                 this.Sensor = parameters[1];
                 this.Axis = parameters[2];
-                this.Minimum = double.Parse(parameters[3]);
-                this.Maximum = double.Parse(parameters[4]);
+                this.Minimum = double.Parse(parameters[3], CultureInfo.InvariantCulture);
+                this.Maximum = double.Parse(parameters[4], CultureInfo.InvariantCulture);
                 this.Range = this.Maximum - this.Minimum;
                 // Value is the midpoint of the calibration span. For example, min -40 and max 60
                 // give a range of 100 and a value of 10.
@@ -869,12 +869,12 @@ namespace GARMETIX.Spectrum.DFTools.GPS.Controls
                 // unparseable, they stay 0.
                 try
                 {
-                    this.FullScale = double.Parse(parameters[7]);
+                    this.FullScale = double.Parse(parameters[7], CultureInfo.InvariantCulture);
                 }
                 catch { }
                 try
                 {
-                    this.ODR = double.Parse(parameters[8]);
+                    this.ODR = double.Parse(parameters[8], CultureInfo.InvariantCulture);
                 } catch { }
                 // The null time sits in field 6, between samples and full scale. It stays at the
                 // DateTime default when it does not parse.

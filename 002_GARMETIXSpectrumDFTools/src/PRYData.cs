@@ -1,6 +1,7 @@
 using ProtoBuf;
 using System;
 using System.Data;
+using System.Globalization;
 
 namespace GARMETIX.Spectrum.DFTools
 {
@@ -86,8 +87,8 @@ namespace GARMETIX.Spectrum.DFTools
             /// </summary>
             public override string ToString()
             {
-                return "'" + AddedTime.ToString("yyyy-MM-dd HH:mm:ss.fff") + "', " + Pitch.ToString("0.#") + ", " + Roll.ToString("0.#") + ", " + RawHeading.ToString("0.#") +
-                    ", " + Declination.ToString("0.#") + ", " + Correction.ToString("0.#") + ", '" + DataMode.ToString() + "'";
+                return "'" + AddedTime.ToString("yyyy-MM-dd HH:mm:ss.fff") + "', " + Pitch.ToString("0.#", CultureInfo.InvariantCulture) + ", " + Roll.ToString("0.#", CultureInfo.InvariantCulture) + ", " + RawHeading.ToString("0.#", CultureInfo.InvariantCulture) +
+                    ", " + Declination.ToString("0.#", CultureInfo.InvariantCulture) + ", " + Correction.ToString("0.#", CultureInfo.InvariantCulture) + ", '" + DataMode.ToString() + "'";
             }
 
             /// <summary>

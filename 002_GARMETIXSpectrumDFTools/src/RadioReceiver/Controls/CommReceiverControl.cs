@@ -126,8 +126,8 @@ namespace GARMETIX.Spectrum.DFTools.RadioReceiver.Controls
             radioReceiverView1.Bandwidth = _bandwidth;
 
             // hz500 and Fixed leave every button unchecked, and kHz3 checks button0.
-            // UpdateIFBandwidthButtons ties button0 to hz500, so the same button stands for
-            // different values in the two methods.
+            // UpdateIFBandwidthButtons also ties button0 to kHz3, so the button stands for the
+            // same value in both methods.
             switch (_bandwidth)
             {
                 case (RXHardware.BandwidthType.hz500):
@@ -322,7 +322,7 @@ namespace GARMETIX.Spectrum.DFTools.RadioReceiver.Controls
 
         /// <summary>
         /// The key is the demodulation mode's name, for example "AM". If the key is found, all five
-        /// buttons are disabled and only the listed bandwidths are enabled again; kHz3 and Fixed
+        /// buttons are disabled and only the listed bandwidths are enabled again; hz500 and Fixed
         /// enable no button. If the key is missing, the enabled states are left unchanged.
         /// </summary>
         internal void UpdateIFBandwidthButtons(string propertyname)
@@ -340,7 +340,7 @@ namespace GARMETIX.Spectrum.DFTools.RadioReceiver.Controls
                 bandwidthMain.button4.Enabled = false;
                 foreach (RXHardware.BandwidthType bw in BandwithList)
                 {
-                    if (bw == RXHardware.BandwidthType.hz500)
+                    if (bw == RXHardware.BandwidthType.kHz3)
                     {
                         bandwidthMain.button0.Enabled = true;
                         continue;

@@ -558,7 +558,7 @@ namespace GARMETIX.Spectrum.DFTools.RadioReceiver.Hardware
                     // The first five characters are parsed as a decimal and mapped from 123 to 63
                     // onto 0 to 100, so the source ends run the opposite way to the hex branch. A
                     // shorter string makes Substring throw.
-                    this._signalMeter = (int)Math.Round(MathHelper.Interpolate(double.Parse(number), 123d, 63d, 0, 100), MidpointRounding.AwayFromZero);
+                    this._signalMeter = (int)Math.Round(MathHelper.Interpolate(double.Parse(number, CultureInfo.InvariantCulture), 123d, 63d, 0, 100), MidpointRounding.AwayFromZero);
                 }
                 else
                 {
@@ -739,10 +739,9 @@ namespace GARMETIX.Spectrum.DFTools.RadioReceiver.Hardware
         #region Private Fields
 
         /// <summary>
-        /// Static, so every instance of this class shares one flag. Stopping polling on one
-        /// receiver ends the poll loop of every instance, and starting sets it for all of them.
+        /// Each instance has its own flag, so stopping polling on one receiver leaves the others polling.
         /// </summary>
-        private static volatile bool GetRxDataWorker = false;
+        private volatile bool GetRxDataWorker = false;
 
         #endregion
 
@@ -1109,10 +1108,10 @@ namespace GARMETIX.Spectrum.DFTools.RadioReceiver.Hardware
                     List<BandwidthType> bts = new List<BandwidthType>();
                     PermittedIFBandwidths.TryGetValue(_demodMode.ToString(), out bts);
                     // bts is null when the cached _demodMode name has no entry in
-                    // PermittedIFBandwidths (Error, for example), and this line then throws
-                    // NullReferenceException. The cached mode is used here, not a fresh MD query.
+                    // PermittedIFBandwidths (Error, for example), and the bandwidth then stays
+                    // Error. The cached mode is used here, not a fresh MD query.
                     // Assigning through the property sends a BW command and waits 500 ms.
-                    Bandwidth = bts[0]; //bandwidth is always set to 3kHz when demodmode is changed
+                    if (bts != null) { Bandwidth = bts[0]; } //bandwidth is always set to 3kHz when demodmode is changed
                 }
                 return _bandwidth;
                         
@@ -1184,7 +1183,7 @@ namespace GARMETIX.Spectrum.DFTools.RadioReceiver.Hardware
                 if (reply != string.Empty)
                 {
                     string[] temp = reply.Split(' ');//ADF1.000000RF00144.355000ST025.000MD01BW3---- CR/LF
-                    _frequency = Convert.ToDouble(temp[1].TrimStart(new char[] { 'R', 'F' }));
+                    _frequency = Convert.ToDouble(temp[1].TrimStart(new char[] { 'R', 'F' }), CultureInfo.InvariantCulture);
                     if (temp[1].Contains(".") == false)
                     {
                         // Text without a decimal point is taken as millionths: "144355000" becomes
@@ -1218,7 +1217,7 @@ namespace GARMETIX.Spectrum.DFTools.RadioReceiver.Hardware
                 }
                 _frequency = tempFreq;
                 // For example, 144.355 becomes RF0144.355000.
-                string freq =_frequency.ToString("0000.000000");
+                string freq =_frequency.ToString("0000.000000", CultureInfo.InvariantCulture);
                 cmd = string.Format("RF{0}", freq);
 
                 string reply = string.Empty;
@@ -1275,9 +1274,9 @@ namespace GARMETIX.Spectrum.DFTools.RadioReceiver.Hardware
                 {
                     string[] linesRead = reply.Split(new string[]{"\n","\r\n"}, StringSplitOptions.RemoveEmptyEntries);
                     // Expects ten non-empty lines, each with a second space-separated field, or
-                    // linesRead[i] and temp[1] throw. If the query failed partway, reply holds
-                    // only the last single line read.
-                    for (int i = 0; i < 10; i++)
+                    // temp[1] throws. Fewer than ten lines leave the result empty. If the query
+                    // failed partway, reply holds only the last single line read.
+                    for (int i = 0; i < 10 && linesRead.Length >= 10; i++)
                     {
                         string[] temp = linesRead[i].Split(' ');//ADF1.000000RF00144.355000ST025.000MD01BW3---- CR/LF
                         if (temp[1].Substring(0,2) =="RF")
@@ -1286,14 +1285,14 @@ namespace GARMETIX.Spectrum.DFTools.RadioReceiver.Hardware
                             // "00144.355", which is 144.355 and is written as "144.355". A second
                             // field not starting with RF gives 0.000. The result is ten values
                             // joined by commas.
-                            value = double.Parse(temp[1].Substring(2, 9), System.Globalization.NumberStyles.Float);
+                            value = double.Parse(temp[1].Substring(2, 9), System.Globalization.NumberStyles.Float, CultureInfo.InvariantCulture);
                         }
                         else
                         {
                             value = 0;
                         }
                         
-                        sb.Append(value.ToString("F3"));
+                        sb.Append(value.ToString("F3", CultureInfo.InvariantCulture));
                             if (i < 9)
                             {
                                 sb.Append(',');
@@ -1397,7 +1396,7 @@ namespace GARMETIX.Spectrum.DFTools.RadioReceiver.Hardware
                 
 
                 _vfoFrequencyA = value;
-                freq=_vfoFrequencyA.ToString("0000.000000");
+                freq=_vfoFrequencyA.ToString("0000.000000", CultureInfo.InvariantCulture);
                 cmd = string.Format("VA{0}", freq);
             
                 string reply = string.Empty;
@@ -1418,7 +1417,7 @@ namespace GARMETIX.Spectrum.DFTools.RadioReceiver.Hardware
                 string freq = string.Empty;
 
                 _vfoFrequencyB = value;
-                freq = _vfoFrequencyB.ToString("0000.000000");
+                freq = _vfoFrequencyB.ToString("0000.000000", CultureInfo.InvariantCulture);
                 cmd = string.Format("VB{0}", freq);
 
                 string reply = string.Empty;
@@ -1456,7 +1455,7 @@ namespace GARMETIX.Spectrum.DFTools.RadioReceiver.Hardware
                             // 25.0. A token with ST further in makes double.Parse throw. Only the
                             // first token containing ST is used.
                             string trimmed = result.TrimStart("ST".ToCharArray());
-                            this._vfoFrequencyStepSize = double.Parse(trimmed);
+                            this._vfoFrequencyStepSize = double.Parse(trimmed, CultureInfo.InvariantCulture);
                             break;
                         }
                     }
@@ -1471,7 +1470,7 @@ namespace GARMETIX.Spectrum.DFTools.RadioReceiver.Hardware
 
 
                 this._vfoFrequencyStepSize = value;
-                step = this._vfoFrequencyStepSize.ToString("000.000");
+                step = this._vfoFrequencyStepSize.ToString("000.000", CultureInfo.InvariantCulture);
                 cmd = string.Format("ST{0}", step);
 
                 string reply = string.Empty;

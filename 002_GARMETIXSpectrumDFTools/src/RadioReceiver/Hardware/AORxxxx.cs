@@ -14,11 +14,10 @@ namespace GARMETIX.Spectrum.DFTools.RadioReceiver.Hardware
         private readonly int _heartbeatTimerInterval = 250;
         private readonly object ChangeSettingLock = new object();
         /// <summary>
-        /// This flag is static, so it is shared by every instance: stopping or starting polling on
-        /// one receiver also changes the loop condition seen by any other instance's polling
-        /// thread.
+        /// This flag belongs to each instance, so stopping or starting polling on one receiver
+        /// does not change the loop condition seen by any other instance's polling thread.
         /// </summary>
-        private static volatile bool GetRxDataWorker = false;
+        private volatile bool GetRxDataWorker = false;
         private int _demodIndex;
         private RXHardware.DemodModeType _demodMode;
         private RXHardware.BandwidthType _bandwidth;
@@ -293,7 +292,7 @@ namespace GARMETIX.Spectrum.DFTools.RadioReceiver.Hardware
                 // sent as "RF0145500000". The getter divides by the same factor.
                 if (f < 0.003) { _frequency = f * 1000; }
                 else { _frequency = f * 100000; }
-                var Hz = _frequency.ToString().PadLeft(9, '0');
+                var Hz = _frequency.ToString("F0", CultureInfo.InvariantCulture).PadLeft(9, '0');
                 var Instruction = string.Format("RF{0}0", Hz);
                 PerformCompleteInstruction(CommunicationType.Set, Instruction, out _);
             }
@@ -348,7 +347,7 @@ namespace GARMETIX.Spectrum.DFTools.RadioReceiver.Hardware
                         else
                             Preset = 0;
 
-                        sbPresets.Append(Preset.ToString("F3"));
+                        sbPresets.Append(Preset.ToString("F3", CultureInfo.InvariantCulture));
                         if (i < 9) sbPresets.Append(',');
                     }
                 }
@@ -481,7 +480,7 @@ namespace GARMETIX.Spectrum.DFTools.RadioReceiver.Hardware
                 if (value < 0.003) { _vfoFrequencyA = value * 1000; }
                 else { _vfoFrequencyA = value * 100000; }
 
-                var Hz = _vfoFrequencyA.ToString().PadLeft(9, '0');
+                var Hz = _vfoFrequencyA.ToString("F0", CultureInfo.InvariantCulture).PadLeft(9, '0');
                 var Instruction = string.Format("VA{0}0", Hz);
                 PerformCompleteInstruction(CommunicationType.Set, Instruction, out _);
             }
@@ -500,7 +499,7 @@ namespace GARMETIX.Spectrum.DFTools.RadioReceiver.Hardware
                 if (value < 0.003) { _vfoFrequencyB = value * 1000; }
                 else { _vfoFrequencyB = value * 100000; }
 
-                var Hz = _vfoFrequencyB.ToString().PadLeft(9, '0');
+                var Hz = _vfoFrequencyB.ToString("F0", CultureInfo.InvariantCulture).PadLeft(9, '0');
                 var Instruction = string.Format("VB{0}0", Hz);
                 PerformCompleteInstruction(CommunicationType.Set, Instruction, out _);
             }
@@ -529,7 +528,7 @@ namespace GARMETIX.Spectrum.DFTools.RadioReceiver.Hardware
 
                 if (value < 0.003) { _vfoFrequencyStepSize = value * 1000; }
                 else { _vfoFrequencyStepSize = value * 100000; }
-                var Hz = _frequency.ToString().PadLeft(9, '0');
+                var Hz = _frequency.ToString("F0", CultureInfo.InvariantCulture).PadLeft(9, '0');
                 var Instruction = string.Format("RF{0}0", Hz);
                 PerformCompleteInstruction(CommunicationType.Set, Instruction, out _);
             }
@@ -835,7 +834,7 @@ namespace GARMETIX.Spectrum.DFTools.RadioReceiver.Hardware
                     }
                     catch (ThreadAbortException)
                     {
-                        // An abort clears the shared flag so the loop cannot be re-entered.
+                        // An abort clears the flag so the loop cannot be re-entered.
                         GetRxDataWorker = false;
                         break;
                     }
@@ -1139,7 +1138,7 @@ namespace GARMETIX.Spectrum.DFTools.RadioReceiver.Hardware
         /// </summary>
         public override string ToString()
         {
-            return "'" + this.AddedTime.ToString("yyyy-MM-dd HH:mm:ss.fff") + "', " + Frequency.ToString() + ", '" + this.DemodMode + "', " +
+            return "'" + this.AddedTime.ToString("yyyy-MM-dd HH:mm:ss.fff") + "', " + Frequency.ToString(CultureInfo.InvariantCulture) + ", '" + this.DemodMode + "', " +
                 this.RFSquelchSetting.ToString() + ", " + this.SignalMeter.ToString() + ", '" + this.Bandwidth + "'";
         }
 

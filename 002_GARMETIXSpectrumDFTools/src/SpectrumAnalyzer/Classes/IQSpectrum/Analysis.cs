@@ -159,9 +159,10 @@ namespace GARMETIX.Spectrum.DFTools.SpectrumAnalyzer.Classes.IQSpectrum
                     this.dataReal.AddRange(real);
                     this.dataImag.AddRange(imag);
 
-                    // At most one trace per call; surplus samples stay queued. Example: fftSize
-                    // 1024 and a 3000-sample chunk leave 1976 samples for later calls.
-                    if (this.dataReal.Count >= this.settingLength)
+                    // One trace per full block; a remainder shorter than fftSize stays queued.
+                    // Example: fftSize 1024 and a 3000-sample chunk give two traces and leave 952
+                    // samples for later calls.
+                    while (this.dataReal.Count >= this.settingLength)
                     {
                         this.GetSpectrumTrace();
                     }

@@ -26,7 +26,7 @@ namespace GARMETIX.Spectrum.DFTools.SpectrumAnalyzer.Classes
         /// Initializes a new instance of the <see cref="SerialConnection"/> class. 
         /// </summary>
         public SerialConnection()
-            : this(0, Parity.None, StopBits.None, 0, "COM1")
+            : this(9600, Parity.None, StopBits.One, 8, "COM1")
         {
         }
 

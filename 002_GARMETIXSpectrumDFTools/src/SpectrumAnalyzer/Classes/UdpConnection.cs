@@ -134,12 +134,22 @@ namespace GARMETIX.Spectrum.DFTools.SpectrumAnalyzer.Classes
                     this.Ready(this, args);
                 }
 
-                // The next receive starts only after Ready handlers return. Any exception,
-                // including the one after Close, ends the loop silently.
+                // The next receive starts only after Ready handlers return. The exception after
+                // Close ends the loop silently; any other exception starts the next receive.
                 this._client.BeginReceive(this.DataReceived, ar.AsyncState);
+            }
+            catch (ObjectDisposedException)
+            {
             }
             catch
             {
+                try
+                {
+                    this._client.BeginReceive(this.DataReceived, ar.AsyncState);
+                }
+                catch
+                {
+                }
             }
         }
 

@@ -143,6 +143,7 @@ namespace GARMETIX.Spectrum.DFTools.SpectrumAnalyzer.Hardware
                 // One setup command carries auto RBW, units and detection mode together, so the
                 // cached units and detection mode are resent with the new auto RBW value.
                 SetAutoRBWandDetectionMode(value, _powerUnits, _detectionMode);
+                _autoRBWState = value;
             }
         }
 
@@ -173,7 +174,7 @@ namespace GARMETIX.Spectrum.DFTools.SpectrumAnalyzer.Hardware
             get { return _powerUnits; }
             set
             {
-                SetByte(HEADERSetUnits, 0x01, 0x03);
+                SetAutoRBWandDetectionMode(_autoRBWState, value, _detectionMode);
                 _powerUnits = value;
             }
         }
@@ -415,6 +416,7 @@ namespace GARMETIX.Spectrum.DFTools.SpectrumAnalyzer.Hardware
                 // attaching it twice.
                 Connection.Error -= new SerialConnection.EventHandler(comPort_Error);
                 Connection.Error += new SerialConnection.EventHandler(comPort_Error);
+                ErrorState = false;
                 bool connectresult = Connection.OpenPort();
                 if (connectresult)
                 {
@@ -545,7 +547,7 @@ namespace GARMETIX.Spectrum.DFTools.SpectrumAnalyzer.Hardware
                     break;
             }
 
-            if (rbwInfo.ElementAt(5).Equals(1))
+            if (rbwInfo.ElementAt(5).Equals('1'))
             {
                 _autoRBWState = true;
             }
@@ -570,11 +572,11 @@ namespace GARMETIX.Spectrum.DFTools.SpectrumAnalyzer.Hardware
             {
                 _trace1Type = TraceType.Average;
             }
-            if (traceMode.ElementAt(5).Equals(1))
+            if (traceMode.ElementAt(5).Equals('1'))
             {
                 _trace1Type = TraceType.MaxHold;
             }
-            if (traceMode.ElementAt(4).Equals(1))
+            if (traceMode.ElementAt(4).Equals('1'))
             {
                 _trace1Type = TraceType.MinHold;
             }
@@ -750,7 +752,7 @@ namespace GARMETIX.Spectrum.DFTools.SpectrumAnalyzer.Hardware
 
         private UInt64 GetUlongFrom4Bytes(byte MSB, byte msb, byte lsb, byte LSB)
         {
-            return (UInt64)((MSB << 24) + (msb << 16) + (lsb << 8) + LSB);
+            return ((UInt64)MSB << 24) + ((UInt64)msb << 16) + ((UInt64)lsb << 8) + (UInt64)LSB;
         }
 
         /// <summary>
@@ -782,7 +784,8 @@ namespace GARMETIX.Spectrum.DFTools.SpectrumAnalyzer.Hardware
                 SpectrumData.CenterFreq = Convert.ToDouble(GetUlongFrom4Bytes(traceBytes[64], traceBytes[65], traceBytes[66], traceBytes[67]) / 1000000.000);
                 SpectrumData.Span = Convert.ToDouble(GetUlongFrom4Bytes(traceBytes[68], traceBytes[69], traceBytes[70], traceBytes[71]) / 1000000.000);
                 SpectrumData.RBW = Convert.ToDouble(GetUlongFrom4Bytes(traceBytes[260], traceBytes[261], traceBytes[262], traceBytes[263]) / 1000000.000);
-                SpectrumData.RefLevel = ConvertPowerUnits((Convert.ToInt32(GetUlongFrom4Bytes(traceBytes[76], traceBytes[77], traceBytes[78], traceBytes[79])) - 270000) / 1000, this.PowerUnits);
+                int refLevelDbm = (Convert.ToInt32(GetUlongFrom4Bytes(traceBytes[76], traceBytes[77], traceBytes[78], traceBytes[79])) - 270000) / 1000;
+                SpectrumData.RefLevel = ConvertPowerUnits(refLevelDbm, this.PowerUnits);
                 SpectrumData.Attenuation = Convert.ToInt32(GetUlongFrom4Bytes(traceBytes[271], traceBytes[272], traceBytes[273], traceBytes[274]) / 1000UL);
 
                 // Get Preamp state
@@ -854,7 +857,7 @@ namespace GARMETIX.Spectrum.DFTools.SpectrumAnalyzer.Hardware
                 _centerFrequency = SpectrumData.CenterFreq;
                 _spanFrequency = SpectrumData.Span;
                 _rbw = SpectrumData.RBW;
-                _referenceLevel = SpectrumData.RefLevel;
+                _referenceLevel = refLevelDbm;
                 _attenuation = SpectrumData.Attenuation;
                 _preAmpState = SpectrumData.PreAmp;
                 // TryParse writes the enum's default value when parsing fails.

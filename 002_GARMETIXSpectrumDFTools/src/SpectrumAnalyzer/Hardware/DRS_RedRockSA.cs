@@ -114,13 +114,15 @@ namespace GARMETIX.Spectrum.DFTools.SpectrumAnalyzer.Hardware
 		{
 			get
 			{
-				_CenterFreq = RedRockInterface.CenterFrequency;
-				return _CenterFreq;
+				_CenterFreq = RedRockInterface.CenterFrequency * 1000000;
+				return _CenterFreq / 1000000;
 			}
 			set
 			{
 				_CenterFreq = value * 1000000;
 				RedRockInterface.CenterFrequency = value;
+				_StopFreq = _CenterFreq + _SpanFrequency / 2;
+				_StartFreq = _CenterFreq - _SpanFrequency / 2;
 			}
 		}
 
@@ -231,8 +233,8 @@ namespace GARMETIX.Spectrum.DFTools.SpectrumAnalyzer.Hardware
 				RedRockInterface.Bandwidth = _SpanFrequency / 1000000;
 
 				_bandwidth = _SpanFrequency / 1000000;
-				// Start and stop are recomputed only here, from the centre held at this moment;
-				// e.g. 127.025 MHz with 200 kHz gives 126.925 to 127.125 MHz.
+				// Start and stop are recomputed here and in the centre setter, from the centre held
+				// at this moment; e.g. 127.025 MHz with 200 kHz gives 126.925 to 127.125 MHz.
 				_StopFreq = _CenterFreq + _SpanFrequency / 2;
 				_StartFreq = _CenterFreq - _SpanFrequency / 2;
 			}
@@ -339,6 +341,7 @@ namespace GARMETIX.Spectrum.DFTools.SpectrumAnalyzer.Hardware
 
 		internal override bool Connect()
 		{
+			Disposing = false;
 			if (!RedRockInterface.Connected)
 			{
 				if (RedRockInterface.Connect(_address))
@@ -362,9 +365,9 @@ namespace GARMETIX.Spectrum.DFTools.SpectrumAnalyzer.Hardware
 		{
 			int min = -50;
 			double[] dataVals = spectrumData.Trace;
-			double max2 = 0;
 			double val = ConvertToScaleUnits(_PowerUnits, min);
-			if (max2 > val)
+			double max2 = val;
+			if (dataVals.Max() > val)
 				max2 = dataVals.Max();
 
 			// Reference sits 10 units above the strongest point, then rounded by RoundDown.
@@ -551,21 +554,21 @@ namespace GARMETIX.Spectrum.DFTools.SpectrumAnalyzer.Hardware
 			{
 				case "SGS":
 					msg = msg.Remove(0, ("SGS".Length + 1));
-					_ADCSignalLevel = Convert.ToDouble(msg);
+					_ADCSignalLevel = Convert.ToDouble(msg, System.Globalization.CultureInfo.InvariantCulture);
 					// Each reply sets its matching event, so a thread waiting on it wakes only
 					// after the field is updated.
 					ADCSignalLevelQuery.Set();
 					break;
 				case "ATR":
 					msg = msg.Remove(0, ("ATR".Length + 1));
-					_ADCattenSetting = Convert.ToDouble(msg);
+					_ADCattenSetting = Convert.ToDouble(msg, System.Globalization.CultureInfo.InvariantCulture);
 					ADCAttenSettingQuery.Set();
 					break;
 				case "GPS":
 					msg = msg.Remove(0, ("ATR".Length + 1));
 					string[] splitGPSMsg = msg.Split(',');
 					// The fifth comma-separated field of a GPS reply is read as altitude.
-					_altitude = Convert.ToDouble(splitGPSMsg[4]);
+					_altitude = Convert.ToDouble(splitGPSMsg[4], System.Globalization.CultureInfo.InvariantCulture);
 					AltitudeQuery.Set();
 					break;
 			}
@@ -596,7 +599,7 @@ namespace GARMETIX.Spectrum.DFTools.SpectrumAnalyzer.Hardware
 		{
 			if (e.property == AllInOne.RedRock.Properties.CenterFrequency)
 			{
-				_CenterFreq = e.value;
+				_CenterFreq = e.value * 1000000;
 			}
 			if (e.property == AllInOne.RedRock.Properties.Bandwidth)
 			{

@@ -32,9 +32,9 @@ namespace GARMETIX.Spectrum.DFTools.SpectrumAnalyzer.Hardware
         internal override bool Connect()
         {
             Connected = Mk4Controller.Connect(Address,this);
-            // The timer is enabled whatever the connect result, because the tick checks Connected
-            // itself.
-            UpdateTimer.Enabled = true;
+            // The timer follows the continuous-run state whatever the connect result, because the
+            // tick checks Connected itself.
+            UpdateTimer.Enabled = RunContinuousState;
             return Connected;
         }
 
@@ -42,7 +42,7 @@ namespace GARMETIX.Spectrum.DFTools.SpectrumAnalyzer.Hardware
         {
             Connected = connected;
             
-             UpdateTimer.Enabled = Connected;
+             UpdateTimer.Enabled = Connected && RunContinuousState;
         }
 
         /// <summary>

@@ -296,10 +296,10 @@ namespace GARMETIX.Spectrum.DFTools.SpectrumAnalyzer.Hardware
                 // 100000 and 200000, and 100000 wins.
                 var selectedValue = rbwList.OrderBy(x => Math.Abs((long) x - desiredRBW)).First();
 
-                _RBW = selectedValue;
+                _RBW = selectedValue / 1000000;
 
                 // The instrument counts RBW settings from 1.
-                var idx = rbwList.IndexOf(_RBW) + 1;
+                var idx = rbwList.IndexOf(selectedValue) + 1;
 
                 var cmd = $"rbw, {idx}";
 
@@ -594,7 +594,7 @@ namespace GARMETIX.Spectrum.DFTools.SpectrumAnalyzer.Hardware
                 Disposing = true;
                 StopGettingTraceData();
 
-                if (ProcessDataThread.ThreadState == ThreadState.Running)
+                if (ProcessDataThread != null && ProcessDataThread.ThreadState == ThreadState.Running)
                 {
                     ProcessDataThread.Join();
                 }
@@ -770,7 +770,7 @@ namespace GARMETIX.Spectrum.DFTools.SpectrumAnalyzer.Hardware
             singleSweepInProgress = true;
 
             QueryInstrument("SWPTIME", out sweepTimeStr);
-            var SweepTime = Convert.ToDouble(sweepTimeStr);
+            Double.TryParse(sweepTimeStr, out var SweepTime);
 
             // will start a single sweep
             CommandInstrument("INIT");

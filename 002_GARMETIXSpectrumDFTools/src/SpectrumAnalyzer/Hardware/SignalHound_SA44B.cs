@@ -252,6 +252,8 @@ namespace GARMETIX.Spectrum.DFTools.SpectrumAnalyzer.Hardware
             {
                 StopGettingTraceData();
                 _SpanFrequency = verifySpan(value);
+                _StartFreq = _CenterFreq - (_SpanFrequency / 2);
+                _StopFreq = _CenterFreq + (_SpanFrequency / 2);
                 //Set RBW ratio
                 if (_SpanFrequency <= 0.025)
                 {
@@ -420,6 +422,8 @@ namespace GARMETIX.Spectrum.DFTools.SpectrumAnalyzer.Hardware
                         // 5.0 / 1000 gives a 0.005 MHz starting RBW.
                         _RBW = _SpanFrequency/_AutoRBWRatio;
                         _CenterFreq = 121.5;
+                        _StartFreq = _CenterFreq - (_SpanFrequency / 2);
+                        _StopFreq = _CenterFreq + (_SpanFrequency / 2);
                         _RefLevel = -20;
                         // Goes through the property, so -20 is converted from the current power
                         // units.
@@ -465,10 +469,10 @@ namespace GARMETIX.Spectrum.DFTools.SpectrumAnalyzer.Hardware
         internal override void DoAutoLevel()
         {
             var tempNoiseFloor = 0.0;
-            // tempNoiseFloor starts at 0, so the trace maximum is used only when -50 dBm in scale
-            // units is below 0. In dBm, a peak of -37.2 gives RoundDown(-27).
+            // The trace maximum is used, but never below -50 dBm in scale units. In dBm, a peak
+            // of -37.2 gives RoundDown(-27).
             var tempAutoLevelFloor = (double) ConvertToScaleUnits(_PowerUnits, -50);
-            if (tempNoiseFloor > tempAutoLevelFloor) tempNoiseFloor = spectrumData.Trace.Max();
+            tempNoiseFloor = Math.Max(spectrumData.Trace.Max(), tempAutoLevelFloor);
             ReferenceLevel = RoundDown((int) (tempNoiseFloor + 10));
             VerticalPosition = ReferenceLevel;
         }
@@ -632,7 +636,7 @@ namespace GARMETIX.Spectrum.DFTools.SpectrumAnalyzer.Hardware
             } while (WaitForTempDataWorker);
             Thread.Sleep(200);
             // Resumes continuous sweeping after warm-up only if it is still requested.
-            if (_RunContinuousState) StartGettingTraceData();
+            if (_RunContinuousState && !Disposing) StartGettingTraceData();
         }
 
         private void NodeConnectionStatusChanged_ConnectionStatusChanged(NodeConnectionStatusEventArgs e)

@@ -81,6 +81,7 @@ namespace GARMETIX.Spectrum.DFTools.SpectrumAnalyzer.Hardware
                 // 100, stop 140 gives span 40, centre 120.
                 _SpanFrequency = _StopFreq - _StartFreq;
                 CenterFrequency = _StartFreq + (_SpanFrequency / 2);
+                SpanFrequency = _SpanFrequency;
             }
 
             get
@@ -99,6 +100,7 @@ namespace GARMETIX.Spectrum.DFTools.SpectrumAnalyzer.Hardware
                 _StopFreq = value;
                 _SpanFrequency = _StopFreq - _StartFreq;
                 CenterFrequency = _StartFreq + (_SpanFrequency / 2);
+                SpanFrequency = _SpanFrequency;
             }
 
             get
@@ -230,7 +232,6 @@ namespace GARMETIX.Spectrum.DFTools.SpectrumAnalyzer.Hardware
                 {
                     StopGettingTraceData();
                     device.AMPLITUDE_SetReferenceLevel(value);
-                    StartGettingTraceData();
                     // _RefLevel changes only after the device call succeeds. The finally then sets
                     // VerticalPosition to whichever level is cached, the old one on failure.
                     _RefLevel = value;
@@ -244,6 +245,7 @@ namespace GARMETIX.Spectrum.DFTools.SpectrumAnalyzer.Hardware
                 }
                 finally
                 {
+                    StartGettingTraceData();
                     VerticalPosition = _RefLevel;
                 }
             }
@@ -591,6 +593,22 @@ namespace GARMETIX.Spectrum.DFTools.SpectrumAnalyzer.Hardware
                     {
                         if (device != null)
                         {
+                            try
+                            {
+                                RunTraceDataWorker = false;
+                                StopGettingTraceData();
+                                if (SweepThread != null)
+                                {
+                                    SweepThread.Join(2000);
+                                }
+                                device.Disconnect();
+                                device.Dispose();
+                            }
+                            catch
+                            {
+
+                            }
+                            RunTraceDataWorker = true;
                             device = null;
                         }
 
@@ -732,8 +750,11 @@ namespace GARMETIX.Spectrum.DFTools.SpectrumAnalyzer.Hardware
             finally
             {
                 // The device is disconnected and disposed even if the earlier steps threw.
-                device.Disconnect();
-                device.Dispose();
+                if (device != null)
+                {
+                    device.Disconnect();
+                    device.Dispose();
+                }
                 System.Threading.Thread.Sleep(1000);
             }
         }
@@ -897,13 +918,26 @@ namespace GARMETIX.Spectrum.DFTools.SpectrumAnalyzer.Hardware
 
         private void DoSingleSweep()
         {
-            GetTraceDataWorker = true;
-            float[] PlotData = new float[TraceLength];
-            QueryTrace(ref PlotData);
-            ProcessIncomingTrace(PlotData);
-            // Leaves the continuous flag false, so background sweeping stays paused until
-            // StartGettingTraceData runs.
-            GetTraceDataWorker = false;
+            // Runs on the UI thread, while the sweep thread raises TraceReady under the lock and
+            // Invokes onto the UI thread; waiting for the lock here would deadlock, so skip.
+            if (!Monitor.TryEnter(_locker))
+            {
+                return;
+            }
+            try
+            {
+                GetTraceDataWorker = true;
+                float[] PlotData = new float[TraceLength];
+                QueryTrace(ref PlotData);
+                ProcessIncomingTrace(PlotData);
+                // Leaves the continuous flag false, so background sweeping stays paused until
+                // StartGettingTraceData runs.
+                GetTraceDataWorker = false;
+            }
+            finally
+            {
+                Monitor.Exit(_locker);
+            }
         }
 
         internal override void DoAutoLevel()
@@ -929,9 +963,10 @@ namespace GARMETIX.Spectrum.DFTools.SpectrumAnalyzer.Hardware
             }
 
 
-            if (peakLevel > minACK)
+            peakLevel = Math.Max(spectrumData.Trace.Max(), minACK);
+            if (_PowerUnits != PowerUnitType.dBm)
             {
-                peakLevel = spectrumData.Trace.Max();
+                peakLevel = ConvertPower.ToDecibelMeters(powerType, peakLevel);
             }
             // Sets the reference 10 above the peak. Example: a -33.4 peak gives -23.4, cast to
             // -23, then passed to RoundDown.

@@ -117,6 +117,7 @@ namespace GARMETIX.Spectrum.DFTools.SpectrumAnalyzer.Hardware
                 // The span is recomputed from the cached stop edge, and the center follows it.
                 // Start 100 with stop 130 gives span 30 and center 115 (MHz).
                 _SpanFrequency = _StopFreq - _StartFreq;
+                SetDeviceSettings();
                 this.CenterFrequency = _StartFreq + (_SpanFrequency / 2.0);
             }
         }
@@ -131,6 +132,7 @@ namespace GARMETIX.Spectrum.DFTools.SpectrumAnalyzer.Hardware
             {
                 _StopFreq = value;
                 _SpanFrequency = _StopFreq - _StartFreq;
+                SetDeviceSettings();
                 this.CenterFrequency = _StartFreq + (_SpanFrequency / 2.0);
             }
         }
@@ -266,10 +268,6 @@ namespace GARMETIX.Spectrum.DFTools.SpectrumAnalyzer.Hardware
                         StopGettingTraceData();
                     }
                     device.AMPLITUDE_SetReferenceLevel(value);
-                    if (cachedState)
-                    {
-                        StartGettingTraceData();
-                    }
                     _RefLevel = value;
 
                 }
@@ -285,6 +283,10 @@ namespace GARMETIX.Spectrum.DFTools.SpectrumAnalyzer.Hardware
                     // This runs even after a device error, so the vertical position always follows
                     // the last accepted reference level.
                     VerticalPosition = _RefLevel;
+                    if (cachedState)
+                    {
+                        StartGettingTraceData();
+                    }
                 }
             }
         }
@@ -641,7 +643,26 @@ namespace GARMETIX.Spectrum.DFTools.SpectrumAnalyzer.Hardware
                     RSAAPI.Search();
                     if (RSAAPI.RSADevices.Count > 0)
                     {
-                        device = null;
+                        if (device != null)
+                        {
+                            try
+                            {
+                                RunTraceDataWorker = false;
+                                StopGettingTraceData();
+                                if (SweepThread != null)
+                                {
+                                    SweepThread.Join(2000);
+                                }
+                                device.Disconnect();
+                                device.Dispose();
+                            }
+                            catch
+                            {
+
+                            }
+                            RunTraceDataWorker = true;
+                            device = null;
+                        }
                         // A lone device is accepted only if its type starts with "RSA5". Otherwise
                         // every listed device is checked against that prefix.
                         if ((RSAAPI.RSADevices.Count == 1) && RSAAPI.RSADevices[0].Type.StartsWith(validTypes))
@@ -798,8 +819,11 @@ namespace GARMETIX.Spectrum.DFTools.SpectrumAnalyzer.Hardware
             }
             finally
             {
-                device.Disconnect();
-                device.Dispose();
+                if (device != null)
+                {
+                    device.Disconnect();
+                    device.Dispose();
+                }
                 // The caller is blocked for one more second after disposal.
                 Thread.Sleep(1000);
             }
@@ -932,6 +956,7 @@ namespace GARMETIX.Spectrum.DFTools.SpectrumAnalyzer.Hardware
                         }
                         else
                         {
+                            System.Threading.Monitor.Exit(_locker);
                             Thread.Sleep(SweepRate / 2);
                         }
                     }
@@ -969,13 +994,26 @@ namespace GARMETIX.Spectrum.DFTools.SpectrumAnalyzer.Hardware
 
         private void DoSingleSweep()
         {
-            // The flag is raised only for this sweep. Continuous streaming is paused afterwards
-            // whatever its state was before.
-            GetTraceDataWorker = true;
+            // The sweep holds the shared lock, and the streaming flag is restored afterwards to
+            // the state it had before.
+            bool cachedState = GetTraceDataWorker;
             float[] traceData = new float[traceLength];
-            QueryTrace(ref traceData);
-            ProcessIncomingTrace(traceData);
-            GetTraceDataWorker = false;
+            // Runs on the UI thread, while the sweep thread raises TraceReady under the lock and
+            // Invokes onto the UI thread; waiting for the lock here would deadlock, so skip.
+            if (!System.Threading.Monitor.TryEnter(_locker))
+            {
+                return;
+            }
+            try
+            {
+                QueryTrace(ref traceData);
+                ProcessIncomingTrace(traceData);
+            }
+            finally
+            {
+                System.Threading.Monitor.Exit(_locker);
+            }
+            GetTraceDataWorker = cachedState;
         }
         internal override void DoAutoLevel()
         {
@@ -1013,12 +1051,12 @@ namespace GARMETIX.Spectrum.DFTools.SpectrumAnalyzer.Hardware
                 noiseFloor = -50.0;
             }
             #pragma warning restore
-            // maxVal is still 0 at this test, so the trace maximum is read only when the noise
-            // floor (-50 dBm in the display unit) is below 0. Otherwise the level is computed from
-            // 0.
-            if (maxVal > noiseFloor)
+            // The trace maximum is read in the display unit and converted back to dBm, the unit
+            // of the reference level.
+            maxVal = spectrumData.Trace.Max();
+            if (_PowerUnits != PowerUnitType.dBm)
             {
-                maxVal = spectrumData.Trace.Max();
+                maxVal = ConvertPower.ToDecibelMeters(units, maxVal);
             }
             // The target is 10 above the peak. The int cast truncates toward zero, so a peak of
             // -37.4 gives -27 before RoundDown.

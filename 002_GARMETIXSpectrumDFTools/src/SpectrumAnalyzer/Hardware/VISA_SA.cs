@@ -596,7 +596,7 @@ namespace GARMETIX.Spectrum.DFTools.SpectrumAnalyzer.Hardware
                 data.Units = _powerUnits.ToString();
                 data.DetectionMode = _detectionMode.ToString();
                 data.TraceType = _traceType.ToString();
-                data.NumberOfRecords = numBytes2;
+                data.NumberOfRecords = traceData.Length;
                 data.TraceNumber = 1;
                 data.Trace = traceData;
 

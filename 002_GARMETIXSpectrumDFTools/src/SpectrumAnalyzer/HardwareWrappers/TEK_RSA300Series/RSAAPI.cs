@@ -34,11 +34,11 @@ namespace GARMETIX.Spectrum.DFTools.SpectrumAnalyzer.HardwareWrappers.TEK_RSA300
         public static extern ReturnStatus c_GetAPIVersion(IntPtr apiver);
 
         //DEVICE_API ReturnStatus DEVICE_Search(int* numDevicesFound, int deviceIDs[MAX_NUM_DEVICES], char serialNumbers[MAX_NUM_DEVICES][SERIAL_NUMBER_MAX_STRLEN], char deviceTypes[MAX_NUM_DEVICES][DEVICE_TYPE_MAX_STRLEN]);
-        [DllImport("RSA_API.dll", EntryPoint = "DEVICE_Search", CharSet = CharSet.Unicode, CallingConvention = CallingConvention.Cdecl)]
+        [DllImport("RSA_API.dll", EntryPoint = "DEVICE_Search", CharSet = CharSet.Ansi, CallingConvention = CallingConvention.Cdecl)]
         public static extern ReturnStatus c_Search(ref int numDevicesFound,
             int[] searchIDs,
-            char[,] serialID,
-            char[,] deviceType);
+            [In, Out] char[,] serialID,
+            [In, Out] char[,] deviceType);
 
         //DEVICE_API ReturnStatus DEVICE_Connect(int deviceID);
         [DllImport("RSA_API.dll", EntryPoint = "DEVICE_Connect", CharSet = CharSet.Unicode, CallingConvention = CallingConvention.Cdecl)]

@@ -110,8 +110,8 @@ namespace GARMETIX.Spectrum.Foxhunt.Core.FileInterface
                 Logger.Warn("DMM DB Error: " + exc.Message);
             }
 
-            StartTime = dateTimeArrayTotal.Min();
-            StopTime = dateTimeArrayTotal.Max(); 
+            StartTime = dateTimeArrayTotal.DefaultIfEmpty().Min();
+            StopTime = dateTimeArrayTotal.DefaultIfEmpty().Max(); 
 
             DFHardware = sqlInterface.GetDataSet("DFHardware");
             GPSHardware = sqlInterface.GetDataSet("GPSHardware");

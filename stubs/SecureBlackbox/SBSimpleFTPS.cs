@@ -90,7 +90,7 @@ namespace SBSimpleFTPS
             long total = UseSIZECmd ? client.GetFileSize(SourceFile) : -1;
             using (FileStream local = new FileStream(DestFile, Mode == TSBFileTransferMode.ftmOverwrite ? FileMode.Create : FileMode.OpenOrCreate))
             {
-                local.Seek(RestartAt, SeekOrigin.Begin);
+                local.Seek(0, SeekOrigin.End);
                 client.DownloadStream(local, SourceFile, RestartAt, p =>
                 {
                     bool cancel = false;

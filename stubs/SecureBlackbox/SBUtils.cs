@@ -15,7 +15,7 @@ namespace SBUtils
     {
         /// <summary>Replaces the local file from the first byte.</summary>
         ftmOverwrite,
-        /// <summary>Keeps the local file's first bytes and writes the download from the restart offset on.</summary>
-        ftmAppendToBeginning
+        /// <summary>Keeps the local file and writes the download after its last byte.</summary>
+        ftmAppendToEnd
     }
 }

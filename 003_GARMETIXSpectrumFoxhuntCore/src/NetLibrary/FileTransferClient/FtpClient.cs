@@ -371,7 +371,7 @@ namespace GARMETIX.Spectrum.Foxhunt.Core.NetLibrary.FileTransferClient
                             {
                                 resumeFileBytes = new FileInfo(filepath).Length;
                                 if (resumeFileBytes == totalFileBytes) { currentBytes += totalFileBytes; continue; }
-                                Client.DownloadFile(file.Name, filepath, TSBFileTransferMode.ftmAppendToBeginning, resumeFileBytes);
+                                Client.DownloadFile(file.Name, filepath, TSBFileTransferMode.ftmAppendToEnd, resumeFileBytes);
                             }
                             else
                             {

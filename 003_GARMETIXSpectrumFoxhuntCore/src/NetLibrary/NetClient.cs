@@ -149,6 +149,11 @@ public class NetClient
         {
             var bytes = info.client!.EndReceive(result);
 
+            // Zero bytes: the node closed its side. No new receive is issued; the owner's
+            // watchdog then times the node out and disconnects it.
+            if (bytes == 0)
+                return;
+
             // Only the bytes actually read are copied, because the shared buffer is refilled by
             // the next BeginReceive.
             var temp = new byte[bytes];

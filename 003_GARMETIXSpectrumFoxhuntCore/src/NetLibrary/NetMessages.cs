@@ -397,9 +397,10 @@ namespace GARMETIX.Spectrum.Foxhunt.Core.NetLibrary
 
             if (RecordingInfo != null && UserInfo != null && RecordingInfo.Duration == DVRStorage.InDVRMode)
             {
-                filenames.Clear();
+                if (filenames != null) filenames.Clear();
                 filenames = null;
-                return GetFileNameIndexFromDateTime(Filenames , dt);
+                var rebuilt = Filenames;
+                return rebuilt == null ? -1 : rebuilt.FindIndex(f => dt >= f.Item1 && dt < f.Item2);
             }
             
             return -1;

@@ -157,7 +157,7 @@ namespace GARMETIX.Spectrum.Foxhunt.Core.Playback.DataFile
                 newEngine.ClearMap += ClearMapEvent;
 
                 // Replay
-                newEngine.LoadFile(i, filenames[i]);
+                newEngine.LoadFile(Deck.Count, filenames[i]);
 
                 // The start ticks come back in the same order as filenames.
                 startTimeTicks.Add(newEngine.StartTime.Ticks);

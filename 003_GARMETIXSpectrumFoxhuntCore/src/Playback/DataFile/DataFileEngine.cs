@@ -821,9 +821,9 @@ namespace GARMETIX.Spectrum.Foxhunt.Core.Playback.DataFile
         private void DisplayRecordGPS(GPSData data)
         {
             myTimeKeeper.LastGoodGPSTime = data.AddedTime;
-            // Sends the route up to, but not including, this fix. Example: index 500 sends pairs 0
-            // to 499; index 1500 sends the 500 pairs 1000 to 1499.
-            var cutoff = data.Index <= 1000 ? 0 : 1000;
+            // Sends at most the last 1000 route points before, but not including, this fix.
+            // Example: index 500 sends pairs 0 to 499; index 1500 sends the 1000 pairs 500 to 1499.
+            var cutoff = data.Index <= 1000 ? 0 : data.Index - 1000;
             if (DataReady != null) { DataReady.Invoke(new DataFileEngineEventArgs(ID, data.Index, data, GPS.LatLongPairs.GetRange(cutoff, data.Index - cutoff))); }
             if (data.Index >= GPS.NumberRecords - 2)
             {
@@ -954,7 +954,7 @@ namespace GARMETIX.Spectrum.Foxhunt.Core.Playback.DataFile
                 //  Termination of execution
                 for (int row = 0; row < DF.NumberRecords; row++)
                 {
-                    if (ExportBackgroundWorker.CancellationPending) { return; }
+                    if (ExportBackgroundWorker.CancellationPending) { e.Cancel = true; return; }
                     // Every DF record is written, disabled indices included. Row 0 holds the
                     // headers, so data starts at row + 1.
                     zWSDF.Cells[row + 1, 0].Value = DF.MasterDataSet[row].AddedTime;
@@ -1000,7 +1000,7 @@ namespace GARMETIX.Spectrum.Foxhunt.Core.Playback.DataFile
                 //  Termination of execution
                 for (int row = 0; row < SA.NumberRecords; row++)
                 {
-                    if (ExportBackgroundWorker.CancellationPending) { return; }
+                    if (ExportBackgroundWorker.CancellationPending) { e.Cancel = true; return; }
                     zWSSA.Cells[row + 1, 0].Value = SA.MasterDataSet[row].AddedTime;
                     zWSSA.Cells[row + 1, 1].Value = SA.MasterDataSet[row].CenterFreq;
                     zWSSA.Cells[row + 1, 2].Value = SA.MasterDataSet[row].Span;
@@ -1047,7 +1047,7 @@ namespace GARMETIX.Spectrum.Foxhunt.Core.Playback.DataFile
                 //  Termination of execution
                 for (int row = 0; row < RX.NumberRecords; row++)
                 {
-                    if (ExportBackgroundWorker.CancellationPending) { return; }
+                    if (ExportBackgroundWorker.CancellationPending) { e.Cancel = true; return; }
                     zWSRX.Cells[row + 1, 0].Value = RX.MasterDataSet[row].AddedTime;
                     zWSRX.Cells[row + 1, 1].Value = RX.MasterDataSet[row].Frequency;
                     zWSRX.Cells[row + 1, 2].Value = RX.MasterDataSet[row].DemodMode;
@@ -1079,7 +1079,7 @@ namespace GARMETIX.Spectrum.Foxhunt.Core.Playback.DataFile
                 //  Termination of execution
                 for (int row = 0; row < DMM.NumberRecords; row++)
                 {
-                    if (ExportBackgroundWorker.CancellationPending) { return; }
+                    if (ExportBackgroundWorker.CancellationPending) { e.Cancel = true; return; }
                     zWSDMM.Cells[row + 1, 0].Value = DMM.MasterDataSet[row].AddedTime;
                     zWSDMM.Cells[row + 1, 1].Value = DMM.MasterDataSet[row].Meters[0].DMMLevel;
                     numerator += 2;
@@ -1112,7 +1112,7 @@ namespace GARMETIX.Spectrum.Foxhunt.Core.Playback.DataFile
                 //  Termination of execution
                 for (int row = 0; row < GPS.NumberRecords; row++)
                 {
-                    if (ExportBackgroundWorker.CancellationPending) { return; }
+                    if (ExportBackgroundWorker.CancellationPending) { e.Cancel = true; return; }
                     zWSGPS.Cells[row + 1, 0].Value = GPS.MasterDataSet[row].AddedTime;
                     zWSGPS.Cells[row + 1, 1].Value = GPS.MasterDataSet[row].Latitude;
                     zWSGPS.Cells[row + 1, 2].Value = GPS.MasterDataSet[row].Longitude;
@@ -1132,7 +1132,7 @@ namespace GARMETIX.Spectrum.Foxhunt.Core.Playback.DataFile
                 }
             }
 
-            if (ExportBackgroundWorker.CancellationPending) { return; }
+            if (ExportBackgroundWorker.CancellationPending) { e.Cancel = true; return; }
             // Sent directly, without the 5-point step, just before the save.
             PopProgress(95, "Writing to File");
             //  submit the save request

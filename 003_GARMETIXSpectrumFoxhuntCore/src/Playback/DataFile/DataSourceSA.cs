@@ -21,8 +21,8 @@ namespace GARMETIX.Spectrum.Foxhunt.Core.Playback.DataFile
             if (ds.Tables.Count > 0)
             {
                 int NumRows = ds.Tables[0].Rows.Count;
-                // A table with zero or two rows leaves HasData false and every array null.
-                if (NumRows == 0 || NumRows == 2)
+                // A table with zero rows leaves HasData false and every array null.
+                if (NumRows == 0)
                     return;
                 else
                     HasData = true;
@@ -54,9 +54,22 @@ namespace GARMETIX.Spectrum.Foxhunt.Core.Playback.DataFile
                 MaximumPowerFrequency = double.MinValue;
 
                 double[] peakPowerArray = new double[NumberRecords];
-                // Sweep 0 only seeds the first section and its peak; MinimumPower and MaximumPower
-                // are gathered from sweep 1 onward.
+                // Sweep 0 seeds the first section and its peak; MinimumPower and MaximumPower
+                // are gathered from every sweep.
                 TraceSections.Add(new TraceSection(MinimumFrequencies[0], MaximumFrequencies[0], SpectrumTraces[0].Length, SpectrumTraces[0], 0));
+                for (int ts_k = 0; ts_k < TraceSections[0].Points; ts_k++)
+                {
+                    if (MaximumPower < SpectrumTraces[0][ts_k])
+                    {
+                        MaximumPower = SpectrumTraces[0][ts_k];
+                        MaximumPowerFrequency = TraceSections[0].X_Frequency[ts_k];
+                    }
+                    if (MinimumPower > SpectrumTraces[0][ts_k])
+                    {
+                        MinimumPower = SpectrumTraces[0][ts_k];
+                        MinimumPowerFrequency = TraceSections[0].X_Frequency[ts_k];
+                    }
+                }
                 peakPowerArray[0] = SpectrumTraces[0].Max();
                 for (int k = 1; k < MinimumFrequencies.Length; k++)
                 {

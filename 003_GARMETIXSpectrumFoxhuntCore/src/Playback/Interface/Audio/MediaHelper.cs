@@ -23,11 +23,11 @@ namespace GARMETIX.Spectrum.Foxhunt.Core.Playback.Interface.Audio
 
             // Declare the arrays to hold the data
             float[] samples = new float[sampleBinSize];
-            // Each read asks for exactly one bin's worth of bytes, so one loop pass fills one bin.
+            // Each pass reads until one bin's worth of bytes is filled, so one loop pass fills one bin.
             byte[] bytes = new byte[sampleBinSize * 4];
 
             int read = 0;
-            while ((read = stream.Read(bytes, 0, bytes.Length)) != 0)
+            while ((read = ReadFully(stream, bytes)) != 0)
             {
                 // Read in the bytes and convert to singles
                 for (int b = 0; b < read / 4; b++)
@@ -50,6 +50,17 @@ namespace GARMETIX.Spectrum.Foxhunt.Core.Playback.Interface.Audio
 
                 currentPos++;
             }
+        }
+
+        private static int ReadFully(Stream stream, byte[] buffer)
+        {
+            int total = 0;
+            int n;
+            while (total < buffer.Length && (n = stream.Read(buffer, total, buffer.Length - total)) != 0)
+            {
+                total += n;
+            }
+            return total;
         }
 
         #region Drawing Graphics

@@ -54,7 +54,7 @@ namespace GARMETIX.Spectrum.Foxhunt.Core.Playback.Interface.DMM
             view = null;
 
             // dispose of any controls placed in this user control
-            for (Int32 indx = 0; indx < this.Controls.Count; indx++)
+            for (Int32 indx = this.Controls.Count - 1; indx >= 0; indx--)
                 this.Controls[indx].Dispose();
             this.Controls.Clear();
         }
@@ -142,7 +142,8 @@ namespace GARMETIX.Spectrum.Foxhunt.Core.Playback.Interface.DMM
         {
             // An offset past the last index (NumberRecords - 1) moves the hover marker off the
             // axis, hiding it.
-            HoveredTimeStripLine(DataSource.NumberRecords + 5);
+            if (DataSource != null)
+                HoveredTimeStripLine(DataSource.NumberRecords + 5);
 
             lblTooltip.Visible = false;
         }

@@ -167,7 +167,7 @@ namespace GARMETIX.Spectrum.Foxhunt.Core.Playback.Interface.DirectionFinder
 			PreviousDisabledRowIndices = null;
 			HoveredChart = null;
 
-			for (int i = 0; i < this.Controls.Count; i++)
+			for (int i = this.Controls.Count - 1; i >= 0; i--)
 			{
 				this.Controls[i].Dispose();
 			}
@@ -327,7 +327,8 @@ namespace GARMETIX.Spectrum.Foxhunt.Core.Playback.Interface.DirectionFinder
 		{
 			// Parks the hover strip five past the last index, beyond the axis maximum, so it is
 			// not drawn while the mouse is off the charts.
-			HoveredTimeStripLine(DataSource.X_Index[DataSource.NumberRecords - 1] + 5);
+			if (DataSource != null)
+				HoveredTimeStripLine(DataSource.X_Index[DataSource.NumberRecords - 1] + 5);
 			gbMarker.Visible = false;
 		}
 		private void ChartSignalQuality_MouseMove(object sender, MouseEventArgs e)
@@ -373,6 +374,12 @@ namespace GARMETIX.Spectrum.Foxhunt.Core.Playback.Interface.DirectionFinder
 					int tempInd = start;
 					start = end;
 					end = tempInd;
+				}
+
+				// The visible window can extend past the last record, so the range is clamped.
+				if (end > DataSource.NumberRecords - 1)
+				{
+					end = DataSource.NumberRecords - 1;
 				}
 
 				PreviousDisabledRowIndices = DataSource.DisabledRowIndices.ToList();

@@ -28,7 +28,7 @@ namespace GARMETIX.Spectrum.Foxhunt.Core.Playback.Interface.FileViews
 
 		public void Release()
 		{
-			for (int i = 0; i < Controls.Count; i++)
+			for (int i = Controls.Count - 1; i >= 0; i--)
 			{
 				Controls[i].Dispose();
 			}

@@ -155,7 +155,7 @@ namespace GARMETIX.Spectrum.Foxhunt.Core.Playback.Interface.GPS
             }
             MappedColors.Clear();
 
-            for (int i = 0; i < this.Controls.Count; i++)
+            for (int i = this.Controls.Count - 1; i >= 0; i--)
             {
                 this.Controls[i].Dispose();
             }
@@ -445,7 +445,7 @@ namespace GARMETIX.Spectrum.Foxhunt.Core.Playback.Interface.GPS
                     }
                     series.Points[i].Color = c;
                 }
-                series.Enabled = false;
+                series.Enabled = true;
             }
 
             view.Series[0] = series;

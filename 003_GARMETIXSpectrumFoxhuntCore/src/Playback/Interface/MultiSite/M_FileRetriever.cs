@@ -174,7 +174,13 @@ namespace GARMETIX.Spectrum.Foxhunt.Core.Playback.Interface.MultiSite
 
         private void Client_DownloadCompleted(object sender, System.EventArgs e)
         {
-            UpdateProgress();
+            try
+            {
+                this.Invoke(new MethodInvoker(UpdateProgress));
+            }
+            catch
+            {
+            }
         }
 
         private void Dgv_CellClick(object sender, DataGridViewCellEventArgs e)

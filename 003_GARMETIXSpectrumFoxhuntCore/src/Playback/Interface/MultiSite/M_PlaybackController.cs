@@ -115,11 +115,18 @@ namespace GARMETIX.Spectrum.Foxhunt.Core.Playback.Interface.MultiSite
         public void Close()
         {
             Showing = false;
-            // Pause cancels any fast-forward before the files it reads are closed.
+            // Pause cancels any fast-forward; the files it reads are closed once it has stopped.
             Pause();
 
-            DataSource.CloseFiles();
-            AudioSource.CloseFiles();
+            if (FF.FFBackgroundWorker.IsBusy)
+            {
+                FF.FFBackgroundWorker.RunWorkerCompleted += (s, args) => { DataSource.CloseFiles(); AudioSource.CloseFiles(); };
+            }
+            else
+            {
+                DataSource.CloseFiles();
+                AudioSource.CloseFiles();
+            }
             PlaybackView.Close();
             // After this the controller cannot be reused; any member that touches PlaybackView
             // would throw.
@@ -526,7 +533,7 @@ namespace GARMETIX.Spectrum.Foxhunt.Core.Playback.Interface.MultiSite
         private void FFBackgroundWorker_ProgressChanged(object sender, ProgressChangedEventArgs e)
         {
             // Only progress 0 is used, and its UserState holds the position in ticks.
-            if (e.ProgressPercentage == 0)
+            if (e.ProgressPercentage == 0 && PlaybackView != null)
             {
                 PlaybackView.SliderTime = (long)e.UserState;
             }
@@ -534,7 +541,7 @@ namespace GARMETIX.Spectrum.Foxhunt.Core.Playback.Interface.MultiSite
 
         private void FFBackgroundWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            if (!e.Cancelled)
+            if (!e.Cancelled && PlaybackView != null)
             {
                 Pause();
                 PlaybackView.SliderTime = LastFFPosition;

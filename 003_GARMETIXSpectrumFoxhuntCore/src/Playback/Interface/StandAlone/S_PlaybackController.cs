@@ -370,8 +370,8 @@ namespace GARMETIX.Spectrum.Foxhunt.Core.Playback.Interface.StandAlone
                             if (ControlDMM != null)
                             {
                                 ControlDMM.AddVoltagesToHistory(e.DMMVoltageHistory);
+                                ControlDMM.HardwareInterface.ForceFeedData(e.DataDMM);
                             }
-                            ControlDMM.HardwareInterface.ForceFeedData(e.DataDMM);
                             PlaybackView.UpdateDMMPosition(e.DataDMM.Index);
                             break;
 
@@ -741,6 +741,12 @@ namespace GARMETIX.Spectrum.Foxhunt.Core.Playback.Interface.StandAlone
         {
             // Runs after every loading step. The display starts at StartTime, and the timing
             // controls are only enabled now; the constructor disables them until a file is loaded.
+            if (e.Error != null)
+            {
+                Logger.Error("File loading experienced an error.", e.Error);
+                PlaybackView.Loading = false;
+                return;
+            }
             ControlDMM.HardwareInterface.SetChannelStd(DataSource.Deck[0].DMM.ChannelSet);
             SkipToStart();
             PlaybackView.Loading = false;

@@ -272,7 +272,7 @@ namespace GARMETIX.Spectrum.Foxhunt.Core.Playback.Interface.StandAlone
             this.fileDataWindow.Release();
 
             // The memory for all these controls are supersize so dispose and release the memory.
-            for (int i = 0; i < this.Controls.Count; i++)
+            for (int i = this.Controls.Count - 1; i >= 0; i--)
             {
                 this.Controls[i].Dispose();
             }
@@ -591,13 +591,13 @@ namespace GARMETIX.Spectrum.Foxhunt.Core.Playback.Interface.StandAlone
         {
             // Export callbacks are dropped while the export window has no handle, so no UI call is
             // made on a window that is not created or is already gone.
-            if (this.exportDataWindow.IsHandleCreated) { this.exportDataWindow.ExportEnded(); }
+            if (this.exportDataWindow != null && this.exportDataWindow.IsHandleCreated) { this.exportDataWindow.ExportEnded(); }
         }
 
         private void DataSource_ExportProgressChanged(object sender, ProgressChangedEventArgs e)
         {
             // UserState must be a string or null, otherwise the cast throws InvalidCastException.
-            if (this.exportDataWindow.IsHandleCreated) { this.exportDataWindow.UpdateProgress(e.ProgressPercentage, (string)e.UserState); }
+            if (this.exportDataWindow != null && this.exportDataWindow.IsHandleCreated) { this.exportDataWindow.UpdateProgress(e.ProgressPercentage, (string)e.UserState); }
         }
 
         private void ExportViewWindow_ExportRequested(ExportOptionEventArgs e)

@@ -43,14 +43,21 @@ namespace GARMETIX.Spectrum.Logging {
         /// off at 1001 entries: at 1001, one is removed and one is added.
         /// </summary>
         protected override void Append(log4net.Core.LoggingEvent LoggingEvent) {
-            if (LoggingEvents.Count > MaxRecordsLength) {
-                LoggingEvents.RemoveAt(0);
+            lock (LoggingEvents) {
+                if (LoggingEvents.Count > MaxRecordsLength) {
+                    LoggingEvents.RemoveAt(0);
+                }
+                LoggingEvents.Add(LoggingEvent);
+                NeedsUpdate = true;
             }
-            LoggingEvents.Add(LoggingEvent);
-            NeedsUpdate = true;
         }
         private void ClearBtn_Click(object sender, EventArgs e) {
-            LoggingEvents.Clear();
+            lock (LoggingEvents) {
+                LoggingEvents.Clear();
+                LoggingEvents.RaiseListChangedEvents = true;
+                LoggingEvents.ResetBindings();
+                LoggingEvents.RaiseListChangedEvents = false;
+            }
         }
         /// <summary>
         /// Levels with no mapping keep the grid's default colours.
@@ -154,6 +161,7 @@ namespace GARMETIX.Spectrum.Logging {
         private void UpdateTimer_Tick(object sender, EventArgs e) {
             // The grid is only touched once the viewer's window handle exists.
             if (this.LogViewer.IsHandleCreated) {
+                lock (LoggingEvents)
                 if (NeedsUpdate) {
                     NeedsUpdate = false;
                     int lastViewedRow = this.LogViewer.LogDGV.FirstDisplayedScrollingRowIndex;

@@ -68,7 +68,7 @@ namespace GARMETIX.Spectrum.Media
 
         public static bool Connect()
         {
-            if (Input.OpenDevice(Name) == false)
+            if (Discovered == false || Input.OpenDevice(Name) == false)
             {
                 return false;
             }

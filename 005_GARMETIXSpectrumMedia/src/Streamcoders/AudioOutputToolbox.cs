@@ -71,6 +71,7 @@ namespace GARMETIX.Spectrum.Media.Streamcoders
                     waveOut = null;
                 }
             }
+            Loaded = false;
         }
 
 
@@ -193,7 +194,7 @@ namespace GARMETIX.Spectrum.Media.Streamcoders
             {
                 // The position is applied only while the pipeline is paused. During playback the
                 // argument has no effect.
-                if (pipe.IsActive == true && pipe.IsPaused)
+                if (pipe != null && pipe.IsActive == true && pipe.IsPaused)
                 {
                     FilePosition = filePosition;
                 }

@@ -73,6 +73,7 @@ namespace GARMETIX.Spectrum.Media.Streamcoders.RTSPServer
         {
             this.IsStreaming = false;
             Logger.Warn("Disconnected: " + info?.ConnectionInfo?.RemoteEndpoint?.ToString());
+            this.CloseSession();
             this.Drop?.Invoke(this, new ClientDropEventArgs(this.Host, "Disconnected"));
         }
 
@@ -453,6 +454,8 @@ namespace GARMETIX.Spectrum.Media.Streamcoders.RTSPServer
                 info.SendToClient(resp);
 
                 // And trigger the transmission of media packets
+                WaveAudioInterface.WaveInDataReceived -=
+                    this.WaveAudioInterface_WaveInDataReceived;
                 WaveAudioInterface.WaveInDataReceived +=
                     this.WaveAudioInterface_WaveInDataReceived;
                 info.streamPaused = false;

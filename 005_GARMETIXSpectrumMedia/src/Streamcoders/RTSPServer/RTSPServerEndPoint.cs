@@ -69,8 +69,7 @@ namespace GARMETIX.Spectrum.Media.Streamcoders.RTSPServer
         {
             try
             {
-                if (((System.Net.IPEndPoint)CompletionParameters.RemoteEndpoint).Address.ToString()
-                    .StartsWith(this.WhiteListedIPAddress, System.StringComparison.InvariantCultureIgnoreCase))
+                if (this.IsWhiteListed(((System.Net.IPEndPoint)CompletionParameters.RemoteEndpoint).Address.ToString()))
                 {
                     var newrtspclient = new RtspClient(client, CompletionParameters);
                     newrtspclient.Drop += this.Client_OnDrop;
@@ -88,6 +87,18 @@ namespace GARMETIX.Spectrum.Media.Streamcoders.RTSPServer
             {
                 Logger.Error("Couldn't Accept RTSP Connection", e);
             }
+        }
+
+        private bool IsWhiteListed(string address)
+        {
+            var allowed = this.WhiteListedIPAddress;
+            if (!address.StartsWith(allowed, System.StringComparison.InvariantCultureIgnoreCase))
+                return false;
+            if (allowed.Length == 0 || address.Length == allowed.Length)
+                return true;
+            var last = allowed[allowed.Length - 1];
+            var next = address[allowed.Length];
+            return last == '.' || next == '.';
         }
 
         private void Client_OnDrop(object sender, ClientDropEventArgs args)

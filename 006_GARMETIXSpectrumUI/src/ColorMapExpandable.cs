@@ -66,6 +66,10 @@ namespace GARMETIX.Spectrum.UI
                 }
                 else if (Keys[i].CompareTo(Key) > 0)
                 {
+                    if (i == 0)
+                    {
+                        return lastColor;
+                    }
                     // Multiplying by 1d first keeps integer keys from truncating the fraction to
                     // zero.
                     double percent = 1d * ((dynamic)Key - lastKey) / ((dynamic)Keys[i] - lastKey);

@@ -355,7 +355,7 @@ namespace GARMETIX.Spectrum.Utilities
             {
                 double FinalResult = 0;
 
-                // This uses this class's own 1e-7 scale, not the one in EffectiveRadiatedPower.
+                // This uses this class's own 1e-6 scale, matching the one in EffectiveRadiatedPower.
                 double DutyCycle = CalculateDutyCycle(PulseWidth, PRR);
 
                 //Convert to V/m
@@ -365,7 +365,7 @@ namespace GARMETIX.Spectrum.Utilities
                 if (FieldType == FieldType.Electric)
                 {
                     // The electric result is scaled by duty cycle. 1 mW/cm² at a duty cycle of
-                    // 0.0001 gives 0.0001.
+                    // 0.001 gives 0.001.
                     FinalResult = Math.Pow(FieldStrengthInVm, 2) / 3770 * DutyCycle;
                     return FinalResult;
                 }
@@ -443,8 +443,8 @@ namespace GARMETIX.Spectrum.Utilities
             /// <returns></returns>
             private static double CalculateDutyCycle(double PulseWidth, double PRR)
             {
-                // With PulseWidth in µs, 1 µs at 1000 PRR gives 0.0001 here.
-                return ((1e-7) * PulseWidth * PRR);
+                // With PulseWidth in µs, 1 µs at 1000 PRR gives 0.001 here.
+                return ((1e-6) * PulseWidth * PRR);
             }
 
             /// <summary>

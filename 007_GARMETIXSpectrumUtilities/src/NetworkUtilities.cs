@@ -126,15 +126,11 @@ namespace GARMETIX.Spectrum.Utilities
                     var sr = new StreamReader(garmetixResp.GetResponseStream());
                     var data = sr.ReadToEnd();
                 }
-                catch (WebException ex)
+                catch (WebException)
                 {
-                    // Only this exact message text gives false. Any other WebException, such as an
-                    // HTTP error status, falls through and yields true, and other exception types
-                    // propagate.
-                    if (ex.Message == "The remote name could not be resolved: 'intranet.example'")
-                    {
-                        return false;
-                    }
+                    // Any WebException, such as a failed name lookup, timeout, refused connection or
+                    // HTTP error status, yields false. Other exception types propagate.
+                    return false;
                 }
                 return true;
             }

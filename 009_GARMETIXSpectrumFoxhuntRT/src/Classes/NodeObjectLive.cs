@@ -81,7 +81,7 @@ namespace GARMETIX.Spectrum.Foxhunt.RT.Classes
 		private Version CodeConformance = new Version("3.4");
 		private bool VersionVerified = false;
 		/// <summary>
-		/// -1 means no DF packet has been seen yet. The first DF packet therefore always differs
+		/// -1 means no DF packet has been seen on the current connection. The first DF packet therefore always differs
 		/// from it and triggers a colour assignment. Checking in -1 finds no entry and changes
 		/// nothing.
 		/// </summary>
@@ -290,6 +290,7 @@ namespace GARMETIX.Spectrum.Foxhunt.RT.Classes
 
 				// Clean up this object since we aren't connected
 				CheckInColor(Frequency);
+				Frequency = -1d;
 
                 // Do we need to update GUI?
                 if (UpdateGUI)

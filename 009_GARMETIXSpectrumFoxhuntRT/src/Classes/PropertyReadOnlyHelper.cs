@@ -17,6 +17,9 @@ namespace GARMETIX.Spectrum.Foxhunt.RT.Classes
             (ReadOnlyAttribute)TypeDescriptor.GetProperties(container.GetType())[name].
             Attributes[typeof(ReadOnlyAttribute)];
 
+        if (ReferenceEquals(ReadOnlyAttributeType, ReadOnlyAttribute.Default))
+          return;
+
         ReadOnlyAttributeType.GetType().GetField("isReadOnly",
             BindingFlags.NonPublic | BindingFlags.Instance).SetValue(
             ReadOnlyAttributeType, value);

@@ -5,6 +5,7 @@ using GARMETIX.Spectrum.DFTools.SpectrumAnalyzer.Hardware;
 using GARMETIX.Spectrum.Foxhunt.Core.NetLibrary;
 using GARMETIX.Spectrum.Foxhunt.RT.Views;
 using System.Text.RegularExpressions;
+using System.Globalization;
 
 namespace GARMETIX.Spectrum.Foxhunt.RT.Classes
 {
@@ -45,8 +46,8 @@ namespace GARMETIX.Spectrum.Foxhunt.RT.Classes
       if (match.Success == false)
         return 0;
 
-      // A fractional match such as "2.5" makes Convert.ToInt32 throw FormatException.
-      return Convert.ToInt32(match.Groups[1].Value);
+      // A fractional match such as "2.5" is truncated towards zero.
+      return Convert.ToInt32(Math.Truncate(Convert.ToDouble(match.Groups[1].Value, CultureInfo.InvariantCulture)));
     }
   }
 }

@@ -11,6 +11,7 @@ namespace GARMETIX.Spectrum.Foxhunt.RT.Controls
 		private Control Host = null;
 
 		private bool PoppedOut = false;
+		private bool FloatingFormClosing = false;
 
 		private List<int> HostControlIndices = new List<int>();
 		private List<Control> HostControls = new List<Control>();
@@ -45,8 +46,11 @@ namespace GARMETIX.Spectrum.Foxhunt.RT.Controls
 				for (int i = 0; i < HostControls.Count; i++)
 					Host.Controls.SetChildIndex(HostControls[i], HostControlIndices[i]);
 
-				FloatingForm.Close();
-				FloatingForm.Dispose();
+				if (!FloatingFormClosing)
+				{
+					FloatingForm.Close();
+					FloatingForm.Dispose();
+				}
 				FloatingForm = null;
 			}
 
@@ -100,7 +104,9 @@ namespace GARMETIX.Spectrum.Foxhunt.RT.Controls
 
 		private void FloatingForm_FormClosing(object sender, FormClosingEventArgs e)
 		{
+			FloatingFormClosing = true;
 			PopIn();
+			FloatingFormClosing = false;
 		}
 
 		private void labelPoppedOut_Click(object sender, EventArgs e)

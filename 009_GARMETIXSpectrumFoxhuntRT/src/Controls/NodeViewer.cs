@@ -102,7 +102,11 @@ namespace GARMETIX.Spectrum.Foxhunt.RT.Controls
                 // streaming ended together, so the two never disagree.
                 if (!_audioAvailable && StreamAudioButton.Checked)
                 {
-                    StreamAudioButton.Checked = false;
+                    if (StreamAudioButton.InvokeRequired)
+                        // ReSharper disable once RedundantLambdaParameterType - must be specified as MethodInvoker.
+                        StreamAudioButton.Invoke((MethodInvoker) (() => { StreamAudioButton.Checked = false; }));
+                    else
+                        StreamAudioButton.Checked = false;
                     Host.EndAudioStreaming(true);
                 }
 

@@ -237,6 +237,9 @@ namespace GARMETIX.Spectrum.Foxhunt.RT.Forms
 				panelInformation.AutoScrollMinSize = new Size(0, OverrideControls.Count * 
 					222);
 
+				panelInformation.Controls.Remove(uoc);
+				this.Refresh();
+
 				if(TimeOutRequest != null)
 				{
 					TimeOutRequest(new 

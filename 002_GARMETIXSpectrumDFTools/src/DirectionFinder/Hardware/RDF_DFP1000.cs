@@ -17,8 +17,8 @@ namespace GARMETIX.Spectrum.DFTools.DirectionFinder.Hardware
         private static readonly ILog Logger = LogManager.GetLogger("DFP-1000B");
         private SerialPort port;
         private DFData myDFData = new DFData();
-        private Queue bStringQueue = new Queue();
-        private Queue messageQueue = new Queue();
+        private Queue bStringQueue = Queue.Synchronized(new Queue());
+        private Queue messageQueue = Queue.Synchronized(new Queue());
         private List<int> lob = new List<int>();
         private List<int> xxxx = new List<int>();
         private List<int> yyyy = new List<int>();
@@ -215,7 +215,7 @@ namespace GARMETIX.Spectrum.DFTools.DirectionFinder.Hardware
 
                     // Worked example: 37.75 formats as "37.7500", is padded to "0037.7500" and
                     // gets a trailing "0", giving "RF0037.75000".
-                    string cmnd = $"RF{value.ToString("F4").PadLeft(9, '0')}0";
+                    string cmnd = $"RF{value.ToString("F4", System.Globalization.CultureInfo.InvariantCulture).PadLeft(9, '0')}0";
                     SendCommand(cmnd);
                     Thread.Sleep((int)DELAY.RF_SET);
 
@@ -466,7 +466,7 @@ namespace GARMETIX.Spectrum.DFTools.DirectionFinder.Hardware
                 var msg = this.messageQueue.Dequeue() as string;
                 if (msg.StartsWith("V"))
                 {	
-                    if (Double.TryParse(msg.Substring(5, 8), out this.frequency))
+                    if (Double.TryParse(msg.Substring(5, 8), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out this.frequency))
                     {
                         this.frequency /= 10000.0;
                         parsedFreq = true;

@@ -206,7 +206,7 @@ namespace GARMETIX.Spectrum.DFTools.DirectionFinder.Hardware
                         break;
                 }
                 // The bandwidth is in MHz and is sent after the DET command.
-                _Bandwidth = Convert.ToDouble(sBandwidth);
+                _Bandwidth = Convert.ToDouble(sBandwidth, System.Globalization.CultureInfo.InvariantCulture);
                 sMode = string.Format("{0} {1}\r\n", "DET", sMode);
                 RedRockInterface.Send(sMode, false);
                 RedRockInterface.Bandwidth = _Bandwidth;
@@ -349,7 +349,7 @@ namespace GARMETIX.Spectrum.DFTools.DirectionFinder.Hardware
             {                
                 //HEAD,QUAL,BRG,SERR,CERR,LAT,LON,SOG,COG,SATS,TCK,MAG_VAR,HT
                 string[] tokens = msg.Remove(0,4).Split(',');
-                double bearing = Double.Parse(tokens[0]);              
+                double bearing = Double.Parse(tokens[0], System.Globalization.CultureInfo.InvariantCulture);              
                 bearing = Wrap(bearing,360) *Math.PI / 180;
                 BearingJBuffer.Add(Math.Cos(bearing));
                 BearingIBuffer.Add(Math.Sin(bearing));
@@ -390,7 +390,7 @@ namespace GARMETIX.Spectrum.DFTools.DirectionFinder.Hardware
                     dfData.SignalLevel = signalLevelPercentage;                  
                     dfData.SignalLevel = signalLevelPercentage;
 
-                    double quality = Double.Parse(tokens[1]);
+                    double quality = Double.Parse(tokens[1], System.Globalization.CultureInfo.InvariantCulture);
                     // The range is inverted: a raw quality of 0 maps to 100, 50 or more maps to 0,
                     // and 25 maps to 50.
                     quality = Scale(quality,50,0,0,100);
@@ -416,19 +416,19 @@ namespace GARMETIX.Spectrum.DFTools.DirectionFinder.Hardware
                     if (ReportGPS && (satellites > 0))
                     {
                         //HEAD,QUAL,BRG,SERR,CERR,LAT,LON,SOG,COG,SATS,TCK,MAG_VAR,HT
-                        double latitude = Double.Parse(tokens[5]);
-                        double longitude = Double.Parse(tokens[6]);
+                        double latitude = Double.Parse(tokens[5], System.Globalization.CultureInfo.InvariantCulture);
+                        double longitude = Double.Parse(tokens[6], System.Globalization.CultureInfo.InvariantCulture);
                         double magdec = DeclinationModel.Declination(latitude, longitude);
 
                         // When stationary, magnetic declination for the fix plus token 11 is
                         // passed as the heading in place of the course (token 8).
                         if (GPSInterface.IsMoving)
                         {
-                            GPSInterface.NewGPSPoint(latitude, longitude, _altitude, Double.Parse(tokens[8]), Double.Parse(tokens[7]));
+                            GPSInterface.NewGPSPoint(latitude, longitude, _altitude, Double.Parse(tokens[8], System.Globalization.CultureInfo.InvariantCulture), Double.Parse(tokens[7], System.Globalization.CultureInfo.InvariantCulture));
                         }
                         else
                         {
-                            GPSInterface.NewGPSPoint(latitude, longitude, _altitude, magdec + Double.Parse(tokens[11]), Double.Parse(tokens[7]));
+                            GPSInterface.NewGPSPoint(latitude, longitude, _altitude, magdec + Double.Parse(tokens[11], System.Globalization.CultureInfo.InvariantCulture), Double.Parse(tokens[7], System.Globalization.CultureInfo.InvariantCulture));
                         }
                     }
 
@@ -530,7 +530,7 @@ namespace GARMETIX.Spectrum.DFTools.DirectionFinder.Hardware
                     break;
                 case "SGS":
                     msg = msg.Remove(0, "SGS".Length + 1);
-                    double rss = Convert.ToDouble(msg);
+                    double rss = Convert.ToDouble(msg, System.Globalization.CultureInfo.InvariantCulture);
                     if (rss != _signalStrength)
                     {
                         _signalStrength = rss;
@@ -539,7 +539,7 @@ namespace GARMETIX.Spectrum.DFTools.DirectionFinder.Hardware
                     break;
                 case "ATR":
                     msg = msg.Remove(0, "ATR".Length + 1);
-                    double att = Convert.ToDouble(msg);
+                    double att = Convert.ToDouble(msg, System.Globalization.CultureInfo.InvariantCulture);
                     this._attenuator = att;
                     AttenuatorQuery.Set();
                     break;
@@ -548,7 +548,7 @@ namespace GARMETIX.Spectrum.DFTools.DirectionFinder.Hardware
                     var tokens = msg.Split(',');
                     // Altitude is cached here and attached to the next GPS point sent from a DF
                     // message.
-                    this._altitude = Convert.ToDouble(tokens[4]);
+                    this._altitude = Convert.ToDouble(tokens[4], System.Globalization.CultureInfo.InvariantCulture);
                     AltitudeQuery.Set();
                     break;                
                 case "DFT":

@@ -26,7 +26,7 @@ namespace GARMETIX.Spectrum.DFTools.SpectrumAnalyzer.Hardware
                 double returnValue;
                 // Every read queries the instrument, and an unparseable reply gives 0. For dBV,
                 // the dBm value is rounded before conversion.
-                if (double.TryParse(SendMessage(":DISPlay:WINDow:TRACe:Y:RLEVel?\n"), out returnValue))
+                if (double.TryParse(SendMessage(":DISPlay:WINDow:TRACe:Y:RLEVel?\n"), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out returnValue))
                 {
                     if (_powerUnits == PowerUnitType.dBV)
                         _refLevel = (int) ConvertPower.FromdBmTo(ConversionPowerUnits.dBV, Convert.ToInt32(returnValue));
@@ -99,7 +99,7 @@ namespace GARMETIX.Spectrum.DFTools.SpectrumAnalyzer.Hardware
         {
             var tempRefLevel = 0;
             SendMessage(":CALCulate:MARKer:PEAK:SEARch:MODE MAXimum\n:CALCulate:MARKer1:MAXimum");
-            tempRefLevel = Convert.ToInt32(double.Parse(SendMessage(":CALCulate:MARKer1:Y?\n")));
+            tempRefLevel = Convert.ToInt32(double.Parse(SendMessage(":CALCulate:MARKer1:Y?\n"), System.Globalization.CultureInfo.InvariantCulture));
             // A peak below -50 gives -50. Otherwise the level is the peak plus 10, e.g. -32.6
             // rounds to -33 and gives -23.
             if (tempRefLevel < -50)

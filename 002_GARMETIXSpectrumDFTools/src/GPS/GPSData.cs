@@ -58,8 +58,8 @@ namespace GARMETIX.Spectrum.DFTools.GPS
         /// </summary>
         public override string ToString()
         {
-            return "'" + AddedTime.ToString("yyyy-MM-dd HH:mm:ss.fff") + "', " + Latitude.ToString() + ", " + Longitude.ToString() + ", " +
-                Altitude.ToString("0.#") + ", " + Heading.ToString("0.#") + ", " + Speed.ToString("0.#");
+            return "'" + AddedTime.ToString("yyyy-MM-dd HH:mm:ss.fff") + "', " + Latitude.ToString(System.Globalization.CultureInfo.InvariantCulture) + ", " + Longitude.ToString(System.Globalization.CultureInfo.InvariantCulture) + ", " +
+                Altitude.ToString("0.#", System.Globalization.CultureInfo.InvariantCulture) + ", " + Heading.ToString("0.#", System.Globalization.CultureInfo.InvariantCulture) + ", " + Speed.ToString("0.#", System.Globalization.CultureInfo.InvariantCulture);
         }
 
         private void PopulateFromDataRow(DataRow row)

@@ -88,12 +88,12 @@ namespace GARMETIX.Spectrum.DFTools.SpectrumAnalyzer.Hardware
             }
 
             return ("'" + this.AddedTime.ToString("yyyy-MM-dd HH:mm:ss.fff") + "', "
-                + this.CenterFreq + ", "
-                + this.RBW + ", "
+                + this.CenterFreq.ToString(System.Globalization.CultureInfo.InvariantCulture) + ", "
+                + this.RBW.ToString(System.Globalization.CultureInfo.InvariantCulture) + ", "
                 + this.RefLevel + ", "
                 + "'" + this.Units + "', "
                 + this.NumberOfRecords + ", "
-                + this.Span + ", "
+                + this.Span.ToString(System.Globalization.CultureInfo.InvariantCulture) + ", "
                 + this.Attenuation + ", "
                 + "'" + this.PreAmp + "', "
                 + "'" + this.DetectionMode + "', "

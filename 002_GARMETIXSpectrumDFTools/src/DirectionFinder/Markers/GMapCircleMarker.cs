@@ -32,10 +32,11 @@ namespace GARMETIX.Spectrum.DFTools.DirectionFinder.Markers
         public double RadiusInKM { get { return radiusInKM; } set { radiusInKM = value; CalculateSize(); } }
         public bool ShouldBePlotted { get; set; }
 
-        public new void Dispose()
+        public override void Dispose()
         {
             host.OnMapZoomChanged -= new MapZoomChanged(CalculateSize);
             brush.Dispose();
+            base.Dispose();
             System.GC.SuppressFinalize(this);
         }
 

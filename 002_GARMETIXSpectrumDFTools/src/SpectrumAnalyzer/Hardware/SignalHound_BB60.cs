@@ -271,6 +271,8 @@ namespace GARMETIX.Spectrum.DFTools.SpectrumAnalyzer.Hardware
                 // verifySpan caps span at 2 × centre − 1, which keeps the start edge at or above
                 // 0.5 MHz; at centre 97.3 the cap is 193.6.
                 this._SpanFrequency = verifySpan(value);
+                _StartFreq = _CenterFreq - (_SpanFrequency / 2);
+                _StopFreq = _CenterFreq + (_SpanFrequency / 2);
                 // Spans of 0.025 MHz or less use a ratio of 100 and wider spans 1000. Span 5 gives
                 // an auto RBW of 0.005 MHz; span 0.02 gives 0.0002 MHz.
                 if (_SpanFrequency <= 0.025)
@@ -470,6 +472,8 @@ namespace GARMETIX.Spectrum.DFTools.SpectrumAnalyzer.Hardware
                         // does not start sweeping; a setter that restarts the sweep does that.
                         _RBW = _SpanFrequency / _AutoRBWRatio;
                         _CenterFreq = 97.3;
+                        _StartFreq = _CenterFreq - (_SpanFrequency / 2);
+                        _StopFreq = _CenterFreq + (_SpanFrequency / 2);
                         _RefLevel = -20;
                         this.VerticalPosition = -20;
                         _AttenSetting = -1.0F; //Auto
@@ -507,12 +511,8 @@ namespace GARMETIX.Spectrum.DFTools.SpectrumAnalyzer.Hardware
         /// </summary>
         internal override void DoAutoLevel()
         {
-            double maxPower = 0;
             double minAmplitudeThreshold = ConvertToScaleUnits(_PowerUnits, -50);
-            if (maxPower > minAmplitudeThreshold)
-            {
-                maxPower = spectrumData.Trace.Max();
-            }
+            double maxPower = Math.Max(spectrumData.Trace.Max(), minAmplitudeThreshold);
             this.ReferenceLevel = RoundDown((int)(maxPower + 10));
             this.VerticalPosition = ReferenceLevel;
         }

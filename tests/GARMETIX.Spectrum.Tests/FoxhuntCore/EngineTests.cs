@@ -80,6 +80,27 @@ namespace GARMETIX.Spectrum.Tests.FoxhuntCore
         }
 
         [Fact]
+        public void PlaybackPastTheThousandthFixSendsTheLastThousandRoutePoints()
+        {
+            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".db");
+            var df = new DFHardware(); var rx = new RXHardware(); var sa = new SAHardware(); var dmm = new DMMHardware();
+            var writer = new FileWriter();
+            writer.Configure(df, rx, sa, dmm);
+            writer.StartWriting(file);
+            writer.StoreHardware(df, rx, sa, dmm);
+            for (int i = 0; i < 1002; i++)
+                writer.AddGPSData(null, new GPSData(41.0, -73.5 + i / 100000.0, 100, 90, 30) { AddedTime = T0.AddSeconds(i) });
+            writer.StopWriting();
+            var engine = new DataFileEngine();
+            engine.LoadFile(0, file);
+            int routePoints = 0;
+            engine.DataReady += e => { if (e.DataRoute != null) routePoints = e.DataRoute.Count; };
+
+            engine.PerformFullDataUpdate(T0.AddSeconds(1001), false, true);
+            Assert.Equal(1000, routePoints);
+        }
+
+        [Fact]
         public void ExportData_WritesOneSheetPerSource()
         {
             DataFileEngine engine = Recording(true);

@@ -93,12 +93,12 @@ namespace GARMETIX.Spectrum.Tests.FoxhuntCore
             }
         }
 
-        [Fact]
-        public void M_PlaybackController_PlaysTwoNodesLocalFilesInTimeOrder()
+        // Two nodes' local recordings of the same hour, in the folder that multi-site playback reads.
+        private static string TwoNodeRecording(out RecordingFileInfo rfi)
         {
             string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
             Directory.CreateDirectory(dir);
-            var rfi = new RecordingFileInfo
+            rfi = new RecordingFileInfo
             {
                 UserInfo = new UserInformation { LastName = "Doe" },
                 RecordingInfo = new RecordingInformation { StartTime = T0, Duration = TimeSpan.FromHours(1), ChunkTimeInHours = 1 }
@@ -112,7 +112,13 @@ namespace GARMETIX.Spectrum.Tests.FoxhuntCore
                 using (FileStream fs = File.Create(dir + "Node" + node + "_FileInformation.ffi"))
                     Serializer.Serialize(fs, new FtpFileInfo { Files = { new FtpFile { Name = chunk, Size = 1 } } });
             }
+            return dir;
+        }
 
+        [Fact]
+        public void M_PlaybackController_PlaysTwoNodesLocalFilesInTimeOrder()
+        {
+            string dir = TwoNodeRecording(out RecordingFileInfo rfi);
             SynchronizationContext runner = UsePumpContext();
             var controller = new M_PlaybackController(0, 0) { ControlMap = new DirectionFinderMap() };
             var nodes = new List<string>();
@@ -142,6 +148,28 @@ namespace GARMETIX.Spectrum.Tests.FoxhuntCore
                 RestoreContext(runner);
             }
         }
+        [Fact]
+        public void M_PlaybackController_ClosedWhileAFastForwardEndsClosesQuietly()
+        {
+            string dir = TwoNodeRecording(out RecordingFileInfo rfi);
+            SynchronizationContext runner = UsePumpContext();
+            var controller = new M_PlaybackController(0, 0) { ControlMap = new DirectionFinderMap() };
+            try
+            {
+                controller.LoadFile(dir, rfi, T0, T0.AddHours(1), false, false);
+                Pump(() => !controller.PlaybackView.Loading, 20);
+                controller.FastForward(controller.DataSource.StartTime.Ticks);
+                // The short fast forward ends; its completion waits in the pump until the window is closed.
+                Thread.Sleep(500);
+                controller.Close();
+                Pump(() => false, 1);
+            }
+            finally
+            {
+                RestoreContext(runner);
+            }
+        }
+
         [Fact]
         public void S_PlaybackController_FastForwardPutsTheBearingsOnTheMap()
         {

@@ -66,6 +66,35 @@ namespace GARMETIX.Spectrum.Tests.FoxhuntCore
         }
 
         [Fact]
+        public void DataSourceSA_KeepsARecordingOfTwoSweepsAndFindsThePeakInTheFirst()
+        {
+            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".db");
+            var df = new DFHardware(); var rx = new RXHardware(); var sa = new SAHardware(); var dmm = new DMMHardware();
+            var fakeSA = new FakeSpectrumAnalyzer(146.52, .02, 0.00002, 0);
+            var writer = new FileWriter();
+            writer.Configure(df, rx, sa, dmm);
+            writer.StartWriting(file);
+            writer.StoreHardware(df, rx, sa, dmm);
+            for (int i = 0; i < 2; i++)
+            {
+                SAData s = fakeSA.GetDataObject();
+                s.AddedTime = new DateTime(2024, 5, 1, 8, 0, i);
+                if (i == 0)
+                    s.Trace[10] = 0;
+                writer.AddSAData(this, s);
+            }
+            writer.StopWriting();
+
+            var reader = new FileReader();
+            reader.AbsorbDatabaseFromDisk(file);
+            var saSource = new DataSourceSA(reader.SA);
+            Assert.True(saSource.HasData);
+            Assert.Equal(2, saSource.NumberRecords);
+            Assert.Equal(0, saSource.MaximumPower);
+            File.Delete(file);
+        }
+
+        [Fact]
         public void GetAllFileNames_SlicesNormalAndDVRRecordings()
         {
             var details = new NetConnectionHostDetails();

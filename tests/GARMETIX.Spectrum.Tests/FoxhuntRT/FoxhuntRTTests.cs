@@ -12,6 +12,7 @@ using System.Xml;
 using GARMETIX.Spectrum.Foxhunt.Core.NetLibrary;
 using GARMETIX.Spectrum.Foxhunt.RT;
 using GARMETIX.Spectrum.Foxhunt.RT.Classes;
+using GARMETIX.Spectrum.Foxhunt.RT.Controls;
 using GARMETIX.Spectrum.Foxhunt.RT.Forms;
 using GARMETIX.Spectrum.UI;
 using Xunit;
@@ -117,6 +118,19 @@ namespace GARMETIX.Spectrum.Tests.FoxhuntRT
                 Field<TextBox>(form, "tbPinConfirm").Text = pinConfirm;
                 Call(form, "buttonOK_Click", form, EventArgs.Empty);
                 Assert.Equal(accepted ? DialogResult.OK : DialogResult.None, form.DialogResult);
+            }
+        }
+
+        [Fact]
+        public void TimedOutOverrideRequestLeavesTheForm()
+        {
+            UserInformation user = new UserInformation { FirstName = "Jane", LastName = "Sample", SecurityPin = "1234" };
+            using (UserOverrideForm form = new UserOverrideForm())
+            {
+                form.AddAffectedNode(1, "North ridge", user, 60000);
+                Panel panel = Field<Panel>(form, "panelInformation");
+                Call(form, "uoc_TimeOutOccurred", panel.Controls.OfType<UserOverrideControl>().Single(), EventArgs.Empty);
+                Assert.Empty(panel.Controls.OfType<UserOverrideControl>());
             }
         }
 

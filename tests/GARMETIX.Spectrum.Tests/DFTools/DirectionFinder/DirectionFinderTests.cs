@@ -230,8 +230,8 @@ namespace GARMETIX.Spectrum.Tests.DFTools.DirectionFinder
                 data.SiteDetails.AddSiteDetailsRow(30m, 10m, DateTime.Today, 0, 0, "W1AA", 0, 0, 0, 0);
                 data.SiteDetails.AddSiteDetailsRow(100m, 5m, DateTime.Today, 0, 0, "W1AB", 0, 0, 0, 0);
                 var parameters = new CALVEFENSearchParameters { CircleCenter = new GeoLocationLib.GeoLocationType(40.0, -74.0) };
-                typeof(DirectionFinderMap).GetMethod("aqe_CALVEFENSearchComplete", BindingFlags.Instance | BindingFlags.NonPublic)
-                    .Invoke(map, new object[] { null, new CALVEFENSearchCompleteEventArgs(0, parameters, data) });
+                MethodInfo searchComplete = typeof(DirectionFinderMap).GetMethod("aqe_CALVEFENSearchComplete", BindingFlags.Instance | BindingFlags.NonPublic);
+                searchComplete.Invoke(map, new object[] { null, new CALVEFENSearchCompleteEventArgs(0, parameters, data) });
 
                 var sites = map.GMFMarkers.OfType<GMapCALVEFENMarker>().OrderBy(m => m.SiteID).ToList();
                 Assert.IsType<GMapAMMarker>(sites[0]);
@@ -240,6 +240,9 @@ namespace GARMETIX.Spectrum.Tests.DFTools.DirectionFinder
                 Assert.Equal(98.5, sites[1].Frequency);
                 Assert.Equal(105, ((RLOSState)sites[1].Tag).Height);
                 Assert.Equal(4, map.GMFMarkers.OfType<GMapCircleMarker>().Count());
+                // A second search replaces the radio horizon circles of the first.
+                searchComplete.Invoke(map, new object[] { null, new CALVEFENSearchCompleteEventArgs(0, parameters, data) });
+                Assert.Equal(2, Private<GMap.NET.WindowsForms.GMapOverlay>(map, "rlos").Markers.Count);
                 map.ClearCALVEFENRecords();
                 Assert.Empty(map.GMFMarkers);
             }

@@ -17,9 +17,9 @@ namespace GARMETIX.Spectrum.DFTools.DMM.Classes
 
             //check for odd case
             if (n % 2 != 0)
-                return (double)a[n / 2];
+                return a[n / 2];
 
-            return (double)(a[(n - 1) / 2] + a[n / 2]) / 2.0;
+            return (a[(n - 1) / 2] + a[n / 2]) / 2.0;
         }    
     }
 }

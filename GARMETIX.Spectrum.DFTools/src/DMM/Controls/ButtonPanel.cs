@@ -43,12 +43,12 @@ namespace GARMETIX.Spectrum.DFTools.DMM.Controls
 
     internal ButtonPage FindPage(string pageName)
     {
-      foreach (ButtonPage page in (IEnumerable<ButtonPage>) this._pages)
+      foreach (ButtonPage page in this._pages)
       {
         if (page.Name == pageName)
           return page;
       }
-      return (ButtonPage) null;
+      return null;
     }
 
     private void SetActivePage(int pageIndex)
@@ -62,7 +62,7 @@ namespace GARMETIX.Spectrum.DFTools.DMM.Controls
     {
       ButtonPage page = this.FindPage(newPageName);
       if (page == null)
-        throw new Exception(string.Format("Can't find page names {0}", (object) newPageName));
+        throw new Exception(string.Format("Can't find page names {0}", newPageName));
       this.SetActivePage(page);
     }
 
@@ -70,11 +70,11 @@ namespace GARMETIX.Spectrum.DFTools.DMM.Controls
     {
       // A page joins Controls only on its first activation. Every other listed page is then
       // hidden.
-      if (!this.Contains((Control) newPage))
-        this.Controls.Add((Control) newPage);
+      if (!this.Contains(newPage))
+        this.Controls.Add(newPage);
       newPage.Visible = true;
       newPage.Dock = DockStyle.Fill;
-      foreach (ButtonPage page in (IEnumerable<ButtonPage>) this._pages)
+      foreach (ButtonPage page in this._pages)
       {
         if (page != newPage)
           page.Visible = false;

@@ -106,7 +106,7 @@ namespace GARMETIX.Spectrum.DFTools.DMM.Controls
             fluke19xx.ErrorOccured -= new DMMHardware.ErrorHandler(this.Hardware_ErrorOccured);
             fluke19xx.ErrorOccured += new DMMHardware.ErrorHandler(this.Hardware_ErrorOccured);
             ((DMMMain) this.buttonPanel1.FindPage("DMMMain")).button0.Enabled = true;
-            this.HardwareInterface.Hardware = (DMMHardware) fluke19xx;
+            this.HardwareInterface.Hardware = fluke19xx;
             break;
           default:
             value = DMMHardware.HardwareType.None;
@@ -225,7 +225,7 @@ namespace GARMETIX.Spectrum.DFTools.DMM.Controls
       this.InitializeComponent();
       this.HardwareInterface.AddControl(this);
       // Button presses from every page go to one handler, which switches on the property name.
-      foreach (ButtonPage page in (IEnumerable<ButtonPage>) this.buttonPanel1.Pages)
+      foreach (ButtonPage page in this.buttonPanel1.Pages)
         page.InputButtonPressed += new ButtonPage.EventHandler(this.Event_PageChanged);
     }
 
@@ -242,7 +242,7 @@ namespace GARMETIX.Spectrum.DFTools.DMM.Controls
         // A reading whose time already appears in the history's DateTime column is dropped. A
         // sample delivered twice is therefore recorded once.
         DateTime time = this._addedTime;
-        if (this.dmmView1.DataHistory.AsEnumerable().Where<DataRow>((Func<DataRow, bool>) (myRow => myRow.Field<DateTime>("DateTime") == time)).ToArray<DataRow>().Length != 0)
+        if (this.dmmView1.DataHistory.AsEnumerable().Where<DataRow>(myRow => myRow.Field<DateTime>("DateTime") == time).ToArray<DataRow>().Length != 0)
           return;
         this.dmmView1.AddVoltage(data);
         this.dmmView1.UpdateCalculatedtripLines();
@@ -333,14 +333,14 @@ namespace GARMETIX.Spectrum.DFTools.DMM.Controls
       // fault is logged, including critical ones after the disconnect.
       if (e.fault == FaultConditions.Critical)
       {
-        this.Invoke((Delegate) new MethodInvoker(() => this.Disconnect()));
+        this.Invoke(new MethodInvoker(() => this.Disconnect()));
       }
       else
       {
         if (this.InvokeRequired)
-          this.Invoke((Delegate) new MethodInvoker(() => {}));
+          this.Invoke(new MethodInvoker(() => {}));
       }
-      DMMControlFull.Logger.Warn((object) ("Equipment Error: " + (object) e.fault + " | " + (object) e.message));
+      DMMControlFull.Logger.Warn("Equipment Error: " + e.fault + " | " + e.message);
     }
 
     public bool Connect(string name)
@@ -367,7 +367,7 @@ namespace GARMETIX.Spectrum.DFTools.DMM.Controls
       {
         // Clearing runs on the UI thread. Any exception, such as Invoke failing when no window
         // handle exists, is swallowed so the reset still completes.
-        this.Invoke((Delegate) new MethodInvoker(() => this.dmmView1.ClearHistory()));
+        this.Invoke(new MethodInvoker(() => this.dmmView1.ClearHistory()));
       }
       catch
       {

@@ -294,9 +294,9 @@ namespace GARMETIX.Spectrum.DFTools.DMM.Controls
                     CurrentVoltage = dv.DMMLevel;
 
                     string curLevel = string.Empty;
-                    double dillin = this.CurrentVoltage;
+                    double level = this.CurrentVoltage;
                     string format = "{0:S}" + ChannelConfigs[MarkerChannel].ValueDesc;
-                    curLevel = string.Format(new SIFormatter(), format, dillin);
+                    curLevel = string.Format(new SIFormatter(), format, level);
                     labelCurrentVoltage.Text = chartVoltageHistory.Series[MarkerChannel.ToString()].LegendText + ": " + curLevel;
                 }
 
@@ -389,7 +389,7 @@ namespace GARMETIX.Spectrum.DFTools.DMM.Controls
         {
             // update the calculated StripLines
             if (DataHistory.Rows.Count <= 0) return;
-            List<double> dillin = new List<double>();
+            List<double> markerValues = new List<double>();
             int mChannel = DataHistory.Columns.IndexOf(MarkerChannel.ToString());
             foreach (DataRow dr in DataHistory.Rows)
             {
@@ -397,16 +397,16 @@ namespace GARMETIX.Spectrum.DFTools.DMM.Controls
                 {
                     // Rows without a value for the marker channel hold DBNull, and the cast
                     // throws, so those rows are skipped.
-                    dillin.Add((double)dr[mChannel]);
+                    markerValues.Add((double)dr[mChannel]);
                 }
                 catch { }
             }
-            if (dillin.Count <= 0) return;
+            if (markerValues.Count <= 0) return;
 
-            double maxVal = dillin.Max();
-            double minVal = dillin.Min();
-            double avgVal = dillin.Average();
-            double medVal = DMMCalculations.FindMedian(dillin.ToArray(), dillin.Count);
+            double maxVal = markerValues.Max();
+            double minVal = markerValues.Min();
+            double avgVal = markerValues.Average();
+            double medVal = DMMCalculations.FindMedian(markerValues.ToArray(), markerValues.Count);
             // This order must match the addStripline calls in AddStripLines, because index i here
             // positions strip line i.
             var vals = new[] { maxVal, avgVal, medVal, minVal };

@@ -476,12 +476,12 @@ namespace GARMETIX.Spectrum.DFTools.DMM.Hardware
             {
                 try
                 {
-                    string nam = string.Empty;
+                    string ackMessage = string.Empty;
                     _port.DiscardInBuffer();
                     _port.DiscardOutBuffer();
                     _port.WriteLine(query);
                     reply = _port.ReadLine();
-                    if (!ReadAck(reply, out nam))
+                    if (!ReadAck(reply, out ackMessage))
                     {
                         reply = _port.ReadLine();
                         return true;

@@ -416,7 +416,7 @@ namespace GARMETIX.Spectrum.DFTools.AllInOne.RedRock
             }
             catch (NullReferenceException ex)
             {
-                var bb = ex.Message;
+                var message = ex.Message;
                 return false;
             }
             catch
@@ -547,15 +547,15 @@ namespace GARMETIX.Spectrum.DFTools.AllInOne.RedRock
             }
             catch (NullReferenceException NRE)
             {
-                var bb = NRE.Message;
+                var message = NRE.Message;
             }
             catch (ObjectDisposedException ODE)
             {
-                var aa = ODE.Message;
+                var message = ODE.Message;
             }
             catch (Exception ex)
             {
-                var cc = ex.Message;
+                var message = ex.Message;
             }
             return response;
         }
@@ -655,23 +655,23 @@ namespace GARMETIX.Spectrum.DFTools.AllInOne.RedRock
             }
             catch (ArgumentNullException ANE)
             {
-                var aa = ANE.Message;
+                var message = ANE.Message;
             }
             catch (NullReferenceException NRE)
             {
-                var bb = NRE.Message;
+                var message = NRE.Message;
             }
             catch (ObjectDisposedException ODE)
             {
-                var cc = ODE.Message;
+                var message = ODE.Message;
             }
             catch (ArgumentException AE)
             {
-                var dd = AE.Message;
+                var message = AE.Message;
             }
             catch (Exception ex)
             {
-                var aaa = ex.Message;
+                var message = ex.Message;
             }
             finally
             {
@@ -725,11 +725,11 @@ namespace GARMETIX.Spectrum.DFTools.AllInOne.RedRock
             }
             catch (NullReferenceException NRE)
             {
-                var bb = NRE.Message;
+                var message = NRE.Message;
             }
             catch (ObjectDisposedException ODE)
             {
-                var aa = ODE.Message;
+                var message = ODE.Message;
             }
             catch
             {

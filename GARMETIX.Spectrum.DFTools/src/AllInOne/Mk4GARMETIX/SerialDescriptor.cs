@@ -34,10 +34,10 @@ namespace GARMETIX.Spectrum.DFTools.AllInOne.Mk4GARMETIX
                     var properties = (System.Management.ManagementBaseObject[])device_properties[1];
                     if (properties.Length > 0)
                     {
-                        var propertyName = properties[0].Properties.OfType<PropertyData>().FirstOrDefault(p => p.Name == "Data");
-                        if (propertyName != null)
+                        var dataProperty = properties[0].Properties.OfType<PropertyData>().FirstOrDefault(p => p.Name == "Data");
+                        if (dataProperty != null)
                         {
-                            description = propertyName.Value.ToString();
+                            description = dataProperty.Value.ToString();
                         }
                     }
 

@@ -605,22 +605,22 @@ namespace GARMETIX.Spectrum.DFTools.AllInOne.Mk4GARMETIX
                     // block.
                     try
                     {
-                        Decimator samples;
+                        Decimator decimator;
                         double dc;
                         // Only the unfiltered path passes the block mean as DC. The bandpass path
                         // passes 0.
                         if (AudioFilter == AudioFilterType.None)
                         {
-                            samples = filters.AudioUnfiltered;
+                            decimator = filters.AudioUnfiltered;
                             dc = sample.Raw.StreamIQMagnitude.Mean();
                         }
                         else
                         {
-                            samples = filters.AudioFiltered;
+                            decimator = filters.AudioFiltered;
                             dc = 0.0;
                         }
 
-                        if (samples.ProcessSamples(sample.Raw.StreamIQMagnitude, out var audioPoints, dc))
+                        if (decimator.ProcessSamples(sample.Raw.StreamIQMagnitude, out var audioPoints, dc))
                             sample.Raw.StreamAudio = audioPoints;
 
                         if (sample.Raw.StreamAudio != null)

@@ -481,7 +481,7 @@ namespace GARMETIX.Spectrum.DFTools.GPS.Controls
                 {
                     // _speed is in mph at this point. The GPS course replaces the sensor heading
                     // only at 7 mph or more, and below that the last HDG-derived heading stays.
-                    if (!double.IsNaN(this.gpsPos.Course) && this._speed >= 7.0) this._heading = this.gpsPos.Course;
+                    if (!double.IsNaN(this.gpsPos.Course) && this._speed >= GPSInterface.SPEED_THRESHOLD) this._heading = this.gpsPos.Course;
                 }
                 catch (System.Exception ex) { Logger.Debug("GNSS - Crs Processing Failed " + ex.Message); }
 

@@ -79,8 +79,7 @@ namespace GARMETIX.Spectrum.DFTools.DMM.Hardware
             }
             // Format: the quoted timestamp, the channel count, then one quoted-channel, value,
             // quoted-description triple per meter. The string constructor parses this back.
-            string retVal = "'" + AddedTime.ToString("yyyy-MM-dd HH:mm:ss.fff") + "', " + Channels.ToString() + msrmts.ToString();
-            return retVal;
+            return "'" + AddedTime.ToString("yyyy-MM-dd HH:mm:ss.fff") + "', " + Channels.ToString() + msrmts.ToString();
         }
 
         //Update Time

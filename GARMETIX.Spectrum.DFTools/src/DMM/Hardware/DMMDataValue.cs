@@ -103,14 +103,12 @@ namespace GARMETIX.Spectrum.DFTools.DMM.Hardware
         /// </summary>
         public override string ToString()
         {
-            string r = string.Empty +
+            return string.Empty +
                 "'" + LineColor.Name + "'" + "," +
                 "'" + lnStyle.ToString() + "'" + "," +
                 "'" + ChannelName + "'" + "," +
                 "'" + ValueDesc + "'" + "," +
                 "'" + SourceDesc + "'";
-
-            return r;
         }
 
         /// <summary>

@@ -1302,8 +1302,7 @@ namespace GARMETIX.Spectrum.DFTools.DMM.Hardware
                 response = null;
                 return false;
             }
-            string vals = _port.ReadLine();
-            response = vals;
+            response = _port.ReadLine();
             return true;
         }
 

@@ -139,8 +139,7 @@ namespace GARMETIX.Spectrum.DFTools.GPS.Controls
         {
             try
             {
-                var result = this.Connect("COM2");
-                return !result;
+                return !this.Connect("COM2");
             }
             catch (System.Exception ex)
             {

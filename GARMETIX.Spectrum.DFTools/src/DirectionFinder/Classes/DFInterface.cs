@@ -97,7 +97,7 @@ namespace GARMETIX.Spectrum.DFTools.DirectionFinder.Classes
 					{
 						// Invoke blocks the calling thread until each control's UI thread has run
 						// the update. An exception inside is rethrown here.
-						c.Invoke((Delegate)new MethodInvoker(delegate()
+						c.Invoke(new MethodInvoker(delegate()
 						{
 							// Checked inside the marshalled call, so a packet queued just before
 							// Disconnect is dropped.
@@ -150,7 +150,7 @@ namespace GARMETIX.Spectrum.DFTools.DirectionFinder.Classes
 					// plotToMap is false, not subclasses of it.
 					if (c.IsHandleCreated && (plotToMap || c.GetType() != typeof(DirectionFinderMap)))
 					{
-						c.Invoke((Delegate)new MethodInvoker(delegate()
+						c.Invoke(new MethodInvoker(delegate()
 						{
 							c.InternalFrequency = data.CenterFreq;
 							c.InternalReceiverMode = (DFHardware.ReceiverModeType)Enum.Parse(typeof(DFHardware.ReceiverModeType), data.ReceiverMode, true);
@@ -192,7 +192,7 @@ namespace GARMETIX.Spectrum.DFTools.DirectionFinder.Classes
 								{
 									if (item.Created)
 									{
-										item.Invoke((Delegate)new MethodInvoker(delegate()
+										item.Invoke(new MethodInvoker(delegate()
 										{
 											item.InternalSignalSquelch = e.NumInt;
 										}));
@@ -216,7 +216,7 @@ namespace GARMETIX.Spectrum.DFTools.DirectionFinder.Classes
 								{
 									if (item2.Created)
 									{
-										item2.Invoke((Delegate)new MethodInvoker(delegate()
+										item2.Invoke(new MethodInvoker(delegate()
 										{
 											item2.InternalIntegrationTime = IntegrationTime;
 										}));
@@ -234,7 +234,7 @@ namespace GARMETIX.Spectrum.DFTools.DirectionFinder.Classes
 									{
 										if (item3.Created)
 										{
-											item3.Invoke((Delegate)new MethodInvoker(delegate()
+											item3.Invoke(new MethodInvoker(delegate()
 											{
 												item3.InternalAntennaOrientation = AntennaOrientation;
 											}));
@@ -251,7 +251,7 @@ namespace GARMETIX.Spectrum.DFTools.DirectionFinder.Classes
 								{
 									if (item4.Created)
 									{
-										item4.Invoke((Delegate)new MethodInvoker(delegate()
+										item4.Invoke(new MethodInvoker(delegate()
 										{
 											item4.InternalGain = e.NumInt;
 										}));
@@ -265,7 +265,7 @@ namespace GARMETIX.Spectrum.DFTools.DirectionFinder.Classes
 								{
 									if (item5.Created)
 									{
-										item5.Invoke((Delegate)new MethodInvoker(delegate()
+										item5.Invoke(new MethodInvoker(delegate()
 										{
 											item5.InternalVATN = e.NumInt;
 										}));
@@ -286,7 +286,7 @@ namespace GARMETIX.Spectrum.DFTools.DirectionFinder.Classes
 									{
 										if (item6.Created)
 										{
-											item6.Invoke((Delegate)new MethodInvoker(delegate()
+											item6.Invoke(new MethodInvoker(delegate()
 											{
 												item6.InternalRxAttenuation = att;
 											}));
@@ -304,7 +304,7 @@ namespace GARMETIX.Spectrum.DFTools.DirectionFinder.Classes
 							{
 								if (item7.Created)
 								{
-									item7.Invoke((Delegate)new MethodInvoker(delegate()
+									item7.Invoke(new MethodInvoker(delegate()
 									{
 										item7.InternalBandwidth = NumDouble2;
 									}));
@@ -321,7 +321,7 @@ namespace GARMETIX.Spectrum.DFTools.DirectionFinder.Classes
 						{
 							if (item8.Created)
 							{
-								item8.Invoke((Delegate)new MethodInvoker(delegate()
+								item8.Invoke(new MethodInvoker(delegate()
 								{
 									item8.InternalReceiverMode = ReceiverMode;
 								}));
@@ -337,7 +337,7 @@ namespace GARMETIX.Spectrum.DFTools.DirectionFinder.Classes
 					{
 						if (item9.Created)
 						{
-							item9.Invoke((Delegate)new MethodInvoker(delegate()
+							item9.Invoke(new MethodInvoker(delegate()
 							{
 								item9.InternalFrequency = NumDouble;
 							}));

@@ -942,7 +942,7 @@ namespace GARMETIX.Spectrum.DFTools.DirectionFinder.Hardware
                     {
                         Type = RXHardware.HardwareType.AOR5001D
                     };
-                    receiver = ar5k as RXHardware;
+                    receiver = ar5k;
                     break;
                 case RXHardware.HardwareType.AOR2300:
                     // Uses the same driver class as the case above, and only Type differs.
@@ -950,7 +950,7 @@ namespace GARMETIX.Spectrum.DFTools.DirectionFinder.Hardware
                     {
                         Type = RXHardware.HardwareType.AOR2300
                     };
-                    receiver = ar23 as RXHardware;
+                    receiver = ar23;
                     break;
                 default:
                     // Unknown drivers fall back to the base RXHardware with type None.

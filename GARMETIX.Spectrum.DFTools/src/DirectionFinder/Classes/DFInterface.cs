@@ -67,9 +67,9 @@ namespace GARMETIX.Spectrum.DFTools.DirectionFinder.Classes
 				this.GetAllHardwareSettings();
 				return true;
 			}
-			foreach (DirectionFinderControl control2 in this.controls)
+			foreach (DirectionFinderControl control in this.controls)
 			{
-				control2.EnableHardwareButtons(false);
+				control.EnableHardwareButtons(false);
 			}
 			return false;
 		}
@@ -212,13 +212,13 @@ namespace GARMETIX.Spectrum.DFTools.DirectionFinder.Classes
 								Enum.TryParse<DFHardware.IntegrationTimeType>(e.EnumString, out IntegrationTime);
 								this.HardwareHandle.IntegrationTime = IntegrationTime;
 								IntegrationTime = this.HardwareHandle.IntegrationTime;
-								foreach (DirectionFinderControl item2 in this.controls)
+								foreach (DirectionFinderControl item in this.controls)
 								{
-									if (item2.Created)
+									if (item.Created)
 									{
-										item2.Invoke(new MethodInvoker(delegate()
+										item.Invoke(new MethodInvoker(delegate()
 										{
-											item2.InternalIntegrationTime = IntegrationTime;
+											item.InternalIntegrationTime = IntegrationTime;
 										}));
 									}
 								}
@@ -230,13 +230,13 @@ namespace GARMETIX.Spectrum.DFTools.DirectionFinder.Classes
 								this.HardwareHandle.AntennaOrientation = AntennaOrientation;
 								AntennaOrientation = this.HardwareHandle.AntennaOrientation;
 								{
-									foreach (DirectionFinderControl item3 in this.controls)
+									foreach (DirectionFinderControl item in this.controls)
 									{
-										if (item3.Created)
+										if (item.Created)
 										{
-											item3.Invoke(new MethodInvoker(delegate()
+											item.Invoke(new MethodInvoker(delegate()
 											{
-												item3.InternalAntennaOrientation = AntennaOrientation;
+												item.InternalAntennaOrientation = AntennaOrientation;
 											}));
 										}
 									}
@@ -247,13 +247,13 @@ namespace GARMETIX.Spectrum.DFTools.DirectionFinder.Classes
 							{
 								// Gain and VATN are pushed as sent, with no read-back.
 								this.HardwareHandle.GainValue = e.NumInt;
-								foreach (DirectionFinderControl item4 in this.controls)
+								foreach (DirectionFinderControl item in this.controls)
 								{
-									if (item4.Created)
+									if (item.Created)
 									{
-										item4.Invoke(new MethodInvoker(delegate()
+										item.Invoke(new MethodInvoker(delegate()
 										{
-											item4.InternalGain = e.NumInt;
+											item.InternalGain = e.NumInt;
 										}));
 									}
 								}
@@ -261,13 +261,13 @@ namespace GARMETIX.Spectrum.DFTools.DirectionFinder.Classes
 							else if (message == "VATN")
 							{
 								this.HardwareHandle.VATNValue = e.NumInt;
-								foreach (DirectionFinderControl item5 in this.controls)
+								foreach (DirectionFinderControl item in this.controls)
 								{
-									if (item5.Created)
+									if (item.Created)
 									{
-										item5.Invoke(new MethodInvoker(delegate()
+										item.Invoke(new MethodInvoker(delegate()
 										{
-											item5.InternalVATN = e.NumInt;
+											item.InternalVATN = e.NumInt;
 										}));
 									}
 								}
@@ -282,13 +282,13 @@ namespace GARMETIX.Spectrum.DFTools.DirectionFinder.Classes
 								bool att = e.NumInt != 0;
 								this.HardwareHandle.RxAttenuation = att;
 								{
-									foreach (DirectionFinderControl item6 in this.controls)
+									foreach (DirectionFinderControl item in this.controls)
 									{
-										if (item6.Created)
+										if (item.Created)
 										{
-											item6.Invoke(new MethodInvoker(delegate()
+											item.Invoke(new MethodInvoker(delegate()
 											{
-												item6.InternalRxAttenuation = att;
+												item.InternalRxAttenuation = att;
 											}));
 										}
 									}
@@ -299,14 +299,14 @@ namespace GARMETIX.Spectrum.DFTools.DirectionFinder.Classes
 						}
 						{
 							this.HardwareHandle.Bandwidth = e.NumDouble;
-							double NumDouble2 = this.HardwareHandle.Bandwidth;
-							foreach (DirectionFinderControl item7 in this.controls)
+							double bandwidth = this.HardwareHandle.Bandwidth;
+							foreach (DirectionFinderControl item in this.controls)
 							{
-								if (item7.Created)
+								if (item.Created)
 								{
-									item7.Invoke(new MethodInvoker(delegate()
+									item.Invoke(new MethodInvoker(delegate()
 									{
-										item7.InternalBandwidth = NumDouble2;
+										item.InternalBandwidth = bandwidth;
 									}));
 								}
 							}
@@ -317,13 +317,13 @@ namespace GARMETIX.Spectrum.DFTools.DirectionFinder.Classes
 					this.HardwareHandle.ReceiverMode = ReceiverMode;
 					ReceiverMode = this.HardwareHandle.ReceiverMode;
 					{
-						foreach (DirectionFinderControl item8 in this.controls)
+						foreach (DirectionFinderControl item in this.controls)
 						{
-							if (item8.Created)
+							if (item.Created)
 							{
-								item8.Invoke(new MethodInvoker(delegate()
+								item.Invoke(new MethodInvoker(delegate()
 								{
-									item8.InternalReceiverMode = ReceiverMode;
+									item.InternalReceiverMode = ReceiverMode;
 								}));
 							}
 						}
@@ -331,15 +331,15 @@ namespace GARMETIX.Spectrum.DFTools.DirectionFinder.Classes
 					}
 				}
 				this.HardwareHandle.Frequency = e.NumDouble;
-				double NumDouble = this.HardwareHandle.Frequency;
+				double frequency = this.HardwareHandle.Frequency;
 				{
-					foreach (DirectionFinderControl item9 in this.controls)
+					foreach (DirectionFinderControl item in this.controls)
 					{
-						if (item9.Created)
+						if (item.Created)
 						{
-							item9.Invoke(new MethodInvoker(delegate()
+							item.Invoke(new MethodInvoker(delegate()
 							{
-								item9.InternalFrequency = NumDouble;
+								item.InternalFrequency = frequency;
 							}));
 						}
 					}

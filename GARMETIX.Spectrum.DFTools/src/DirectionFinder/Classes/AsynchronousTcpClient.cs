@@ -159,8 +159,8 @@ namespace GARMETIX.Spectrum.DFTools.DirectionFinder.Classes
                     Close();
                     return;
                 }
-                string stuff = Encoding.ASCII.GetString(buffer, 0, sizeOfReceivedData);
-                StringReceived(stuff);
+                string receivedText = Encoding.ASCII.GetString(buffer, 0, sizeOfReceivedData);
+                StringReceived(receivedText);
                 client.BeginReceive(buffer, 0, bufferSize, 0, new AsyncCallback(ReceiveData), client);
             }
             catch (NullReferenceException NRE_x)

@@ -42,12 +42,12 @@ namespace GARMETIX.Spectrum.DFTools.DirectionFinder.Classes
 				// Each set adds one count to a 10° bin: 45 goes to bin 4, 357.5 to bin 35.
 				// Convert.ToDecimal rounds to 15 significant digits, so 359.99999999999997 becomes
 				// 360 and needs the 36-to-0 wrap.
-				int num = (int)(System.Convert.ToDecimal(this._bearing) / 10m);
-				if (num == 36)
+				int bin = (int)(System.Convert.ToDecimal(this._bearing) / 10m);
+				if (bin == 36)
 				{
-					num = 0;
+					bin = 0;
 				}
-				this._histBearing[num] += 1uL;
+				this._histBearing[bin] += 1uL;
 			}
 		}
 
@@ -230,12 +230,12 @@ namespace GARMETIX.Spectrum.DFTools.DirectionFinder.Classes
 			set
 			{
 				this._relativeBearing = DFSettings.StandardizeBearing(value);
-				int num = (int)(System.Convert.ToDecimal(this._relativeBearing) / 10m);
-				if (num == 36)
+				int bin = (int)(System.Convert.ToDecimal(this._relativeBearing) / 10m);
+				if (bin == 36)
 				{
-					num = 0;
+					bin = 0;
 				}
-				this._histRelative[num] += 1uL;
+				this._histRelative[bin] += 1uL;
 			}
 		}
 
@@ -253,12 +253,12 @@ namespace GARMETIX.Spectrum.DFTools.DirectionFinder.Classes
 		public static int FindMaxIndex(ulong[] array)
 		{
 			int result = 0;
-			ulong num = 0uL;
+			ulong maxCount = 0uL;
 			for (int i = 0; i < array.Length; i++)
 			{
-				if (array[i] > num)
+				if (array[i] > maxCount)
 				{
-					num = array[i];
+					maxCount = array[i];
 					result = i;
 				}
 			}
@@ -268,14 +268,14 @@ namespace GARMETIX.Spectrum.DFTools.DirectionFinder.Classes
 		public static int FindMaxIndex(ulong[] array, int lowLim, int highLim)
 		{
 			int result = 0;
-			ulong num = 0uL;
+			ulong maxCount = 0uL;
 			for (int i = 0; i < array.Length; i++)
 			{
 				// Bins outside lowLim/10..highLim/10 are ignored. If nothing in range is above
 				// zero, the result is 0 even when bin 0 is out of range.
-				if (i >= lowLim / 10 && i <= highLim / 10 && array[i] > num)
+				if (i >= lowLim / 10 && i <= highLim / 10 && array[i] > maxCount)
 				{
-					num = array[i];
+					maxCount = array[i];
 					result = i;
 				}
 			}

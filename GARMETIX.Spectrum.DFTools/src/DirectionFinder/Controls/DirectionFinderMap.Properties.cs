@@ -905,18 +905,18 @@ namespace GARMETIX.Spectrum.DFTools.DirectionFinder.Controls
 					}
 				}
 
-				List<GMapMarker> tmp1 = gmf.Markers.ToList();
+				List<GMapMarker> oldMarkers = gmf.Markers.ToList();
 				gmf.Markers.Clear();
 
-				foreach (GMapMarker i in tmp1)
+				foreach (GMapMarker i in oldMarkers)
 				{
 					if (i is GMapCALVEFENMarker)
 					{
 						(i as GMapCALVEFENMarker).Dispose();
 					}
 				}
-				tmp1.Clear();
-				tmp1 = null;
+				oldMarkers.Clear();
+				oldMarkers = null;
 				foreach (GMapCircleMarker i in tmpCircles)
 				{
 					i.Dispose();

@@ -701,10 +701,10 @@ namespace GARMETIX.Spectrum.DFTools.DirectionFinder.Hardware
 
             double result = CalculateAzimuth(dx, dy);
             // This is the length of the averaged (dx, dy) vector from centre.
-            double realqby2 = Math.Pow((Math.Pow(dx, 2) + Math.Pow(dy, 2)), 0.5);
+            double magnitude = Math.Pow((Math.Pow(dx, 2) + Math.Pow(dy, 2)), 0.5);
             // An out-of-range gain or VATN makes NormalizeMagnitude return 0.0, which scales to a
             // signal of 0.
-            double normMag = NormalizeMagnitude(realqby2, gain, vatn, 8, 1);
+            double normMag = NormalizeMagnitude(magnitude, gain, vatn, 8, 1);
             // Normalized magnitude 0 to 700 maps to 0 to 100. For example, dx 0 and dy 100 at gain
             // 8, VATN 1 gives 100 and then 14.
             int finalSignal = (int)Math.Round(Scale(normMag, 0, 700, 0, 100));

@@ -735,7 +735,7 @@ namespace GARMETIX.Spectrum.DFTools.DirectionFinder.Hardware
         {
             // This is a linear map followed by a clamp. Scale(350, 0, 700, 0, 100) gives 50, and
             // anything above 700 gives 100.
-            double result = (double)minScale + ((double)(value - min) / (double)(max - min)) * (double)(maxScale - minScale);
+            double result = (double)minScale + ((value - min) / (max - min)) * (double)(maxScale - minScale);
 
             if (result < minScale)
                 result = (double)minScale;

@@ -758,7 +758,7 @@ namespace GARMETIX.Spectrum.DFTools.DirectionFinder.Hardware
                 double bpim = y - 2048;
                 double b = CalculateAzimuth(bpre, bpim);
 
-                double magnitude = (double)Math.Pow((Math.Pow(bpre, 2) + Math.Pow(bpim, 2)), 0.5);
+                double magnitude = Math.Pow((Math.Pow(bpre, 2) + Math.Pow(bpim, 2)), 0.5);
                 // Rescales to the gain 8, VATN 1 state that the handshake sets, so quality stays
                 // comparable after gain or VATN are changed.
                 double normalized_magnitude = this.NormalizeMagnitude(magnitude, this.gain, this.vatn, 8, 1);
@@ -864,7 +864,7 @@ namespace GARMETIX.Spectrum.DFTools.DirectionFinder.Hardware
         private double Scale(double value, double min, double max, int minScale, int maxScale)
         {
             // Linear map whose result is clamped to [minScale, maxScale].
-            double val = (double)minScale + ((double)(value - min) / (double)(max - min)) * (double)(maxScale - minScale);
+            double val = (double)minScale + ((value - min) / (max - min)) * (double)(maxScale - minScale);
 
             if (val < minScale)
             {

@@ -554,7 +554,7 @@ namespace GARMETIX.Spectrum.DFTools.SpectrumAnalyzer.Controls
                         }
                     }
 
-                    this.labelRefLevel.Text = "Ref Level: " + ((int)_refLevel).ToString() + " " + _powerUnits.ToString();
+                    this.labelRefLevel.Text = "Ref Level: " + _refLevel.ToString() + " " + _powerUnits.ToString();
                 }
             }
         }
@@ -573,7 +573,7 @@ namespace GARMETIX.Spectrum.DFTools.SpectrumAnalyzer.Controls
                 if (_refLevel != value)
                 {
                     _refLevel = value;
-                    this.labelRefLevel.Text = "Ref Level: " + ((int)_refLevel).ToString() + " " + _powerUnits.ToString();
+                    this.labelRefLevel.Text = "Ref Level: " + _refLevel.ToString() + " " + _powerUnits.ToString();
                 }
             }
         }
@@ -621,7 +621,7 @@ namespace GARMETIX.Spectrum.DFTools.SpectrumAnalyzer.Controls
                 int menuPageIndex = 0;
                 for (int i = 0; i < this.HardwareInterface.Hardware.ValidAttenuationSettings.Count; i++)
                 {
-                    if (this.HardwareInterface.Hardware.ValidAttenuationSettings[i].Value == (int)_attenuation)
+                    if (this.HardwareInterface.Hardware.ValidAttenuationSettings[i].Value == _attenuation)
                         menuPageIndex = i;
                 }
                     
@@ -655,7 +655,7 @@ namespace GARMETIX.Spectrum.DFTools.SpectrumAnalyzer.Controls
             else
             {
                 // Without a list, -1 stands for automatic attenuation.
-                attenString = ((int)_attenuation != -1 ? ((int)_attenuation).ToString() + " dB" : "Auto");
+                attenString = (_attenuation != -1 ? _attenuation.ToString() + " dB" : "Auto");
             }
 
             // For example, attenuation 10 with the preamp on reads "Atten: 10 dB (PreAmp)".

@@ -130,7 +130,7 @@ namespace GARMETIX.Spectrum.DFTools.SpectrumAnalyzer.Hardware
                     {
                         StopGettingTraceData();
                         // Properties hold MHz. The device takes Hz.
-                        device.SetCenterFreq((double)value * 1e6);
+                        device.SetCenterFreq(value * 1e6);
                         // The cached centre changes only after the device accepts it. On an API
                         // error the old value stays and the sweep is still restarted.
                         _CenterFreq = value;

@@ -79,8 +79,7 @@ namespace GARMETIX.Spectrum.DFTools.SpectrumAnalyzer.Classes.IQSpectrum
 
             foreach (float sample in windowCoefficients)
             {
-                double temp = sample;           
-                sum += temp;
+                sum += sample;
             }
 
             // The inverse mean of the window: a Hann mean near 0.5 gives about 2, which restores a

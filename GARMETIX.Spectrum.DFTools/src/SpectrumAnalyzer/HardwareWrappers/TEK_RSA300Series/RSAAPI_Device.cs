@@ -513,8 +513,8 @@ namespace GARMETIX.Spectrum.DFTools.SpectrumAnalyzer.HardwareWrappers.TEK_RSA300
             int leftoverSeconds = (int)(Second - (days * 86400));
             TimeSpan secAsTimeSpan = new TimeSpan(days, 0, 0, leftoverSeconds);
             // The seconds are counted from 1970-01-01 00:00 UTC.
-            DateTime gpsEpoc = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
-            DateTime dt = gpsEpoc.Add(secAsTimeSpan);
+            DateTime unixEpoch = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
+            DateTime dt = unixEpoch.Add(secAsTimeSpan);
 
             // Converted to the local zone, so the stored time depends on the machine's time zone
             // setting.

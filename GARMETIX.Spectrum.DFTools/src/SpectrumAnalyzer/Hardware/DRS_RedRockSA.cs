@@ -500,8 +500,7 @@ namespace GARMETIX.Spectrum.DFTools.SpectrumAnalyzer.Hardware
 				short real1 = System.BitConverter.ToInt16(data.Reverse().ToArray(), i);
 				short img1 = System.BitConverter.ToInt16(data.Reverse().ToArray(), i + 2);
 				i += 4;
-				Complex temp = new Complex(real1, img1);
-				outWaveform.Add(temp);
+				outWaveform.Add(new Complex(real1, img1));
 			}
 
 			BasicDSP.ComplexWaveform cw = BasicDSP.Window.Hamming(outWaveform);

@@ -873,9 +873,9 @@ namespace GARMETIX.Spectrum.DFTools.SpectrumAnalyzer.Hardware
 
         private double verifySpan(double span)
         {
-            double t = this._CenterFreq * 2 - 1;
+            double maxSpan = this._CenterFreq * 2 - 1;
 
-            if (span >= t) { return t; }
+            if (span >= maxSpan) { return maxSpan; }
             else { return span; }
         }
 

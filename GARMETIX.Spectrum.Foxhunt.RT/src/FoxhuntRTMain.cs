@@ -2452,10 +2452,10 @@ namespace GARMETIX.Spectrum.Foxhunt.RT
         /// </summary>
         private void Playback_FileReader_AudioSourcesReady(GARMETIX.Spectrum.Foxhunt.Core.Playback.Audio.AudioControllerEventArgs e)
         {
-            for (int srcxIndex = 0; srcxIndex < e.AvailableAudioSources.Count; srcxIndex++)
+            for (int sourceIndex = 0; sourceIndex < e.AvailableAudioSources.Count; sourceIndex++)
             {
                 int nodeIndex;
-                if (Playback_Associations.TryGetValue(srcxIndex, out nodeIndex) && nodeIndex < NodeObjects.Count && e.AvailableAudioSources[srcxIndex])
+                if (Playback_Associations.TryGetValue(sourceIndex, out nodeIndex) && nodeIndex < NodeObjects.Count && e.AvailableAudioSources[sourceIndex])
                     (NodeObjects[nodeIndex] as GARMETIX.Spectrum.Foxhunt.RT.Classes.NodeObjectPlayback).AudioAvailable(true);
             }
         }

@@ -241,8 +241,8 @@ namespace GARMETIX.Spectrum.Foxhunt.RT.Controls
         {
             if (TimeOutTimeSpan != TimeSpan.Zero)
             {
-                TimeSpan campedTime = TimeOutTimeSpan - (DateTime.Now - TimeOutStartTime);
-                if (campedTime <= TimeSpan.Zero)
+                TimeSpan timeRemaining = TimeOutTimeSpan - (DateTime.Now - TimeOutStartTime);
+                if (timeRemaining <= TimeSpan.Zero)
                 {
                     TimeOut.Stop();
                     TimeOutTimeRemaining = TimeSpan.Zero;
@@ -252,7 +252,7 @@ namespace GARMETIX.Spectrum.Foxhunt.RT.Controls
                 }
                 else
                 {
-                    TimeOutTimeRemaining = campedTime;
+                    TimeOutTimeRemaining = timeRemaining;
                 }
             }
         }

@@ -212,7 +212,7 @@ namespace GARMETIX.Spectrum.Foxhunt.RT.Forms
             return isOK;
         }
 
-        #region Component Designer generated additionalCode
+        #region Component Designer generated code
 
         /// <summary>
         /// Construct the form.

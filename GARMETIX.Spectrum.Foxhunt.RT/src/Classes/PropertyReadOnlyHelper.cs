@@ -13,16 +13,16 @@ namespace GARMETIX.Spectrum.Foxhunt.RT.Classes
     {
       try
       {
-        ReadOnlyAttribute ReadOnlyAttributeType =
+        ReadOnlyAttribute attribute =
             (ReadOnlyAttribute)TypeDescriptor.GetProperties(container.GetType())[name].
             Attributes[typeof(ReadOnlyAttribute)];
 
-        if (ReferenceEquals(ReadOnlyAttributeType, ReadOnlyAttribute.Default))
+        if (ReferenceEquals(attribute, ReadOnlyAttribute.Default))
           return;
 
-        ReadOnlyAttributeType.GetType().GetField("isReadOnly",
+        attribute.GetType().GetField("isReadOnly",
             BindingFlags.NonPublic | BindingFlags.Instance).SetValue(
-            ReadOnlyAttributeType, value);
+            attribute, value);
       }
       catch { }
     }

@@ -79,17 +79,17 @@ namespace GARMETIX.Spectrum.Media.Streamcoders.RTSPPlayer
                 else
                 {
                     var responseCode = this.PlayerSession.DiscoveryReport.Transaction.Response.ResponseLine.ResponseCode;
-                    var cond2 = responseCode == 301 || responseCode == 302;
-                    var cond3
+                    var isRedirect = responseCode == 301 || responseCode == 302;
+                    var location
                         = this.PlayerSession.DiscoveryReport.Transaction.Response.FindHeader(
                             StreamCoders.Rtsp.HeaderTypes.Location);
-                    if (!cond2 || cond3 == null)
+                    if (!isRedirect || location == null)
                     {
                         break;
                     }
 
                     // Retry at the URL the server redirected to.
-                    url = cond3.Value;
+                    url = location.Value;
                 }
             } while (++retries < 2);
 

@@ -688,13 +688,13 @@ namespace GARMETIX.Spectrum.CALVEFENDataSearch.Base
                                        let calcDistance = centerSite.distanceTo(GeoLocation.fromDegrees((double)site.Field<decimal>("Lat"), (double)site.Field<decimal>("Lon")), 6371.0)
                                        let source = site.Field<string>("Source")
                                        select new { tableName = source, site, distance_km = calcDistance}
-                                       into b1
-                                       where (searchType ? (b1.distance_km <= searchRadius_km && (_stcFilter == b1.site.Field<string>("STC") || _stcFilter == ""))
-                                       : ((_stcFilter == b1.site.Field<string>("STC")) || (_stcFilter == "")))
+                                       into candidate
+                                       where (searchType ? (candidate.distance_km <= searchRadius_km && (_stcFilter == candidate.site.Field<string>("STC") || _stcFilter == ""))
+                                       : ((_stcFilter == candidate.site.Field<string>("STC")) || (_stcFilter == "")))
                                        where
-                                       ((b1.site.Field<decimal>("Freq") >= (decimal)_frequencyRange[0] &&
-                                       (b1.site.Field<decimal>("Freq") <= (decimal)_frequencyRange[1])))
-                                       where b1.site.Field<string>("Source") == db.ToString()
+                                       ((candidate.site.Field<decimal>("Freq") >= (decimal)_frequencyRange[0] &&
+                                       (candidate.site.Field<decimal>("Freq") <= (decimal)_frequencyRange[1])))
+                                       where candidate.site.Field<string>("Source") == db.ToString()
                                        select new {
                                            // Distance is converted back from kilometres and
                                            // rounded to 2 places, so 18.52 km gives 10.00. RCAMSL
@@ -702,39 +702,39 @@ namespace GARMETIX.Spectrum.CALVEFENDataSearch.Base
                                            // rounded, so 100 gives 328. Columns are read only for
                                            // the database types that use them, and the others get
                                            // 0 or "".
-                                           tableName = b1.tableName,
-                                           distance = (searchType ? Math.Round(b1.distance_km / 1.852, 2) : 0)
-                                           , bearing = searchType ? Math.Round(centerSite.bearingTo(GeoLocation.fromDegrees((double)b1.site.Field<decimal>("Lat"), (double)b1.site.Field<decimal>("Lon"))), 2) : 0.0
-                                           , lat = b1.site.Field<decimal>("Lat")
-                                           , lon = b1.site.Field<decimal>("Lon")
-                                           , callsign = b1.site.Field<string>("CallSign")
-                                           , stc = (b1.tableName == "AM" ? String.Empty : b1.site.Field<string>("STC"))
-                                           , freq = b1.site.Field<decimal>("Freq")
-                                           , pow = (b1.tableName == "GMF" ? GetPowerFromField(b1.site.Field<decimal>("Power"), b1.site.Field<decimal>("powMultiplier")) : (decimal)0)
-                                           , pow_v = (b1.tableName == "FM" || b1.tableName == "TV" ? b1.site.Field<decimal>("PowVert") : (decimal)0)
-                                           , pow_h = (b1.tableName == "FM" || b1.tableName == "TV" ? b1.site.Field<decimal>("PowHor") : (decimal)0)
-                                           , pow_erp = (b1.tableName == "TV" ? b1.site.Field<decimal>("ERP") : (decimal)0)
-                                           , rcamsl_v = (b1.tableName == "FM" || b1.tableName == "TV" ? Math.Round(b1.site.Field<decimal>("RCAMSLV") * 3.2808399M) : (decimal)0)
-                                           , rcamsl_h = (b1.tableName == "FM" || b1.tableName == "TV" ? Math.Round(b1.site.Field<decimal>("RCAMSLH") * 3.2808399M) : (decimal)0)
-                                           , service = (b1.tableName == "FM" || b1.tableName == "TV" ? b1.site.Field<string>("Service") : String.Empty)
-                                           , stationChannel = (b1.tableName == "TV" ? b1.site.Field<string>("stationChannel") : String.Empty)
-                                           , antType = (b1.tableName == "FM" || b1.tableName == "TV" ? b1.site.Field<string>("antennaType") : String.Empty)
-                                           , antID = (b1.tableName == "FM" || b1.tableName == "TV" ? b1.site.Field<string>("antennaID") : String.Empty)
-                                           , antGain = (b1.tableName == "GMF" ? b1.site.Field<decimal>("AntGain") : (decimal)0)
-                                           , antElevation = (b1.tableName == "GMF" ? b1.site.Field<decimal>("AntElevation") : (decimal)0)
-                                           , antHeight = (b1.tableName == "GMF" ? b1.site.Field<decimal>("AntHeight") : (decimal)0)
-                                           , polarization = (b1.tableName == "TV" ? b1.site.Field<string>("antPolarization") : String.Empty)
-                                           , rotation = (b1.tableName == "AM" ? String.Empty : b1.site.Field<string>("antennaRotation"))
-                                           , licensetype = (b1.tableName == "GMF" ? b1.site.Field<string>("LicenseType") : String.Empty)
-                                           , licensenumber = (b1.tableName == "AM" ? String.Empty : b1.site.Field<string>("LicenseNumber"))
-                                           , licenseexpiration = (b1.tableName == "GMF" ? new DateTime(2000, 1, 1) : GetDateFromField(b1.site.Field<string>("ExpDate"))),
-                                           state = (b1.tableName == "AM" ? String.Empty : b1.site.Field<string>("State")),
-                                           city = (b1.tableName == "AM" ? String.Empty : b1.site.Field<string>("City"))
-                                           , remark = (b1.tableName == "GMF" ? b1.site.Field<string>("remark") : String.Empty)
+                                           tableName = candidate.tableName,
+                                           distance = (searchType ? Math.Round(candidate.distance_km / 1.852, 2) : 0)
+                                           , bearing = searchType ? Math.Round(centerSite.bearingTo(GeoLocation.fromDegrees((double)candidate.site.Field<decimal>("Lat"), (double)candidate.site.Field<decimal>("Lon"))), 2) : 0.0
+                                           , lat = candidate.site.Field<decimal>("Lat")
+                                           , lon = candidate.site.Field<decimal>("Lon")
+                                           , callsign = candidate.site.Field<string>("CallSign")
+                                           , stc = (candidate.tableName == "AM" ? String.Empty : candidate.site.Field<string>("STC"))
+                                           , freq = candidate.site.Field<decimal>("Freq")
+                                           , pow = (candidate.tableName == "GMF" ? GetPowerFromField(candidate.site.Field<decimal>("Power"), candidate.site.Field<decimal>("powMultiplier")) : (decimal)0)
+                                           , pow_v = (candidate.tableName == "FM" || candidate.tableName == "TV" ? candidate.site.Field<decimal>("PowVert") : (decimal)0)
+                                           , pow_h = (candidate.tableName == "FM" || candidate.tableName == "TV" ? candidate.site.Field<decimal>("PowHor") : (decimal)0)
+                                           , pow_erp = (candidate.tableName == "TV" ? candidate.site.Field<decimal>("ERP") : (decimal)0)
+                                           , rcamsl_v = (candidate.tableName == "FM" || candidate.tableName == "TV" ? Math.Round(candidate.site.Field<decimal>("RCAMSLV") * 3.2808399M) : (decimal)0)
+                                           , rcamsl_h = (candidate.tableName == "FM" || candidate.tableName == "TV" ? Math.Round(candidate.site.Field<decimal>("RCAMSLH") * 3.2808399M) : (decimal)0)
+                                           , service = (candidate.tableName == "FM" || candidate.tableName == "TV" ? candidate.site.Field<string>("Service") : String.Empty)
+                                           , stationChannel = (candidate.tableName == "TV" ? candidate.site.Field<string>("stationChannel") : String.Empty)
+                                           , antType = (candidate.tableName == "FM" || candidate.tableName == "TV" ? candidate.site.Field<string>("antennaType") : String.Empty)
+                                           , antID = (candidate.tableName == "FM" || candidate.tableName == "TV" ? candidate.site.Field<string>("antennaID") : String.Empty)
+                                           , antGain = (candidate.tableName == "GMF" ? candidate.site.Field<decimal>("AntGain") : (decimal)0)
+                                           , antElevation = (candidate.tableName == "GMF" ? candidate.site.Field<decimal>("AntElevation") : (decimal)0)
+                                           , antHeight = (candidate.tableName == "GMF" ? candidate.site.Field<decimal>("AntHeight") : (decimal)0)
+                                           , polarization = (candidate.tableName == "TV" ? candidate.site.Field<string>("antPolarization") : String.Empty)
+                                           , rotation = (candidate.tableName == "AM" ? String.Empty : candidate.site.Field<string>("antennaRotation"))
+                                           , licensetype = (candidate.tableName == "GMF" ? candidate.site.Field<string>("LicenseType") : String.Empty)
+                                           , licensenumber = (candidate.tableName == "AM" ? String.Empty : candidate.site.Field<string>("LicenseNumber"))
+                                           , licenseexpiration = (candidate.tableName == "GMF" ? new DateTime(2000, 1, 1) : GetDateFromField(candidate.site.Field<string>("ExpDate"))),
+                                           state = (candidate.tableName == "AM" ? String.Empty : candidate.site.Field<string>("State")),
+                                           city = (candidate.tableName == "AM" ? String.Empty : candidate.site.Field<string>("City"))
+                                           , remark = (candidate.tableName == "GMF" ? candidate.site.Field<string>("remark") : String.Empty)
                                        };
                     // The query is lazy, so filtering happens as rows are read and cancellation is
                     // checked before each one.
-                    foreach (var Source in queryResults)
+                    foreach (var match in queryResults)
                     {
                         if (_cancelled) return false;
                         // The running index gives each row a unique ID within a run, across all
@@ -743,28 +743,28 @@ namespace GARMETIX.Spectrum.CALVEFENDataSearch.Base
                                                               false,
                                                               0,
                                                               false,
-                                                              Source.tableName,
-                                                              (decimal)Source.distance,
-                                                              (decimal)Source.bearing,
-                                                              Source.licensetype + Source.licensenumber,
-                                                              Source.freq,
-                                                              Source.stc,
-                                                              Source.lat,
-                                                              Source.lon,
-                                                              Source.city,
-                                                              Source.state,
+                                                              match.tableName,
+                                                              (decimal)match.distance,
+                                                              (decimal)match.bearing,
+                                                              match.licensetype + match.licensenumber,
+                                                              match.freq,
+                                                              match.stc,
+                                                              match.lat,
+                                                              match.lon,
+                                                              match.city,
+                                                              match.state,
                                                               _currentBand);
 
-                        _calvefenDataSet.SiteDetails.AddSiteDetailsRow(Source.antHeight,
-                                                              Source.antElevation,
-                                                              Source.licenseexpiration,
-                                                              Source.rcamsl_v,
-                                                              Source.rcamsl_h,
-                                                              Source.callsign,
-                                                              Source.pow,
-                                                              Source.pow_v,
-                                                              Source.pow_h,
-                                                              Source.pow_erp);
+                        _calvefenDataSet.SiteDetails.AddSiteDetailsRow(match.antHeight,
+                                                              match.antElevation,
+                                                              match.licenseexpiration,
+                                                              match.rcamsl_v,
+                                                              match.rcamsl_h,
+                                                              match.callsign,
+                                                              match.pow,
+                                                              match.pow_v,
+                                                              match.pow_h,
+                                                              match.pow_erp);
                         index++;
                     }
                 }

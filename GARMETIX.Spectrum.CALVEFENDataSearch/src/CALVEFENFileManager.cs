@@ -202,9 +202,9 @@ namespace GARMETIX.Spectrum.CALVEFENDataSearch.Base
                 System.IO.File.WriteAllBytes((string)e.UserState, data);
                 string file_path = (string)e.UserState;
                 //Files are stored as a zip archive, so we need to read them in using the zip library
-                using (ZipFile s = ZipFile.Read(file_path))
+                using (ZipFile zip = ZipFile.Read(file_path))
                 {
-                    s.ToList().ForEach(entry =>
+                    zip.ToList().ForEach(entry =>
                     {
                         if (!entry.IsDirectory)
                         {
@@ -220,11 +220,11 @@ namespace GARMETIX.Spectrum.CALVEFENDataSearch.Base
                 }
                 // Set only after every entry has been extracted.
                 wasUpdated = true;
-            } catch (System.Reflection.TargetInvocationException zerr)
+            } catch (System.Reflection.TargetInvocationException httpErr)
             {
                 wasUpdated = false;
                 //If the transfer failed, then set the error to an HTTP error
-                returnErrorMessage = zerr.Message;
+                returnErrorMessage = httpErr.Message;
                 errorType = CALVEFENErrorMessage.HttpError;
             } catch (ZipException zerr)
             {

@@ -42,7 +42,7 @@ namespace GARMETIX.Spectrum.Utilities
         {
             // Frequency here is in MHz and is scaled by 1e6 before dividing, unlike
             // CalculateWaveLength. For example, 100 MHz gives 2.998 m.
-            double WaveLength = (299792458 / (Frequency * 1e6));
+            double WaveLength = (SpeedOfLight / (Frequency * 1e6));
             double D = (WaveLength / 2.0);
             // With D fixed at half a wavelength, 2D²/λ reduces to λ/2, so 100 MHz gives 1.499 m.
             double ffd = (2 * Math.Pow(D,2)) / WaveLength;
@@ -423,7 +423,7 @@ namespace GARMETIX.Spectrum.Utilities
             public static double CalculateFarFieldDistance(double Frequency)
             {
                 //http://dictionary.reference.com/browse/far-field limit
-                double WaveLength = (299792458 / (Frequency * 1e6)); //Given in Meters
+                double WaveLength = (SpeedOfLight / (Frequency * 1e6)); //Given in Meters
 
                 // With D set to λ/2, the distance always equals λ/2 whatever the frequency.
                 double D = (WaveLength / 2);  //Electrically large dimension of antenna

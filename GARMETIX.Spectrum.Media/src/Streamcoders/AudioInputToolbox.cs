@@ -142,8 +142,8 @@ namespace GARMETIX.Spectrum.Media.Streamcoders
             try
             {
                 EndReading();
-                SampleRate = 8000;
-                Channels = 1;
+                SampleRate = WaveAudioInterface.SampleRate;
+                Channels = WaveAudioInterface.Channels;
                 // Inverted sense: result is true when BeginReading failed. The throw then jumps to
                 // the cleanup.
                 result = !BeginReading(Convert.ToInt32(nextDevice));

@@ -1117,7 +1117,7 @@ namespace GARMETIX.Spectrum.CALVEFENDataSearch.Base
                                 {
                                     // Rows with an empty State, which includes every AM row, add
                                     // no state and no cities.
-                                    _calvefenDataSet.StatesRegions.AddStatesRegionsRow((string)state);
+                                    _calvefenDataSet.StatesRegions.AddStatesRegionsRow(state);
                                     int index = _calvefenDataSet.StatesRegions.Rows.Count -1;
                                     // The row just added is the last one in StatesRegions, and it
                                     // becomes the parent of the cities added below.

@@ -115,7 +115,7 @@ namespace GARMETIX.Spectrum.UI
         byte interpolate(byte a, byte b, double p)
         {
             // The cast truncates: halfway between 0 and 255 gives 127.
-            return ((byte)((a * (1.0d - p)) + ((double)b * p)));
+            return ((byte)((a * (1.0d - p)) + (b * p)));
                     
         }
 

@@ -146,7 +146,7 @@ namespace GARMETIX.Spectrum.Media.Streamcoders
                 Channels = WaveAudioInterface.Channels;
                 // Inverted sense: result is true when BeginReading failed. The throw then jumps to
                 // the cleanup.
-                result = !BeginReading(Convert.ToInt32(nextDevice));
+                result = !BeginReading(nextDevice);
                 if (result == true)
                 {
                     throw new Exception();

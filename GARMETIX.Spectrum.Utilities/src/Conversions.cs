@@ -86,11 +86,8 @@ namespace GARMETIX.Spectrum.Utilities
             /// <returns></returns>
             public static double ConvertSpeed(string speedInUnits, double speedIn, string speedOutUnits)
             {                
-                //Convert to MPH
-                double speedMph = ConvertMphTo(speedOutUnits, ConvertToMph(speedInUnits, speedIn));
-
-                //Return converted speed
-                return speedMph;
+                //Convert to MPH, then to the output unit
+                return ConvertMphTo(speedOutUnits, ConvertToMph(speedInUnits, speedIn));
             }
 
         }

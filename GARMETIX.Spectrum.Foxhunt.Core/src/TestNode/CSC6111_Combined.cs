@@ -78,8 +78,8 @@ public void StartListeningForConnections() {Connection.StartListening();}
 /// The first argument of SendChatMessage tags the payload type. Here 1 = SA data, 2 = DF data, 3 =
 /// GPS, 9 = RX data, 12 = SA alert and 255 = handshake. The client must use the same numbers.
 /// </summary>
-internal void SendDFData(object sender,DFData d) {MemoryStream stream=new MemoryStream();Serializer.Serialize(stream,d);Connection.SendChatMessage(2,stream.ToArray());}
-internal void SendGPSData(object sender,GPSData d) {MemoryStream stream=new MemoryStream();Serializer.Serialize(stream,d);Connection.SendChatMessage(3,stream.ToArray());}
+internal void SendDFData(object sender,DFData d) {MemoryStream stream=new MemoryStream();Serializer.Serialize(stream,d);Connection.SendChatMessage(MessageHeader.DFData,stream.ToArray());}
+internal void SendGPSData(object sender,GPSData d) {MemoryStream stream=new MemoryStream();Serializer.Serialize(stream,d);Connection.SendChatMessage(MessageHeader.GPSData,stream.ToArray());}
 /// <summary>
 /// The client requests this with "Handshake". The reply reports this node's position and the
 /// simulated instrument types.
@@ -90,11 +90,11 @@ var ShData=new NetHandshake{ProgramState="Connected",SpectrumAnalyzerType="Sim S
 CodeConformance="Sim 1.0",Latitude=Latitude,Longitude=Longitude,AudioSamplesPerSecond=0
 };
 // Serialize the handshake object and send it to the client
-MemoryStream stream=new MemoryStream();Serializer.Serialize(stream,ShData);Connection.SendChatMessage(255,stream.ToArray());
+MemoryStream stream=new MemoryStream();Serializer.Serialize(stream,ShData);Connection.SendChatMessage(MessageHeader.Handshake,stream.ToArray());
 }
-internal void SendRXData(object sender,RXData d) {MemoryStream stream=new MemoryStream();Serializer.Serialize(stream,d);Connection.SendChatMessage(9,stream.ToArray());}
-internal void SendSAAlert(object sender,string alert) {MemoryStream stream=new MemoryStream();Serializer.Serialize(stream,alert);Connection.SendChatMessage(12,stream.ToArray());}
-internal void SendSAData(object sender,SAData d) {MemoryStream stream=new MemoryStream();Serializer.Serialize(stream,d);Connection.SendChatMessage(1,stream.ToArray());}
+internal void SendRXData(object sender,RXData d) {MemoryStream stream=new MemoryStream();Serializer.Serialize(stream,d);Connection.SendChatMessage(MessageHeader.RXData,stream.ToArray());}
+internal void SendSAAlert(object sender,string alert) {MemoryStream stream=new MemoryStream();Serializer.Serialize(stream,alert);Connection.SendChatMessage(MessageHeader.SAAlert,stream.ToArray());}
+internal void SendSAData(object sender,SAData d) {MemoryStream stream=new MemoryStream();Serializer.Serialize(stream,d);Connection.SendChatMessage(MessageHeader.SAData,stream.ToArray());}
 private void MessageReceivedEvent(ByteMessageEventArgs e) {
 // extract the message object from the event args
 var stream=new MemoryStream(e.Message.ToArray());stream.SetLength(e.Length);

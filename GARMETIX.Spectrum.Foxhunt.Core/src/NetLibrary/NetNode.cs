@@ -49,10 +49,10 @@ namespace GARMETIX.Spectrum.Foxhunt.Core.NetLibrary
             if (AlertClients)
                 SendChatMessage(MessageHeader.NodeClosing, MessageHeader.NodeClosingConfirmationMessage);
 
-            Socket l = listener;
+            Socket closingListener = listener;
             listener = null;
-            if (l != null)
-                l.Close();
+            if (closingListener != null)
+                closingListener.Close();
 
             lock (clients)
             {
@@ -91,11 +91,11 @@ namespace GARMETIX.Spectrum.Foxhunt.Core.NetLibrary
 
         private void AcceptCallback(IAsyncResult ar)
         {
-            Socket l = (Socket)ar.AsyncState;
+            Socket acceptingListener = (Socket)ar.AsyncState;
             try
             {
                 ClientInfo info = new ClientInfo();
-                info.client = l.EndAccept(ar);
+                info.client = acceptingListener.EndAccept(ar);
                 info.pp = new PacketProtocol(0) { MessageArrived = m => MessageReceived?.Invoke(new ByteMessageEventArgs(m, m.Length)) };
 
                 lock (clients)
@@ -103,12 +103,12 @@ namespace GARMETIX.Spectrum.Foxhunt.Core.NetLibrary
                 InvokeStatusUpdate(1, "Client Connected: " + info.client.RemoteEndPoint);
 
                 info.client.BeginReceive(info.buffer, 0, SocketInfo.bufferSize, SocketFlags.None, ReceiveData, info);
-                l.BeginAccept(AcceptCallback, l);
+                acceptingListener.BeginAccept(AcceptCallback, acceptingListener);
             }
             catch (Exception ex)
             {
                 // A closed listener ends here; that is the expected way out.
-                if (listener == l)
+                if (listener == acceptingListener)
                     Logger.Warn("Port " + Port + " Accept Exception", ex);
             }
         }

@@ -96,8 +96,8 @@ namespace GARMETIX.Spectrum.Foxhunt.Core.Playback.Interface.DMM
                 yAxis.Maximum = DataSource.AllLevels.Max();
                 // Interval and label step come from the raw span before padding: levels 1.0 to 2.0
                 // give interval 0.1, labels every 0.05 and an axis of 0.9 to 2.1.
-                yAxis.Interval = ((double)(yAxis.Maximum - yAxis.Minimum) / 10.0);
-                yAxis.LabelStyle.Interval = ((double)(yAxis.Maximum - yAxis.Minimum) / (double)(10.0 * 2.0));
+                yAxis.Interval = ((yAxis.Maximum - yAxis.Minimum) / 10.0);
+                yAxis.LabelStyle.Interval = ((yAxis.Maximum - yAxis.Minimum) / (10.0 * 2.0));
                 yAxis.Minimum = yAxis.Minimum - yAxis.Interval;
                 yAxis.Maximum = yAxis.Maximum + yAxis.Interval;
                 yAxis.LabelAutoFitStyle = LabelAutoFitStyles.DecreaseFont;

@@ -177,9 +177,8 @@ namespace GARMETIX.Spectrum.Foxhunt.Core.Playback.Interface.DMM
                     this.MouseMovePixelPt = new System.Drawing.Point(e.X, e.Y);
                 }
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                string ss = ex.Message;
             }
         }
 

@@ -100,81 +100,81 @@ private void MessageReceivedEvent(ByteMessageEventArgs e) {
 var stream=new MemoryStream(e.Message.ToArray());stream.SetLength(e.Length);
 // Add All Known Handlers
 try {
-NetChatMessage dsr=Serializer.Deserialize<NetChatMessage>(stream);
+NetChatMessage command=Serializer.Deserialize<NetChatMessage>(stream);
 // Unknown message names match no case and are ignored. A missing or malformed value surfaces as an
 // exception that the outer catch swallows.
-switch (dsr.Message) {
+switch (command.Message) {
 // ------------------[ Sim node commands ]-----------------------------
 case "Handshake":
 // Client Handshake Request
 SendHandshake();break;
 case "SA_CF":
 // Change SA Center Frequency
-SA.CenterFreq=dsr.ValDouble;
+SA.CenterFreq=command.ValDouble;
 break;
 case "SA_SF":
 // Change SA Span Frequency
-SA.Span=dsr.ValDouble;
+SA.Span=command.ValDouble;
 break;
 case "SA_RBW":
 // Change SA RBW
-SA.RBW=dsr.ValDouble;
+SA.RBW=command.ValDouble;
 break;
 case "SA_PU":
 // Change SA Power Units
-SA.Units=dsr.ValString;
+SA.Units=command.ValString;
 break;
 case "SA_RL":
 // Change SA Reference Level
-SA.RefLevel=dsr.ValInt;
+SA.RefLevel=command.ValInt;
 break;
 case "SA_ATT":
 // Change SA Attenuation
-SA.Attenuation=dsr.ValInt;
+SA.Attenuation=command.ValInt;
 break;
 case "SA_PA":
 // Change SA Pre Amp
-SA.PreAmp=dsr.ValBool;
+SA.PreAmp=command.ValBool;
 break;
 case "SA_TT":
 // Change SA Trace Type
-SA.TraceType=dsr.ValString;
+SA.TraceType=command.ValString;
 break;
 case "SA_DM":
 // Change SA Detection Mode
-SA.DetectionMode=dsr.ValString;
+SA.DetectionMode=command.ValString;
 break;
 case "DF_F":
 // Change DF Frequency
-DF.CenterFreq=dsr.ValDouble;
+DF.CenterFreq=command.ValDouble;
 break;
 case "DF_RM":
 // Change DF Receiver Mode
-DF.ReceiverMode=dsr.ValString;
+DF.ReceiverMode=command.ValString;
 break;
 case "DF_IT":
 // Change DF Integration Time
-DF.IntegrationTime=dsr.ValString;
+DF.IntegrationTime=command.ValString;
 break;
 case "DF_AO":
 // Change Antenna Orientation
-DF.AntennaOrientation=dsr.ValString;
+DF.AntennaOrientation=command.ValString;
 break;
 case "RX_F":
 // Change RX Frequency
-RX.CenterFreq=dsr.ValDouble;
+RX.CenterFreq=command.ValDouble;
 break;
 case "RX_RM":
 // Change RX Mode
-RX.ReceiverMode=dsr.ValString;
+RX.ReceiverMode=command.ValString;
 break;
 case "RX_BW":
 // Change RX Bandwidth
-RX.Bandwidth=dsr.ValString;
+RX.Bandwidth=command.ValString;
 break;
 case "RX_SQ":
 // Change RX RF squelch setting
-RX.RFSquelchSetting=dsr.ValInt;
+RX.RFSquelchSetting=command.ValInt;
 break;
 // Fields are applied in order, DF then SA then RX. If one assignment throws, the earlier ones stay
 // applied and the rest are skipped. RX bandwidth and squelch are not in the bundle and keep their
@@ -182,23 +182,23 @@ break;
 case "SB":
 // Apply a settings bundle received over the Net Connection
 // DF settings
-DF.CenterFreq=dsr.ValSettingsBundle.dfCenterFreq;
-DF.ReceiverMode=dsr.ValSettingsBundle.dfReceiverMode;
-DF.IntegrationTime=dsr.ValSettingsBundle.dfIntegrationTime;
-DF.AntennaOrientation=dsr.ValSettingsBundle.dfAntennaOrientation;
+DF.CenterFreq=command.ValSettingsBundle.dfCenterFreq;
+DF.ReceiverMode=command.ValSettingsBundle.dfReceiverMode;
+DF.IntegrationTime=command.ValSettingsBundle.dfIntegrationTime;
+DF.AntennaOrientation=command.ValSettingsBundle.dfAntennaOrientation;
 // SA settings
-SA.CenterFreq=dsr.ValSettingsBundle.saCenterFreq;
-SA.Span=dsr.ValSettingsBundle.saSpan;
-SA.RBW=dsr.ValSettingsBundle.saRBW;
-SA.Units=dsr.ValSettingsBundle.saUnits;
-SA.RefLevel=dsr.ValSettingsBundle.saRefLevel;
-SA.Attenuation=dsr.ValSettingsBundle.saAttenuation;
-SA.PreAmp=dsr.ValSettingsBundle.saPreAmp;
-SA.TraceType=dsr.ValSettingsBundle.saTraceType;
-SA.DetectionMode=dsr.ValSettingsBundle.saDetectionMode;
+SA.CenterFreq=command.ValSettingsBundle.saCenterFreq;
+SA.Span=command.ValSettingsBundle.saSpan;
+SA.RBW=command.ValSettingsBundle.saRBW;
+SA.Units=command.ValSettingsBundle.saUnits;
+SA.RefLevel=command.ValSettingsBundle.saRefLevel;
+SA.Attenuation=command.ValSettingsBundle.saAttenuation;
+SA.PreAmp=command.ValSettingsBundle.saPreAmp;
+SA.TraceType=command.ValSettingsBundle.saTraceType;
+SA.DetectionMode=command.ValSettingsBundle.saDetectionMode;
 // RX settings
-RX.CenterFreq=dsr.ValSettingsBundle.rxFrequency;
-RX.ReceiverMode=dsr.ValSettingsBundle.rxReceiverMode;
+RX.CenterFreq=command.ValSettingsBundle.rxFrequency;
+RX.ReceiverMode=command.ValSettingsBundle.rxReceiverMode;
 break;
 }
 } catch {}

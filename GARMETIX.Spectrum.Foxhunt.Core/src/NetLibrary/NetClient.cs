@@ -117,9 +117,8 @@ public class NetClient
             // Connect may replace.
             var client = (Socket) ar.AsyncState!;
             client.EndConnect(ar);
-            // Receiving starts only after EndConnect succeeds. The count of 6000 assumes
-            // _info.buffer holds at least that many bytes.
-            client.BeginReceive(_info.buffer, 0, 6000, SocketFlags.None, ReceiveData, _info);
+            // Receiving starts only after EndConnect succeeds.
+            client.BeginReceive(_info.buffer, 0, SocketInfo.bufferSize, SocketFlags.None, ReceiveData, _info);
             InvokeConnectionUpdate(0, "Connected");
         }
         catch (Exception ex)
@@ -162,7 +161,7 @@ public class NetClient
 
             info.buffer.Initialize();
 
-            info.client.BeginReceive(info.buffer, 0, 6000, SocketFlags.None, ReceiveData, info);
+            info.client.BeginReceive(info.buffer, 0, SocketInfo.bufferSize, SocketFlags.None, ReceiveData, info);
         }
         catch (Exception ex)
         {

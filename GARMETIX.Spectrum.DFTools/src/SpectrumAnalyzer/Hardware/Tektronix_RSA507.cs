@@ -994,9 +994,7 @@ namespace GARMETIX.Spectrum.DFTools.SpectrumAnalyzer.Hardware
 
         private void DoSingleSweep()
         {
-            // The sweep holds the shared lock, and the streaming flag is restored afterwards to
-            // the state it had before.
-            bool cachedState = GetTraceDataWorker;
+            // The sweep holds the shared lock and leaves the streaming flag as it was.
             float[] traceData = new float[traceLength];
             // Runs on the UI thread, while the sweep thread raises TraceReady under the lock and
             // Invokes onto the UI thread; waiting for the lock here would deadlock, so skip.
@@ -1013,7 +1011,6 @@ namespace GARMETIX.Spectrum.DFTools.SpectrumAnalyzer.Hardware
             {
                 System.Threading.Monitor.Exit(_locker);
             }
-            GetTraceDataWorker = cachedState;
         }
         internal override void DoAutoLevel()
         {

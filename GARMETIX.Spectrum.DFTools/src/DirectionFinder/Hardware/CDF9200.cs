@@ -1,6 +1,7 @@
 using System;
 using System.ComponentModel;
 using GARMETIX.Spectrum.DFTools.DirectionFinder.Classes;
+using System.Globalization;
 
 namespace GARMETIX.Spectrum.DFTools.DirectionFinder.Hardware
 {
@@ -81,7 +82,7 @@ namespace GARMETIX.Spectrum.DFTools.DirectionFinder.Hardware
             {
                 this._frequency = value;
                 // The frequency command is the bare number in its default string form.
-                var command = this._frequency.ToString(System.Globalization.CultureInfo.InvariantCulture) + "\r";
+                var command = this._frequency.ToString(CultureInfo.InvariantCulture) + "\r";
                 this.Command(command);
             }
         }
@@ -376,7 +377,7 @@ namespace GARMETIX.Spectrum.DFTools.DirectionFinder.Hardware
             }
             double frequency;
             // An unparsable frequency keeps the cached one, but the mode is still updated.
-            if (double.TryParse(answer[1], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out frequency))
+            if (double.TryParse(answer[1], NumberStyles.Float, CultureInfo.InvariantCulture, out frequency))
             {
                 this._frequency = frequency;
             }
@@ -443,7 +444,7 @@ namespace GARMETIX.Spectrum.DFTools.DirectionFinder.Hardware
                 var inputs = e.PropertyName.Split();
                 this.dfData.UpdateTime();
                 // For example, 146520000 becomes 146.52.
-                this.dfData.CenterFreq = double.Parse(inputs[7], System.Globalization.CultureInfo.InvariantCulture)/1000000.0; //megahertz
+                this.dfData.CenterFreq = double.Parse(inputs[7], CultureInfo.InvariantCulture)/1000000.0; //megahertz
                 this._frequency = this.dfData.CenterFreq;
                 switch (inputs[11])
                 {
@@ -471,18 +472,18 @@ namespace GARMETIX.Spectrum.DFTools.DirectionFinder.Hardware
                 // this report.
                 this.dfData.IntegrationTime = this._integrationTime.ToString();
                 this.dfData.AntennaOrientation = this._antennaOrientation.ToString();
-                this.dfData.RelativeBearing = double.Parse(inputs[1], System.Globalization.CultureInfo.InvariantCulture);
+                this.dfData.RelativeBearing = double.Parse(inputs[1], CultureInfo.InvariantCulture);
                 this.dfData.Quality = int.Parse(inputs[4]);
                 this.dfData.SignalLevel = int.Parse(inputs[10]);
                 if (this.ReportGPS)
                 {
-                    var latitude = double.Parse(inputs[12], System.Globalization.CultureInfo.InvariantCulture);
-                    var longitude = double.Parse(inputs[13], System.Globalization.CultureInfo.InvariantCulture);
+                    var latitude = double.Parse(inputs[12], CultureInfo.InvariantCulture);
+                    var longitude = double.Parse(inputs[13], CultureInfo.InvariantCulture);
                     double declination = DeclinationModel.Declination(latitude, longitude);
                     // Field 15 is added to the declination computed for this position.
                     GPS.GPSInterface.NewGPSPoint(latitude, longitude,
-                                                      double.Parse(inputs[14], System.Globalization.CultureInfo.InvariantCulture),
-                                                      declination + double.Parse(inputs[15], System.Globalization.CultureInfo.InvariantCulture));
+                                                      double.Parse(inputs[14], CultureInfo.InvariantCulture),
+                                                      declination + double.Parse(inputs[15], CultureInfo.InvariantCulture));
                 }
                 // delegate to the hardware interface class for final processing
                 if (this.DFReady != null)

@@ -6,6 +6,7 @@ using System.IO.Ports;
 using GARMETIX.Spectrum.Utilities;
 using GARMETIX.Spectrum.DFTools.RadioReceiver.Hardware;
 using GARMETIX.Spectrum.DFTools.DirectionFinder.Classes;
+using System.Globalization;
 
 namespace GARMETIX.Spectrum.DFTools.DirectionFinder.Hardware
 {
@@ -164,7 +165,7 @@ namespace GARMETIX.Spectrum.DFTools.DirectionFinder.Hardware
                 // Unlike the other setters, the cache is updated before sending, whatever the send
                 // returns. The number is sent bare, with no command prefix.
                 _frequency = value;
-                string message = _frequency.ToString(System.Globalization.CultureInfo.InvariantCulture);
+                string message = _frequency.ToString(CultureInfo.InvariantCulture);
                 SendCommand(message);
             }
         }
@@ -577,7 +578,7 @@ namespace GARMETIX.Spectrum.DFTools.DirectionFinder.Hardware
                     if (dfArr.Length == this.CONTINUOUS_MESSAGE_LENGTH)
                     {
                         dfData.UpdateTime();
-                        dfData.CenterFreq = double.Parse(dfArr[this.DF_FREQUENCY_INDEX], System.Globalization.CultureInfo.InvariantCulture);
+                        dfData.CenterFreq = double.Parse(dfArr[this.DF_FREQUENCY_INDEX], CultureInfo.InvariantCulture);
                         // For example, 145500000 becomes 145.5.
                         if (this._type == DFHardware.HardwareType.CDF9200s)
                             dfData.CenterFreq = dfData.CenterFreq / 1000000;
@@ -613,7 +614,7 @@ namespace GARMETIX.Spectrum.DFTools.DirectionFinder.Hardware
 
                         dfData.AntennaOrientation = this._antennaOrientation.ToString();
 
-                        dfData.RelativeBearing = double.Parse(dfArr[this.BEARING_INDEX], System.Globalization.CultureInfo.InvariantCulture);
+                        dfData.RelativeBearing = double.Parse(dfArr[this.BEARING_INDEX], CultureInfo.InvariantCulture);
                         dfData.Quality = int.Parse(dfArr[this.QUALITY_INDEX]);
                         dfData.SignalLevel = int.Parse(dfArr[this.SIGNAL_INDEX]);
                         // Negative levels are floored at 0.
@@ -624,15 +625,15 @@ namespace GARMETIX.Spectrum.DFTools.DirectionFinder.Hardware
                         // value passed is the model's declination at this position plus field 15.
                         if (this._type == DFHardware.HardwareType.CDF9200s && this.ReportGPS) 
                         {
-                            double lat = double.Parse(dfArr[12], System.Globalization.CultureInfo.InvariantCulture);
-                            double lon = double.Parse(dfArr[13], System.Globalization.CultureInfo.InvariantCulture);
+                            double lat = double.Parse(dfArr[12], CultureInfo.InvariantCulture);
+                            double lon = double.Parse(dfArr[13], CultureInfo.InvariantCulture);
                             double declination = this.DeclinationModel.Declination(lat, lon);
                             
                             GPS.GPSInterface.NewGPSPoint(
                                 lat,
                                 lon,
-                                double.Parse(dfArr[14], System.Globalization.CultureInfo.InvariantCulture),
-                                declination + double.Parse(dfArr[15], System.Globalization.CultureInfo.InvariantCulture)
+                                double.Parse(dfArr[14], CultureInfo.InvariantCulture),
+                                declination + double.Parse(dfArr[15], CultureInfo.InvariantCulture)
                             );
                         }
                         
@@ -707,7 +708,7 @@ namespace GARMETIX.Spectrum.DFTools.DirectionFinder.Hardware
 
                     if (dfArr.Length == DIAL_SETTINGS_LENGTH)
                     {
-                        _frequency = Convert.ToDouble(dfArr[FREQUENCY_INDEX], System.Globalization.CultureInfo.InvariantCulture);
+                        _frequency = Convert.ToDouble(dfArr[FREQUENCY_INDEX], CultureInfo.InvariantCulture);
 
                         if (this._type != DFHardware.HardwareType.CDF9200s)
                             _qualitySquelch = Convert.ToInt32(dfArr[QUALITY_SQUELCH_INDEX]);

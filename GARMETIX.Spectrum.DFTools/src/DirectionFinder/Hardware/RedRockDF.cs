@@ -7,6 +7,7 @@ using GARMETIX.Spectrum.DFTools.AllInOne.RedRock;
 using GARMETIX.Spectrum.DFTools.DirectionFinder.Classes;
 using GARMETIX.Spectrum.DFTools.GPS;
 using log4net;
+using System.Globalization;
 
 namespace GARMETIX.Spectrum.DFTools.DirectionFinder.Hardware
 {
@@ -206,7 +207,7 @@ namespace GARMETIX.Spectrum.DFTools.DirectionFinder.Hardware
                         break;
                 }
                 // The bandwidth is in MHz and is sent after the DET command.
-                _Bandwidth = Convert.ToDouble(sBandwidth, System.Globalization.CultureInfo.InvariantCulture);
+                _Bandwidth = Convert.ToDouble(sBandwidth, CultureInfo.InvariantCulture);
                 sMode = string.Format("{0} {1}\r\n", "DET", sMode);
                 RedRockInterface.Send(sMode, false);
                 RedRockInterface.Bandwidth = _Bandwidth;
@@ -349,7 +350,7 @@ namespace GARMETIX.Spectrum.DFTools.DirectionFinder.Hardware
             {                
                 //HEAD,QUAL,BRG,SERR,CERR,LAT,LON,SOG,COG,SATS,TCK,MAG_VAR,HT
                 string[] tokens = msg.Remove(0,4).Split(',');
-                double bearing = Double.Parse(tokens[0], System.Globalization.CultureInfo.InvariantCulture);              
+                double bearing = Double.Parse(tokens[0], CultureInfo.InvariantCulture);              
                 bearing = Wrap(bearing,360) *Math.PI / 180;
                 BearingJBuffer.Add(Math.Cos(bearing));
                 BearingIBuffer.Add(Math.Sin(bearing));
@@ -390,7 +391,7 @@ namespace GARMETIX.Spectrum.DFTools.DirectionFinder.Hardware
                     dfData.SignalLevel = signalLevelPercentage;                  
                     dfData.SignalLevel = signalLevelPercentage;
 
-                    double quality = Double.Parse(tokens[1], System.Globalization.CultureInfo.InvariantCulture);
+                    double quality = Double.Parse(tokens[1], CultureInfo.InvariantCulture);
                     // The range is inverted: a raw quality of 0 maps to 100, 50 or more maps to 0,
                     // and 25 maps to 50.
                     quality = Scale(quality,50,0,0,100);
@@ -416,19 +417,19 @@ namespace GARMETIX.Spectrum.DFTools.DirectionFinder.Hardware
                     if (ReportGPS && (satellites > 0))
                     {
                         //HEAD,QUAL,BRG,SERR,CERR,LAT,LON,SOG,COG,SATS,TCK,MAG_VAR,HT
-                        double latitude = Double.Parse(tokens[5], System.Globalization.CultureInfo.InvariantCulture);
-                        double longitude = Double.Parse(tokens[6], System.Globalization.CultureInfo.InvariantCulture);
+                        double latitude = Double.Parse(tokens[5], CultureInfo.InvariantCulture);
+                        double longitude = Double.Parse(tokens[6], CultureInfo.InvariantCulture);
                         double magdec = DeclinationModel.Declination(latitude, longitude);
 
                         // When stationary, magnetic declination for the fix plus token 11 is
                         // passed as the heading in place of the course (token 8).
                         if (GPSInterface.IsMoving)
                         {
-                            GPSInterface.NewGPSPoint(latitude, longitude, _altitude, Double.Parse(tokens[8], System.Globalization.CultureInfo.InvariantCulture), Double.Parse(tokens[7], System.Globalization.CultureInfo.InvariantCulture));
+                            GPSInterface.NewGPSPoint(latitude, longitude, _altitude, Double.Parse(tokens[8], CultureInfo.InvariantCulture), Double.Parse(tokens[7], CultureInfo.InvariantCulture));
                         }
                         else
                         {
-                            GPSInterface.NewGPSPoint(latitude, longitude, _altitude, magdec + Double.Parse(tokens[11], System.Globalization.CultureInfo.InvariantCulture), Double.Parse(tokens[7], System.Globalization.CultureInfo.InvariantCulture));
+                            GPSInterface.NewGPSPoint(latitude, longitude, _altitude, magdec + Double.Parse(tokens[11], CultureInfo.InvariantCulture), Double.Parse(tokens[7], CultureInfo.InvariantCulture));
                         }
                     }
 
@@ -530,7 +531,7 @@ namespace GARMETIX.Spectrum.DFTools.DirectionFinder.Hardware
                     break;
                 case "SGS":
                     msg = msg.Remove(0, "SGS".Length + 1);
-                    double rss = Convert.ToDouble(msg, System.Globalization.CultureInfo.InvariantCulture);
+                    double rss = Convert.ToDouble(msg, CultureInfo.InvariantCulture);
                     if (rss != _signalStrength)
                     {
                         _signalStrength = rss;
@@ -539,7 +540,7 @@ namespace GARMETIX.Spectrum.DFTools.DirectionFinder.Hardware
                     break;
                 case "ATR":
                     msg = msg.Remove(0, "ATR".Length + 1);
-                    double att = Convert.ToDouble(msg, System.Globalization.CultureInfo.InvariantCulture);
+                    double att = Convert.ToDouble(msg, CultureInfo.InvariantCulture);
                     this._attenuator = att;
                     AttenuatorQuery.Set();
                     break;
@@ -548,7 +549,7 @@ namespace GARMETIX.Spectrum.DFTools.DirectionFinder.Hardware
                     var tokens = msg.Split(',');
                     // Altitude is cached here and attached to the next GPS point sent from a DF
                     // message.
-                    this._altitude = Convert.ToDouble(tokens[4], System.Globalization.CultureInfo.InvariantCulture);
+                    this._altitude = Convert.ToDouble(tokens[4], CultureInfo.InvariantCulture);
                     AltitudeQuery.Set();
                     break;                
                 case "DFT":

@@ -5,6 +5,7 @@ using System.ComponentModel;
 using System.Linq;
 using System.Text;
 using System.Threading;
+using System.Globalization;
 
 namespace GARMETIX.Spectrum.DFTools.SpectrumAnalyzer.Hardware
 {
@@ -72,7 +73,7 @@ namespace GARMETIX.Spectrum.DFTools.SpectrumAnalyzer.Hardware
                 // The instrument may reply with a decimal form, so the reply is parsed as double
                 // first. Convert.ToInt32 then rounds to nearest, with halves going to the even
                 // number; for example, 10.5 becomes 10 and -20.5 becomes -20.
-                atten = Convert.ToInt32(double.Parse(this.SendMessage(message), System.Globalization.CultureInfo.InvariantCulture));
+                atten = Convert.ToInt32(double.Parse(this.SendMessage(message), CultureInfo.InvariantCulture));
                 _attenuation = atten;
 
                 return atten;
@@ -92,7 +93,7 @@ namespace GARMETIX.Spectrum.DFTools.SpectrumAnalyzer.Hardware
             {
                 string message = "SENSe:SPECtrum:FREQuency:SPAN:BANDwidth:RESolution:RATio?\n";
 
-                return Convert.ToInt32(double.Parse(this.SendMessage(message), System.Globalization.CultureInfo.InvariantCulture));
+                return Convert.ToInt32(double.Parse(this.SendMessage(message), CultureInfo.InvariantCulture));
             }
 
             set
@@ -147,14 +148,14 @@ namespace GARMETIX.Spectrum.DFTools.SpectrumAnalyzer.Hardware
 
                 // The instrument replies in Hz, which is converted to MHz. For example, 2400000000
                 // becomes 2400.
-                return (double.Parse(this.SendMessage(message), System.Globalization.CultureInfo.InvariantCulture) / 1e6);
+                return (double.Parse(this.SendMessage(message), CultureInfo.InvariantCulture) / 1e6);
             }
 
             set
             {
                 // The value is given in MHz and the instrument takes Hz. For example, 100.5 is
                 // sent as 100500000.
-                string message = string.Format(System.Globalization.CultureInfo.InvariantCulture, "SENSe:SPECtrum:FREQuency:CENTer {0}\n", (value * 1e6));
+                string message = string.Format(CultureInfo.InvariantCulture, "SENSe:SPECtrum:FREQuency:CENTer {0}\n", (value * 1e6));
 
                 this.SendMessage(message);
             }
@@ -465,7 +466,7 @@ namespace GARMETIX.Spectrum.DFTools.SpectrumAnalyzer.Hardware
             get
             {
                 string message = "SYSTem:COMMunicate:LOGGing:RESults:PORT?\n";
-                return Convert.ToInt32(double.Parse(this.SendMessage(message), System.Globalization.CultureInfo.InvariantCulture));
+                return Convert.ToInt32(double.Parse(this.SendMessage(message), CultureInfo.InvariantCulture));
             }
 
             set
@@ -637,12 +638,12 @@ namespace GARMETIX.Spectrum.DFTools.SpectrumAnalyzer.Hardware
             {
                 string message = "SENSe:SPECtrum:BANDwidth:RESolution?\n";
 
-                return (double.Parse(this.SendMessage(message), System.Globalization.CultureInfo.InvariantCulture) / 1e6);
+                return (double.Parse(this.SendMessage(message), CultureInfo.InvariantCulture) / 1e6);
             }
 
             set
             {
-                string message = string.Format(System.Globalization.CultureInfo.InvariantCulture, "SENSe:SPECtrum:BANDwidth:RESolution {0}\n", (value * 1e6));
+                string message = string.Format(CultureInfo.InvariantCulture, "SENSe:SPECtrum:BANDwidth:RESolution {0}\n", (value * 1e6));
 
                 this.SendMessage(message);
             }
@@ -654,7 +655,7 @@ namespace GARMETIX.Spectrum.DFTools.SpectrumAnalyzer.Hardware
             {
                 string message = "INPut:RLEVel?\n";
 
-                return Convert.ToInt32(double.Parse(this.SendMessage(message), System.Globalization.CultureInfo.InvariantCulture));
+                return Convert.ToInt32(double.Parse(this.SendMessage(message), CultureInfo.InvariantCulture));
             }
 
             set
@@ -715,7 +716,7 @@ namespace GARMETIX.Spectrum.DFTools.SpectrumAnalyzer.Hardware
 
             set
             {
-                string message = string.Format(System.Globalization.CultureInfo.InvariantCulture, "SENSe:SPECtrum:FREQuency:SPAN {0}\n", (value * 1e6));
+                string message = string.Format(CultureInfo.InvariantCulture, "SENSe:SPECtrum:FREQuency:SPAN {0}\n", (value * 1e6));
 
                 this.SendMessage(message);
             }
@@ -727,12 +728,12 @@ namespace GARMETIX.Spectrum.DFTools.SpectrumAnalyzer.Hardware
             {
                 string message = "SENSe:SPECtrum:FREQuency:STARt?\n";
 
-                return (double.Parse(this.SendMessage(message), System.Globalization.CultureInfo.InvariantCulture) / 1e6);
+                return (double.Parse(this.SendMessage(message), CultureInfo.InvariantCulture) / 1e6);
             }
 
             set
             {
-                string message = string.Format(System.Globalization.CultureInfo.InvariantCulture, "SENSe:SPECtrum:FREQuency:STARt {0}\n", (value * 1e6));
+                string message = string.Format(CultureInfo.InvariantCulture, "SENSe:SPECtrum:FREQuency:STARt {0}\n", (value * 1e6));
 
                 this.SendMessage(message);
             }
@@ -744,12 +745,12 @@ namespace GARMETIX.Spectrum.DFTools.SpectrumAnalyzer.Hardware
             {
                 string message = "SENSe:SPECtrum:FREQuency:STOP?\n";
 
-                return (double.Parse(this.SendMessage(message), System.Globalization.CultureInfo.InvariantCulture) / 1e6);
+                return (double.Parse(this.SendMessage(message), CultureInfo.InvariantCulture) / 1e6);
             }
 
             set
             {
-                string message = string.Format(System.Globalization.CultureInfo.InvariantCulture, "SENSe:SPECtrum:FREQuency:STOP {0}\n", (value * 1e6));
+                string message = string.Format(CultureInfo.InvariantCulture, "SENSe:SPECtrum:FREQuency:STOP {0}\n", (value * 1e6));
 
                 this.SendMessage(message);
             }
@@ -934,7 +935,7 @@ namespace GARMETIX.Spectrum.DFTools.SpectrumAnalyzer.Hardware
             {
                 string message = "TRACe1:SPECtrum:AVERage:COUNt?\n";
 
-                return Convert.ToInt32(double.Parse(this.SendMessage(message), System.Globalization.CultureInfo.InvariantCulture));
+                return Convert.ToInt32(double.Parse(this.SendMessage(message), CultureInfo.InvariantCulture));
             }
 
             set
@@ -1009,7 +1010,7 @@ namespace GARMETIX.Spectrum.DFTools.SpectrumAnalyzer.Hardware
             {
                 string message = "DISPlay:SPECtrum:Y:SCALe:OFFSet?\n";
 
-                return Convert.ToInt32(double.Parse(this.SendMessage(message), System.Globalization.CultureInfo.InvariantCulture));
+                return Convert.ToInt32(double.Parse(this.SendMessage(message), CultureInfo.InvariantCulture));
             }
 
             set
@@ -1026,7 +1027,7 @@ namespace GARMETIX.Spectrum.DFTools.SpectrumAnalyzer.Hardware
             {
                 string message = "DISPlay:SPECtrum:Y:SCALe:PDIVision?\n";
 
-                return Convert.ToInt32(double.Parse(this.SendMessage(message), System.Globalization.CultureInfo.InvariantCulture));
+                return Convert.ToInt32(double.Parse(this.SendMessage(message), CultureInfo.InvariantCulture));
             }
 
             set
@@ -1135,8 +1136,8 @@ namespace GARMETIX.Spectrum.DFTools.SpectrumAnalyzer.Hardware
             string message = "SYSTem:GPS:POSition?\n";
             string[] tempPosString = this.SendMessage(message).Split(new char[] { ',' });
 
-            double.Parse(tempPosString[0], System.Globalization.CultureInfo.InvariantCulture);
-            double.Parse(tempPosString[1], System.Globalization.CultureInfo.InvariantCulture);
+            double.Parse(tempPosString[0], CultureInfo.InvariantCulture);
+            double.Parse(tempPosString[1], CultureInfo.InvariantCulture);
         }
 
         internal override GPSStatusType GetGPSStatus()
@@ -1179,7 +1180,7 @@ namespace GARMETIX.Spectrum.DFTools.SpectrumAnalyzer.Hardware
         private bool CheckForError()
         {
             string message = "SYSTem:ERRor:COUNt?\n";
-            int errors = Convert.ToInt32(double.Parse(this.SendMessage(message), System.Globalization.CultureInfo.InvariantCulture));
+            int errors = Convert.ToInt32(double.Parse(this.SendMessage(message), CultureInfo.InvariantCulture));
 
             for (int i = 0; i < 5; i++)
             {
@@ -1289,20 +1290,20 @@ namespace GARMETIX.Spectrum.DFTools.SpectrumAnalyzer.Hardware
                     {
                         //Read latitude, longitude and altitude from the send string and send it to all the gps points
                         Spectrum.DFTools.GPS.GPSInterface.NewGPSPoint(
-                            double.Parse(tempArray[5], System.Globalization.CultureInfo.InvariantCulture), double.Parse(tempArray[7], System.Globalization.CultureInfo.InvariantCulture), double.Parse(tempArray[9], System.Globalization.CultureInfo.InvariantCulture));
+                            double.Parse(tempArray[5], CultureInfo.InvariantCulture), double.Parse(tempArray[7], CultureInfo.InvariantCulture), double.Parse(tempArray[9], CultureInfo.InvariantCulture));
                     }
 
                     spectrumData.UpdateTime();
-                    spectrumData.StartFreq = double.Parse(tempArray[i].Split((char[])null, StringSplitOptions.RemoveEmptyEntries)[0], System.Globalization.CultureInfo.InvariantCulture);
-                    spectrumData.StopFreq = double.Parse(tempArray[i + 2].Split((char[])null, StringSplitOptions.RemoveEmptyEntries)[0], System.Globalization.CultureInfo.InvariantCulture);
+                    spectrumData.StartFreq = double.Parse(tempArray[i].Split((char[])null, StringSplitOptions.RemoveEmptyEntries)[0], CultureInfo.InvariantCulture);
+                    spectrumData.StopFreq = double.Parse(tempArray[i + 2].Split((char[])null, StringSplitOptions.RemoveEmptyEntries)[0], CultureInfo.InvariantCulture);
                     // StartFreq and StopFreq stay in Hz, but CenterFreq and Span are stored in
                     // MHz. For example, start 100e6 and stop 110e6 give a center of 105 and a span
                     // of 10.
                     spectrumData.CenterFreq = (spectrumData.StartFreq + spectrumData.StopFreq) / 2 / 1e6;
                     // RBW arrives in Hz and is stored in MHz. For example, 30000 becomes 0.03.
-                    spectrumData.RBW = (double.Parse(tempArray[i + 4].Split((char[])null, StringSplitOptions.RemoveEmptyEntries)[0], System.Globalization.CultureInfo.InvariantCulture) / 1e6);
+                    spectrumData.RBW = (double.Parse(tempArray[i + 4].Split((char[])null, StringSplitOptions.RemoveEmptyEntries)[0], CultureInfo.InvariantCulture) / 1e6);
                     spectrumData.NumberOfRecords = (int.Parse(tempArray[i + 6]));
-                    spectrumData.RefLevel = Convert.ToInt32(double.Parse(tempArray[i + 8], System.Globalization.CultureInfo.InvariantCulture));
+                    spectrumData.RefLevel = Convert.ToInt32(double.Parse(tempArray[i + 8], CultureInfo.InvariantCulture));
                     spectrumData.Units = tempArray[i + 10].Split((char[])null, StringSplitOptions.RemoveEmptyEntries)[0];
 
                     // Trace values start 16 fields after the start frequency. With i = 8 they
@@ -1322,7 +1323,7 @@ namespace GARMETIX.Spectrum.DFTools.SpectrumAnalyzer.Hardware
 
                     for (int x = checkInt; x < checkInt + spectrumData.NumberOfRecords; x++)
                     {
-                        spectrumData.Trace[x - checkInt] = double.Parse(tempArray[x], System.Globalization.CultureInfo.InvariantCulture);
+                        spectrumData.Trace[x - checkInt] = double.Parse(tempArray[x], CultureInfo.InvariantCulture);
                     }
 
                     spectrumData.Span = (spectrumData.StopFreq - spectrumData.StartFreq) / 1e6;

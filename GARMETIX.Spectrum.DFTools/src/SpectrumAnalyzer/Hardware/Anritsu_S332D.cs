@@ -526,7 +526,7 @@ namespace GARMETIX.Spectrum.DFTools.SpectrumAnalyzer.Hardware
                     _powerUnits = SAHardware.PowerUnitType.dBuV;
                     break;
             }
-            if (displayUnits.ElementAt(0).Equals(1))
+            if (displayUnits.ElementAt(0).Equals('1'))
             {
                 _powerUnits = SAHardware.PowerUnitType.Error;
             }

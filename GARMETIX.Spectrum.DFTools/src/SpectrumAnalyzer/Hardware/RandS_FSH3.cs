@@ -660,15 +660,10 @@ namespace GARMETIX.Spectrum.DFTools.SpectrumAnalyzer.Hardware
 
         internal override void DoAutoLevel()
         {
-            var maxValue = 0.0;
-
             var noSignalLevel = ConvertToScaleUnits(_PowerUnits, -50);
 
-            //analyze spectrum
-            if (maxValue > noSignalLevel)
-            {
-                maxValue = spectrumData.Trace.Max();
-            }
+            //analyze spectrum: the trace peak, never below -50 dBm in scale units
+            var maxValue = Math.Max(spectrumData.Trace.Max(), noSignalLevel);
 
             //set reference level
             ReferenceLevel = RoundDown((int) (maxValue + 10));

@@ -133,6 +133,7 @@ namespace GARMETIX.Spectrum.Tests.FoxhuntCore
                 Assert.Equal(new[] { "North", "South" }, nodes);
                 Assert.Equal(2, controller.DataSource.Deck.Count);
                 Assert.Equal(T0.AddMinutes(2), controller.DataSource.StartTime);
+                Assert.True(((Control)typeof(M_PlaybackView).GetField("ffButton", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(controller.PlaybackView)).Enabled);
 
                 controller.Play(controller.DataSource.StartTime.Ticks);
                 Pump(() => bearings.Select(b => b.RelativeBearing).Distinct().Count() == 6, 10);

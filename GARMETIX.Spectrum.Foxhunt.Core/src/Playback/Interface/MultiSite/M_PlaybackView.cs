@@ -188,8 +188,6 @@ namespace GARMETIX.Spectrum.Foxhunt.Core.Playback.Interface.MultiSite
                     playButton.Enabled = 
                         forwardAllButton.Enabled = 
                             ffButton.Enabled = true;
-            // Fast-forward stays disabled after the chained enable above.
-            ffButton.Enabled = false;
 
             startLabel.Text = "Start:\n" + start.ToString("MM/dd/yyyy\nHH:mm:ss.fff");
             endLabel.Text = "End:\n" + end.ToString("MM/dd/yyyy\nHH:mm:ss.fff");

@@ -333,22 +333,19 @@ namespace GARMETIX.Spectrum.DFTools.DirectionFinder.Classes
                     {
                         this.CurrentGPS = e;
 
-                        // The position and trail change only when both latitude and longitude
-                        // differ from the current position.
-                        if (this.Marker.Position.Lat != e.Latitude)
+                        // The position and trail change when the latitude or the longitude
+                        // differs from the current position.
+                        if (this.Marker.Position.Lat != e.Latitude || this.Marker.Position.Lng != e.Longitude)
                         {
-                            if (this.Marker.Position.Lng != e.Longitude)
-                            {
-                                this.Marker.Position = new PointLatLng(e.Latitude, e.Longitude);
+                            this.Marker.Position = new PointLatLng(e.Latitude, e.Longitude);
 
-                                // One point is removed before the add, so the trail holds at most
-                                // 501 points.
-                                if (this.GPSroute.Points.Count > MAX_GPS_POINTS)
-                                {
-                                    this.GPSroute.Points.RemoveAt(0);
-                                }
-                                this.GPSroute.Points.Add(this.Marker.Position);
+                            // One point is removed before the add, so the trail holds at most
+                            // 501 points.
+                            if (this.GPSroute.Points.Count > MAX_GPS_POINTS)
+                            {
+                                this.GPSroute.Points.RemoveAt(0);
                             }
+                            this.GPSroute.Points.Add(this.Marker.Position);
                         }
 
                         // The first valid fix makes the marker visible.

@@ -219,6 +219,26 @@ namespace GARMETIX.Spectrum.Tests.DFTools.DirectionFinder
         }
 
         [Fact]
+        public void NodeDrivingDueNorthMovesItsMarkerAndLengthensItsTrail()
+        {
+            var map = new DirectionFinderMap();
+            var node = new NodeMapInterface(map);
+            try
+            {
+                node.GPSPointAdded(new GPSData(40.0, -74.0, 0, 0, 0));
+                node.GPSPointAdded(new GPSData(40.001, -74.0, 0, 0, 0));
+                Assert.Equal(new PointLatLng(40.001, -74.0), node.Marker.Position);
+                Assert.Equal(new[] { new PointLatLng(40.0, -74.0), new PointLatLng(40.001, -74.0) },
+                    Private<GMap.NET.WindowsForms.GMapRoute>(node, "GPSroute").Points);
+            }
+            finally
+            {
+                node.Dispose();
+                map.Dispose();
+            }
+        }
+
+        [Fact]
         public void RecordsSearchResultBecomesMarkers()
         {
             var map = new DirectionFinderMap();

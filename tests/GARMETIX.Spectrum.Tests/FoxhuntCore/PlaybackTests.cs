@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
+using System.Windows.Forms.DataVisualization.Charting;
 using GARMETIX.Spectrum.DFTools.DirectionFinder.Controls;
 using GARMETIX.Spectrum.DFTools.DirectionFinder.Hardware;
 using GARMETIX.Spectrum.DFTools.DMM.Hardware;
@@ -14,6 +15,7 @@ using GARMETIX.Spectrum.Foxhunt.Core.FileInterface;
 using GARMETIX.Spectrum.Foxhunt.Core.NetLibrary;
 using GARMETIX.Spectrum.Foxhunt.Core.Playback;
 using GARMETIX.Spectrum.Foxhunt.Core.Playback.DataFile;
+using GARMETIX.Spectrum.Foxhunt.Core.Playback.Interface.GPS;
 using GARMETIX.Spectrum.Foxhunt.Core.Playback.Interface.MultiSite;
 using GARMETIX.Spectrum.Foxhunt.Core.Playback.Interface.StandAlone;
 using GARMETIX.Spectrum.DFTools.DMM.Controls;
@@ -28,8 +30,9 @@ namespace GARMETIX.Spectrum.Tests.FoxhuntCore
     {
         private static readonly DateTime T0 = new DateTime(2024, 5, 1, 8, 0, 0);
 
-        // A recording of three DF bearings, each after a GPS fix on the move, and a last fix after them.
-        internal static void WriteRecording(string file, DateTime start, double bearing)
+        // A recording of three DF bearings, each after a GPS fix on the move, and a last fix after them;
+        // with rxLevels, a receiver level after each fix too.
+        internal static void WriteRecording(string file, DateTime start, double bearing, bool rxLevels = false)
         {
             var df = new DFHardware(); var rx = new RXHardware(); var sa = new SAHardware(); var dmm = new DMMHardware();
             var writer = new FileWriter();
@@ -39,6 +42,8 @@ namespace GARMETIX.Spectrum.Tests.FoxhuntCore
             for (int i = 0; i < 4; i++)
             {
                 writer.AddGPSData(null, new GPSData(41.0 + i / 1000.0, -73.5, 100, 90, 30) { AddedTime = start.AddSeconds(i) });
+                if (rxLevels)
+                    writer.AddRXData(null, new RXData { AddedTime = start.AddSeconds(i + 0.1), Frequency = 146.52, DemodMode = "FM", Bandwidth = "kHz15", SignalMeter = 20 + 20 * i });
                 if (i < 3)
                     writer.AddDFData(null, new DFData { AddedTime = start.AddSeconds(i + 0.2), CenterFreq = 146.52, ReceiverMode = "FMN", IntegrationTime = "MS200",
                     AntennaOrientation = "Normal", RelativeBearing = bearing + i, Quality = 90, SignalLevel = 60 + 10 * i });
@@ -207,6 +212,34 @@ namespace GARMETIX.Spectrum.Tests.FoxhuntCore
             finally
             {
                 GPSInterface.GPSPointAdded -= onFix;
+                controller.Close();
+                RestoreContext(runner);
+            }
+        }
+
+        [Fact]
+        public void S_PlaybackController_GpsPageColoursTheTrackByReceiverLevel()
+        {
+            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".db");
+            WriteRecording(file, T0, 40, true);
+            SynchronizationContext runner = UsePumpContext();
+            var controller = new S_PlaybackController(new Form()) { ControlMap = new DirectionFinderMap(), ControlDMM = new DMMControlFull() };
+            bool loaded = false;
+            controller.FileLoadComplete += (s, e) => loaded = true;
+            try
+            {
+                controller.LoadFile(file);
+                Pump(() => loaded, 20);
+                var gpsPage = (GPSDataWindow)typeof(S_PlaybackView).GetField("gpsDataWindow", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(controller.PlaybackView);
+                ((RadioButton)typeof(GPSDataWindow).GetField("buttonRX", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(gpsPage)).PerformClick();
+
+                // Each fix takes the colour of its receiver level: four levels, four colours.
+                var chart = (Chart)typeof(GPSDataWindow).GetField("view", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(gpsPage);
+                Assert.Equal("RX", chart.Series[0].Name);
+                Assert.Equal(4, chart.Series[0].Points.Select(p => p.Color).Distinct().Count());
+            }
+            finally
+            {
                 controller.Close();
                 RestoreContext(runner);
             }

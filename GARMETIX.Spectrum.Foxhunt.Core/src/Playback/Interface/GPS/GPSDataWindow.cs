@@ -429,7 +429,7 @@ namespace GARMETIX.Spectrum.Foxhunt.Core.Playback.Interface.GPS
 
                 for (int i = 0; i < DataSource.NumberRecords; i++)
                 {
-                    double power = DataSource.MaxPowerRX.GetNearestDouble(DataSource.Times[i]);
+                    double power = DataSource.MaxPowerRX.GetNearestInt(DataSource.Times[i]);
 
                     Color c;
                     if (MappedColors.TryGetValue((short)power, out c) == false)

@@ -166,9 +166,9 @@ namespace GARMETIX.Spectrum.Utilities
                 if (UsePeak)
                     ModulationFactor = 1;
 
-                // For peak AM, the factor is rebuilt from the text after the comma. "AM, 50%"
+                // For average AM, the factor is rebuilt from the text after the comma. "AM, 50%"
                 // gives index 0.5, so the factor is 1 + 0.25/2 = 1.125.
-                if (ModulationType.StartsWith("AM") & UsePeak)
+                if (ModulationType.StartsWith("AM") & (!UsePeak))
                 {
                     // Throws if ModulationType has no comma, or if the part after it is not a
                     // number once the spaces and '%' are stripped.
@@ -177,8 +177,8 @@ namespace GARMETIX.Spectrum.Utilities
 
                 }
 
-                // Pulsed average power uses a factor of 1. For other non-peak types, the caller's
-                // ModulationFactor is kept as passed.
+                // Pulsed average power uses a factor of 1. For other non-peak types but AM, the
+                // caller's ModulationFactor is kept as passed.
                 if (ModulationType.StartsWith("Pulsed") & (!UsePeak))
                 {
                      ModulationFactor = 1;

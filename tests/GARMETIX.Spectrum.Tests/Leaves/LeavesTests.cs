@@ -79,5 +79,13 @@ namespace GARMETIX.Spectrum.Tests.Leaves
             Assert.Equal(0.0, Conversions.ConvertPower.ToDecibelMeters(Conversions.PowerUnits.dBuV, dBuV), 6);
             Assert.Equal(0.2236, Conversions.ConvertPower.FromdBmTo("Volts", 0.0), 4);
         }
+
+        [Fact]
+        public void EffectiveRadiatedPower_AverageAmAddsTheSidebandsAndPeakTakesThePowerAsGiven()
+        {
+            // "AM, 100%": the average power is 1 + 1/2 times the carrier's, 1.76 dB more.
+            Assert.Equal(31.76, Calculations.EffectiveRadiatedPower.Calculate(Calculations.EffectiveRadiatedPower.RadiatedPowerTypes.EIRP, false, "AM, 100%", 30.0, 1.0, 0.0, 0.0), 2);
+            Assert.Equal(30.0, Calculations.EffectiveRadiatedPower.Calculate(Calculations.EffectiveRadiatedPower.RadiatedPowerTypes.EIRP, true, "AM, 100%", 30.0, 1.0, 0.0, 0.0), 6);
+        }
     }
 }

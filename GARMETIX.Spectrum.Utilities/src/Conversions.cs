@@ -480,13 +480,16 @@ namespace GARMETIX.Spectrum.Utilities
             {
                 double result = 0.0;
 
-                // A/m units share the V/m branches, so they get the same numeric scaling.
+                // A/m units share the V/m branches, then take the free-space impedance out below.
                 if (ToUnit == "dBµV/m" || ToUnit == "dBµA/m")
                     result = power_dBuVm;
 
                 // 10·log10(50) + 90 ≈ 106.99 dB is subtracted.
-                if (ToUnit == "dBm/m" || ToUnit == "dBA/m")
+                if (ToUnit == "dBm/m")
                     result = power_dBuVm - 10.0 * Math.Log10(50) - 90.0;
+
+                if (ToUnit == "dBA/m")
+                    result = power_dBuVm - 120.0;
 
                 if (ToUnit == "µV/m" || ToUnit == "µA/m")
                     result = Math.Pow(10.0, power_dBuVm / 20.0);
@@ -494,6 +497,12 @@ namespace GARMETIX.Spectrum.Utilities
                 // For example, 120 dBµV/m gives 1 V/m.
                 if (ToUnit == "V/m" || ToUnit == "A/m")
                     result = (1e-6) * Math.Pow(10.0, power_dBuVm / 20.0);
+
+                // H = E / 120π: 1 V/m gives 2.65 mA/m, 51.53 dB less.
+                if (ToUnit == "µA/m" || ToUnit == "A/m")
+                    result /= 120.0 * Math.PI;
+                if (ToUnit == "dBµA/m" || ToUnit == "dBA/m")
+                    result -= 20.0 * Math.Log10(120.0 * Math.PI);
 
                 return result;
             }

@@ -81,6 +81,15 @@ namespace GARMETIX.Spectrum.Tests.Leaves
         }
 
         [Fact]
+        public void FieldStrength_MagneticUnitsAreTheElectricFieldOverTheFreeSpaceImpedance()
+        {
+            // 120 dBµV/m is 1 V/m, so H is 1 / 120π A/m, 51.53 dB below 1 A/m.
+            Assert.Equal(0.0026526, Conversions.ConvertFieldStrength.FromdBuV_mTo("A/m", 120.0), 7);
+            Assert.Equal(-51.53, Conversions.ConvertFieldStrength.FromdBuV_mTo("dBA/m", 120.0), 2);
+            Assert.Equal(1.0, Conversions.ConvertFieldStrength.FromdBuV_mTo("V/m", 120.0), 6);
+        }
+
+        [Fact]
         public void EffectiveRadiatedPower_AverageAmAddsTheSidebandsAndPeakTakesThePowerAsGiven()
         {
             // "AM, 100%": the average power is 1 + 1/2 times the carrier's, 1.76 dB more.

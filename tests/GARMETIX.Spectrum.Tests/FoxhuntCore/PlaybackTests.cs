@@ -14,6 +14,7 @@ using GARMETIX.Spectrum.DFTools.SpectrumAnalyzer.Hardware;
 using GARMETIX.Spectrum.Foxhunt.Core.FileInterface;
 using GARMETIX.Spectrum.Foxhunt.Core.NetLibrary;
 using GARMETIX.Spectrum.Foxhunt.Core.Playback;
+using GARMETIX.Spectrum.Foxhunt.Core.Playback.Audio;
 using GARMETIX.Spectrum.Foxhunt.Core.Playback.DataFile;
 using GARMETIX.Spectrum.Foxhunt.Core.Playback.Interface.GPS;
 using GARMETIX.Spectrum.Foxhunt.Core.Playback.Interface.MultiSite;
@@ -174,6 +175,16 @@ namespace GARMETIX.Spectrum.Tests.FoxhuntCore
             {
                 RestoreContext(runner);
             }
+        }
+
+        [Fact]
+        public void AudioController_PlayAfterCloseFilesSkipsTheIdsItNoLongerHolds()
+        {
+            var audio = new AudioController { CassetteEnabled = true, CassettesToUse = new List<int> { 0 } };
+            audio.AddCassette(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N")), T0.Ticks);
+            audio.CloseFiles();
+            audio.Play(T0.Ticks);
+            Assert.Empty(audio.GetAvailableAudioSources());
         }
 
         [Fact]

@@ -114,7 +114,7 @@ namespace GARMETIX.Spectrum.Foxhunt.Core.Playback.Audio
 
             if (CassettesToUse != null)
                 foreach (int id in CassettesToUse)
-                    if (id != idUsed)
+                    if (id != idUsed && id >= 0 && id < Deck.Count)
                         if (Deck[id].Loaded)
                             Deck[id].Pause();
 

@@ -1150,8 +1150,10 @@ namespace GARMETIX.Spectrum.CALVEFENDataSearch.Base
                 }
                 catch (Exception ex)
                 {
-                    // failure to load the data files leaves the tables unloaded.
+                    // failure to load the data files leaves the tables unloaded, and Connect
+                    // reports that no database was loaded.
                     _tablesloaded = false;
+                    isLocalDatabaseLoaded = false;
                     // Catch blocks also run for a ThreadAbortException raised by AbortThreads, so
                     // an abort inside the try still releases loadData.
                     WaitForDataLoad.Set();

@@ -100,9 +100,9 @@ namespace GARMETIX.Spectrum.DFTools.SpectrumAnalyzer.HardwareWrappers.TEK_RSA300
         [DllImport("RSA_API.dll", EntryPoint = "IQBLK_WaitForIQDataReady", CharSet = CharSet.Unicode, CallingConvention = CallingConvention.Cdecl)]
         public static extern ReturnStatus c_WaitForIQDataReady(int timeoutms, IntPtr ready);
 
-        //DEVICE_API ReturnStatus IQBLK_GetIQData(float* iqData, int* iqDataLength);
+        //DEVICE_API ReturnStatus IQBLK_GetIQData(float* iqData, int* outLength, int reqLength);
         [DllImport("RSA_API.dll", EntryPoint = "IQBLK_GetIQData", CharSet = CharSet.Unicode, CallingConvention = CallingConvention.Cdecl)]
-        public static extern ReturnStatus c_GetIQData(double[] _iqDataReadArray, int startIndex, int length);
+        public static extern ReturnStatus c_GetIQData(float[] _iqDataReadArray, ref int outLength, int reqLength);
 
         //TRIGGER_API ReturnStatus TRIGGER_ForceTrigger(void);
         [DllImport("RSA_API.dll", EntryPoint = "TRIG_ForceTrigger", CharSet = CharSet.Unicode, CallingConvention = CallingConvention.Cdecl)]

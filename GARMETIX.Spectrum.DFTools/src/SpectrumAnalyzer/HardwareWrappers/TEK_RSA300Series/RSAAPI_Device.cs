@@ -477,9 +477,9 @@ namespace GARMETIX.Spectrum.DFTools.SpectrumAnalyzer.HardwareWrappers.TEK_RSA300
                 if (dataLength == 0)
                     return null;
 
-                double[] retVal = new double[dataLength];
+                float[] retVal = new float[dataLength];
 
-                RSAAPI.ErrorCheck(RSAAPI.c_GetIQData(retVal, startIndex, length));
+                RSAAPI.ErrorCheck(RSAAPI.c_GetIQData(retVal, ref length, length));
 
                 double[] data = new double[dataLength];
                 for (int i = 0; i < dataLength; ++i)

@@ -3,6 +3,7 @@ using System;
 using System.IO;
 using System.Net;
 using System.Linq;
+using System.Reflection;
 using System.Diagnostics.Eventing.Reader;
 
 namespace GARMETIX.Spectrum.Utilities
@@ -15,8 +16,7 @@ namespace GARMETIX.Spectrum.Utilities
         // Backing Variables
         public static bool WasUpdated = false;
         /// <summary>
-        /// Shared by all calls and read only when a download completes, so downloads must not
-        /// overlap.
+        /// The folder of the latest call; each download carries its own folder to its completion.
         /// </summary>
         private static string LocalFilePath = String.Empty;
 
@@ -39,32 +39,33 @@ namespace GARMETIX.Spectrum.Utilities
                 Directory.CreateDirectory(localFilePath);
             }
 
-            // Kept for the completion handler, which runs after this method has returned.
             LocalFilePath = localFilePath;
+            WasUpdated = false;
 
             WebClient webClient = new WebClient();
             NetworkUtilities.SetSecurityProtocol();
             webClient.DownloadDataCompleted += FileReader_DownloadDataCompleted;
             webClient.DownloadProgressChanged += FileReader_DownloadProgressChanged;
-            // Returns at once. The temp path travels as UserState, and WasUpdated is set only when
-            // the handler runs.
-            webClient.DownloadDataAsync(new Uri(remoteFilePath), GARMETIXFileHelpers.GetUniqueTempFilePath());
+            // Returns at once. The temp path and the folder travel as UserState, and WasUpdated is
+            // set only when the handler runs.
+            webClient.DownloadDataAsync(new Uri(remoteFilePath), new[] { GARMETIXFileHelpers.GetUniqueTempFilePath(), localFilePath });
         }
 
         private static void FileReader_DownloadDataCompleted(object sender, DownloadDataCompletedEventArgs e)
         {
             WebClient webClient = sender as WebClient;
-            string tempFile     = e.UserState as string;
+            string tempFile     = ((string[])e.UserState)[0];
+            string localFilePath = ((string[])e.UserState)[1];
 
-            // Reading e.Result throws if the download failed or was cancelled. That exception is
-            // not caught below, but the finally block still runs.
+            // Reading e.Result throws if the download failed or was cancelled; that leaves
+            // WasUpdated false.
             try
             {
                 // Get result
                 byte[] data = e.Result;
 
                 // Store file to temp location
-                File.WriteAllBytes((string) e.UserState, data);
+                File.WriteAllBytes(tempFile, data);
 
                 using (ZipFile zip = ZipFile.Read(tempFile))
                 {
@@ -74,10 +75,10 @@ namespace GARMETIX.Spectrum.Utilities
                         if (!entry.IsDirectory)
                         {
                             // Folder parts are dropped, so every file lands directly in
-                            // LocalFilePath and files with the same name overwrite each other.
+                            // localFilePath and files with the same name overwrite each other.
                             var fileName = Path.GetFileName(entry.FileName);
                             entry.FileName = fileName;
-                            entry.Extract(LocalFilePath, ExtractExistingFileAction.OverwriteSilently);
+                            entry.Extract(localFilePath, ExtractExistingFileAction.OverwriteSilently);
                         }
                     });
                 }
@@ -93,13 +94,17 @@ namespace GARMETIX.Spectrum.Utilities
             {
                 WasUpdated = false;
             }
+            catch (TargetInvocationException)
+            {
+                WasUpdated = false;
+            }
             finally
             {
                 // delete no matter what
-                if (File.Exists((string) e.UserState))
+                if (File.Exists(tempFile))
                 {
                     // Removes the temp archive whether extraction succeeded or threw.
-                    File.Delete((string) e.UserState);
+                    File.Delete(tempFile);
                 }
             }
 

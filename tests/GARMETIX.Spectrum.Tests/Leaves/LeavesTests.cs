@@ -1,9 +1,12 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
 using System.Reflection;
 using System.Threading;
 using GARMETIX.Spectrum.Utilities;
+using Ionic.Zip;
 using Xunit;
 
 namespace GARMETIX.Spectrum.Tests.Leaves
@@ -87,6 +90,73 @@ namespace GARMETIX.Spectrum.Tests.Leaves
             Assert.Equal(0.0026526, Conversions.ConvertFieldStrength.FromdBuV_mTo("A/m", 120.0), 7);
             Assert.Equal(-51.53, Conversions.ConvertFieldStrength.FromdBuV_mTo("dBA/m", 120.0), 2);
             Assert.Equal(1.0, Conversions.ConvertFieldStrength.FromdBuV_mTo("V/m", 120.0), 6);
+        }
+
+        private static byte[] Zip(string entry)
+        {
+            ZipFile zip = new ZipFile();
+            zip.AddEntry(entry, entry);
+            MemoryStream body = new MemoryStream();
+            zip.Save(body);
+            return body.ToArray();
+        }
+
+        /// <summary>
+        /// The first of two downloads ends after the second has started, and still lands in its own
+        /// folder; a download that fails leaves WasUpdated false.
+        /// </summary>
+        [Fact]
+        public void FileDownloadAndUnzip_EachDownloadLandsInItsOwnFolderAndAFailedOneIsNotUpdated()
+        {
+            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            string url = "http://127.0.0.1:" + ((IPEndPoint)probe.LocalEndpoint).Port + "/";
+            probe.Stop();
+            ManualResetEvent secondStarted = new ManualResetEvent(false);
+            HttpListener server = new HttpListener();
+            server.Prefixes.Add(url);
+            server.Start();
+            new Thread(() =>
+            {
+                try
+                {
+                    while (true)
+                    {
+                        HttpListenerContext c = server.GetContext();
+                        ThreadPool.QueueUserWorkItem(_ =>
+                        {
+                            string name = c.Request.Url.AbsolutePath.Trim('/');
+                            if (c.Request.HttpMethod == "GET" && name == "a.zip")
+                                secondStarted.WaitOne();
+                            byte[] body = c.Request.HttpMethod == "HEAD" || name == "bad.zip" ? new byte[0] : Zip(name.Replace(".zip", ".txt"));
+                            c.Response.StatusCode = c.Request.HttpMethod == "GET" && name == "bad.zip" ? 500 : 200;
+                            c.Response.OutputStream.Write(body, 0, body.Length);
+                            c.Response.Close();
+                        });
+                    }
+                }
+                catch (Exception) { } // stopped
+            }) { IsBackground = true }.Start();
+            string a = TempDir(), b = TempDir();
+            try
+            {
+                FileDownloadAndUnzip.DownloadFiles(url + "a.zip", a);
+                FileDownloadAndUnzip.DownloadFiles(url + "b.zip", b);
+                secondStarted.Set();
+                for (int i = 0; i < 100 && !(File.Exists(Path.Combine(a, "a.txt")) && File.Exists(Path.Combine(b, "b.txt"))); i++)
+                    Thread.Sleep(100);
+                Assert.True(File.Exists(Path.Combine(a, "a.txt")));
+                Assert.False(File.Exists(Path.Combine(b, "a.txt")));
+                Assert.True(FileDownloadAndUnzip.WasUpdated);
+
+                FileDownloadAndUnzip.DownloadFiles(url + "bad.zip", TempDir());
+                Thread.Sleep(1000);
+                Assert.False(FileDownloadAndUnzip.WasUpdated);
+            }
+            finally
+            {
+                server.Stop();
+            }
         }
 
         [Fact]

@@ -193,6 +193,9 @@ namespace GARMETIX.Spectrum.Tests.FoxhuntCore
             string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".db");
             WriteRecording(file, T0, 40);
             SynchronizationContext runner = UsePumpContext();
+            // Maps that earlier tests made stay on the static GPS event; one whose window was shown and
+            // closed on another thread throws from its redraw before this test's handlers are reached.
+            typeof(GPSInterface).GetField("GPSPointAdded", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
             var parent = new Form();
             var map = new DirectionFinderMap();
             var controller = new S_PlaybackController(parent) { ControlMap = map, ControlDMM = new DMMControlFull() };
